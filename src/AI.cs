@@ -1248,7 +1248,7 @@ public class AI : MonoBehaviour
 				// With avoidInefficientPlays set, a card whose first threat is a home run is
 				// passed over while Player2's bases are all empty.
 				if(avoidInefficientPlays && !player2TeamFirstBasePawn.GetComponent<PawnController>().isActiveAndEnabled && !player2TeamSecondBasePawn.GetComponent<PawnController>().isActiveAndEnabled && !player2TeamThirdBasePawn.GetComponent<PawnController>().isActiveAndEnabled &&
-				   cardDictionary.GetThreats(cardId).Count > 0 && cardDictionary.GetThreats(cardId)[0] == CardController.HitTypes.HomeRun)
+				   cardDictionary.GetThreats(cardId).Count > 0 && (CardController.HitTypes)cardDictionary.GetThreats(cardId)[0] == CardController.HitTypes.HomeRun)
 				{
 					Debug.Log("Ignoring bases empty home run.");
 				}
@@ -1477,7 +1477,7 @@ public class AI : MonoBehaviour
 			{
 				int cardId = hand.cards[i].GetComponent<FreeAgentBuyDeckCardController>().cardId;
 
-				if(cardDictionary.GetTeamId(cardId) != CardDictionaryController.TeamId.FreeAgent)
+				if(cardDictionary.GetTeamId(cardId) != CardController.Teams.FreeAgents)
 				{
 					haveOriginalMember = true;
 				}
@@ -1494,7 +1494,7 @@ public class AI : MonoBehaviour
 				int cardId = hand.cards[i].GetComponent<FreeAgentBuyDeckCardController>().cardId;
 
 				print("Evaluating player " + cardDictionary.GetPlayerName(cardId));
-				if(!haveOriginalMember || cardDictionary.GetTeamId(cardId) != CardDictionaryController.TeamId.FreeAgent)
+				if(!haveOriginalMember || cardDictionary.GetTeamId(cardId) != CardController.Teams.FreeAgents)
 				{
 					print("Value is " + (cardDictionary.GetValue(cardId) + cardDictionary.GetCost(cardId)));
 					// Value 2 with cost 3 scores 5, so it goes before value 4 with cost 2, which
@@ -1540,7 +1540,7 @@ public class AI : MonoBehaviour
 			{
 				int cardId = hand.cards[i].GetComponent<FreeAgentBuyDeckCardController>().cardId;
 				
-				if(cardDictionary.GetTeamId(cardId) != CardDictionaryController.TeamId.FreeAgent)
+				if(cardDictionary.GetTeamId(cardId) != CardController.Teams.FreeAgents)
 				{
 					haveOriginalMember = true;
 				}
@@ -1564,7 +1564,7 @@ public class AI : MonoBehaviour
 					
 					if(cardDictionary.GetValue(cardId) <= valueTarget)
 					{
-						if(!haveOriginalMember || cardDictionary.GetTeamId(cardId) != CardDictionaryController.TeamId.FreeAgent)
+						if(!haveOriginalMember || cardDictionary.GetTeamId(cardId) != CardController.Teams.FreeAgents)
 						{
 							print("Value is " + cardDictionary.GetAiTotalValue(cardId));
 							if(cardDictionary.GetAiTotalValue(cardId) < bestValue || (cardDictionary.GetAiTotalValue(cardId) == bestValue && GetNumberOfCardItems(cardId) < bestItems))
@@ -1608,7 +1608,7 @@ public class AI : MonoBehaviour
 					
 					print("Evaluating player " + cardDictionary.GetPlayerName(cardId));
 					
-					if(!haveOriginalMember || cardDictionary.GetTeamId(cardId) != CardDictionaryController.TeamId.FreeAgent)
+					if(!haveOriginalMember || cardDictionary.GetTeamId(cardId) != CardController.Teams.FreeAgents)
 					{
 						print("Value is " + cardDictionary.GetAiTotalValue(cardId));
 						if(cardDictionary.GetAiTotalValue(cardId) < bestValue || (cardDictionary.GetAiTotalValue(cardId) == bestValue && GetNumberOfCardItems(cardId) < bestItems))
@@ -1833,7 +1833,7 @@ public class AI : MonoBehaviour
 				aiInfoPrompt.GetComponentInChildren<Text>().text = "I'm selecting a free agent to buy. I have " + buyPoints + " points.";
 				yield return new WaitForSeconds(2.0f);
 
-				if(this.GetComponent<GameControlScript>().aiDifficulty == GameControlScript.Difficulties.Normal)
+				if(this.GetComponent<GameControlScript>().aiDifficulty == GameControlScript.AIDifficulty.Normal)
 				{
 					card = GetHighestValueFreeAgent(buyPoints);
 				}
@@ -1866,7 +1866,7 @@ public class AI : MonoBehaviour
 				aiInfoPrompt.GetComponentInChildren<Text>().text = "I'm choosing players to send to the minors.";
 				yield return new WaitForSeconds(2.0f);
 
-				if(this.GetComponent<GameControlScript>().aiDifficulty == GameControlScript.Difficulties.Normal)
+				if(this.GetComponent<GameControlScript>().aiDifficulty == GameControlScript.AIDifficulty.Normal)
 				{
 					dumpCard = GetLowestValuePlayerInBuyDeck();
 				}
@@ -2066,7 +2066,7 @@ public class AI : MonoBehaviour
 		{
 			if(hand.cardCount == HandController.maxHandSize)
 			{
-				if(this.GetComponent<GameControlScript>().aiDifficulty == GameControlScript.Difficulties.Normal)
+				if(this.GetComponent<GameControlScript>().aiDifficulty == GameControlScript.AIDifficulty.Normal)
 				{
 					print("Trying GetFirstLeadoffCard()");
 					bestPlay.card = GetFirstLeadoffCard();
@@ -2076,7 +2076,7 @@ public class AI : MonoBehaviour
 					print("Trying GetBestLeadoffCard()");
 					bestPlay.card = GetBestLeadoffCard();
 				}
-				if(bestPlay.card == null && this.GetComponent<GameControlScript>().aiDifficulty != GameControlScript.Difficulties.Normal)
+				if(bestPlay.card == null && this.GetComponent<GameControlScript>().aiDifficulty != GameControlScript.AIDifficulty.Normal)
 				{
 					print("Trying GetFirstFullyUsableCard() - avoiding inefficient plays.");
 					bestPlay.card = GetFirstFullyUsableCard(true);
@@ -2092,12 +2092,12 @@ public class AI : MonoBehaviour
 				// Fires when the AI is not behind, Player1's strongest threat is a home run, and
 				// Player1's runners plus threats are at least the lead. With a lead of 2, one
 				// runner and one threat give 2, so it fires.
-				if(this.GetComponent<GameControlScript>().aiDifficulty != GameControlScript.Difficulties.Normal && player2Scoreboard.GetComponent<ScoreIndicatorController>().score >= player1Scoreboard.GetComponent<ScoreIndicatorController>().score && GetBiggestPlayerThreat() == CardController.HitTypes.HomeRun && BaserunnerCount(GameControlScript.Players.Player1) + ThreatCount(GameControlScript.Players.Player1) >= player2Scoreboard.GetComponent<ScoreIndicatorController>().score - player1Scoreboard.GetComponent<ScoreIndicatorController>().score)
+				if(this.GetComponent<GameControlScript>().aiDifficulty != GameControlScript.AIDifficulty.Normal && player2Scoreboard.GetComponent<ScoreIndicatorController>().score >= player1Scoreboard.GetComponent<ScoreIndicatorController>().score && GetBiggestPlayerThreat() == CardController.HitTypes.HomeRun && BaserunnerCount(GameControlScript.Players.Player1) + ThreatCount(GameControlScript.Players.Player1) >= player2Scoreboard.GetComponent<ScoreIndicatorController>().score - player1Scoreboard.GetComponent<ScoreIndicatorController>().score)
 				{
 					print("Trying GetBestCancelHitCard() to eliminate key home run.");
 					bestPlay.card = GetBestCancelHitCard();
 				}
-				if(this.GetComponent<GameControlScript>().aiDifficulty != GameControlScript.Difficulties.Normal && bestPlay.card == null)
+				if(this.GetComponent<GameControlScript>().aiDifficulty != GameControlScript.AIDifficulty.Normal && bestPlay.card == null)
 				{
 					print("Trying GetFirstFullyUsableCard() - avoiding inefficient plays");
 					bestPlay.card = GetFirstFullyUsableCard(true);
@@ -2188,7 +2188,7 @@ public class AI : MonoBehaviour
 			{
 				HandCardController pinchHitterCard = null;
 				
-				if(this.GetComponent<GameControlScript>().aiDifficulty == GameControlScript.Difficulties.Normal)
+				if(this.GetComponent<GameControlScript>().aiDifficulty == GameControlScript.AIDifficulty.Normal)
 				{
 					print("Trying GetFirstPinchHittableCard()");
 					pinchHitterCard = GetFirstPinchHittableCard();
@@ -2225,7 +2225,7 @@ public class AI : MonoBehaviour
 			
 			if(bestPlay.card == null)
 			{
-				if(this.GetComponent<GameControlScript>().aiDifficulty != GameControlScript.Difficulties.Normal)
+				if(this.GetComponent<GameControlScript>().aiDifficulty != GameControlScript.AIDifficulty.Normal)
 				{
 					HandCardController pinchHitterCard = GetBestPinchHittableCard();
 					

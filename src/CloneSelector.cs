@@ -32,7 +32,7 @@ public class CloneSelector : MonoBehaviour
         // Stops one short of cardCount, so the last card in the discard pile is never offered.
         for (int i = 0; i < discards.cardCount - 1; i++)
         {
-            if (cardDict.GetImmediateActionType(discards.cards[i].GetComponent<DiscardsCardController>().cardId) != CardController.ImmediateActions.NONE
+            if (cardDict.GetImmediateActionType(discards.cards[i].GetComponent<DiscardsCardController>().cardId) != CardController.ImmediateActionType.None
                 && gameController.GetComponent<GameControlScript>().IsImmediateActionUseful(discards.cards[i].GetComponent<DiscardsCardController>().cardId, false, true))
             {
                 // Buttons fill from index 0 with no bound check, so more than maxButtons matching

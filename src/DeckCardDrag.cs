@@ -345,7 +345,7 @@ public class DeckCardDrag : MonoBehaviour {
 
                 // If the AI is the opposing team
                 if (gameController.GetComponent<GameControlScript>().numPlayers == 1 &&
-                    gameController.GetComponent<GameControlScript>().gameType == GameControlScript.GameTypes.VsAI
+                    gameController.GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloAI
                     && gameController.GetComponent<GameControlScript>().homeTeam == GameControlScript.Players.Player1)
                 {
                     gameController.GetComponent<AI>().StartCoroutine(gameController.GetComponent<AI>().DiscardOnDeck());

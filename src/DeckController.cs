@@ -254,7 +254,7 @@ public class DeckController : MonoBehaviour {
 	/// <summary>
 	/// Always draws at random, ignoring a face-up top card, unlike the deal methods.
 	/// </summary>
-	public IEnumerator MoveAndPlayTopCard (bool skipCameraMove, bool showFaceUp, Action doAfter) {
+	public IEnumerator MoveAndPlayTopCard (bool skipCameraMove = false, bool showFaceUp = true, Action doAfter = null) {
 		if (cardCount == 0) {
 			dugout.GetComponent<DugoutController>().ReturnAllCardsToDeck();
 			Shuffle();
@@ -312,7 +312,7 @@ public class DeckController : MonoBehaviour {
 		}
 		// With GameSettings present, the deck is built only for a Start launch; other launch types
 		// leave it as set in the scene until AddCards fills it.
-		if (gameSettings == null || gameSettings.GetComponent<GameSettings>().launchType == GameSettings.LaunchType.Start) {
+		if (gameSettings == null || gameSettings.GetComponent<GameSettings>().launchType == GameSettings.LaunchTypes.StartNew) {
 			BuildDeck();
 		}
 	}

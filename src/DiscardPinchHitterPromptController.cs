@@ -36,9 +36,6 @@ public class DiscardPinchHitterPromptController : MonoBehaviour {
 		discardPinchHitterPrompt.gameObject.SetActive(false);
 		CameraController camera = mainCamera.GetComponent<CameraController>();
 		if (camera.isShowingActiveTeam()) {
-			// Reads GameControlScript from this object, while the checks below read it from
-			// gameController.
-			if (GetComponent<GameControlScript>().gameType != GameControlScript.GameTypes.None || GetComponent<GameControlScript>().activeTeam != GameControlScript.Teams.None) {
 				if (gameController.GetComponent<GameControlScript>().activeTeam == gameController.GetComponent<GameControlScript>().visitingTeam) {
 					if (gameController.GetComponent<GameControlScript>().gameState == GameControlScript.GameStates.VisitorDiscardOnDeck) {
 						discardPinchHitterPrompt.gameObject.SetActive(true);
@@ -48,7 +45,6 @@ public class DiscardPinchHitterPromptController : MonoBehaviour {
 						discardPinchHitterPrompt.gameObject.SetActive(true);
 					}
 				}
-			}
 		}
 	}
 }

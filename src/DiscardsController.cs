@@ -101,7 +101,7 @@ public class DiscardsController : MonoBehaviour {
 		}
 	}
 
-	public void AddCard (int cardId, bool showFaceUp) {
+	public void AddCard (int cardId, bool showFaceUp = true) {
 		DiscardsCardController discardCard;
 		discardCard = cards[cardCount].GetComponent<DiscardsCardController>();
 		discardCard.cardId = cardId;

@@ -68,10 +68,10 @@ public class EndOfGamePromptController : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		if(mainCamera.GetComponent<CameraController>().displayShown == CameraController.BigDisplay.Game)
+		if(mainCamera.GetComponent<CameraController>().displayShown == CameraController.Display.Field)
 		{
 			//Show the prompt when the game has ended.
-			if((gameController.GetComponent<GameControlScript>().gameState == GameControlScript.GameStates.EndOfGame
+			if((gameController.GetComponent<GameControlScript>().gameState == GameControlScript.GameStates.GameOver
 			    && (player1Scoreboard.GetComponent<ScoreIndicatorController>().score != 0
 			    ||  player2Scoreboard.GetComponent<ScoreIndicatorController>().score != 0))
 			    || gameController.GetComponent<GameControlScript>().gameState == GameControlScript.GameStates.EndOfSeries)

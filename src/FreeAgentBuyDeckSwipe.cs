@@ -74,7 +74,7 @@ public class FreeAgentBuyDeckSwipe : MonoBehaviour
 	{
 		// No drag can start while the AI player is playing.
 		if (gameController.GetComponent<GameControlScript> ().activeTeam == GameControlScript.Players.Player2 &&
-			gameController.GetComponent<GameControlScript> ().gameType == GameControlScript.GameTypes.AI) {
+			gameController.GetComponent<GameControlScript> ().gameType == GameTypeButton.GameTypes.SoloAI) {
 			return; // Can't do anything if it is it not the player's turn
 		}
 

@@ -67,7 +67,7 @@ public class FreeAgentBuyPointPromptController : MonoBehaviour {
 			    GetComponent<GameControlScript> ().gameState == GameControlScript.GameStates.FreeAgentSendToMinors1 ||
 			    GetComponent<GameControlScript> ().gameState == GameControlScript.GameStates.FreeAgentSendToMinors2) {
 				// Shown to every human player, but hidden while the AI has the turn.
-				if (GetComponent<GameControlScript> ().gameType != GameControlScript.GameTypes.AI ||
+				if (GetComponent<GameControlScript> ().gameType != GameTypeButton.GameTypes.SoloAI ||
 					GetComponent<GameControlScript> ().activeTeam != GameControlScript.Players.Player2) {
 					freeAgentBuyPointPrompt.gameObject.SetActive (true);
 				} else {
@@ -82,7 +82,7 @@ public class FreeAgentBuyPointPromptController : MonoBehaviour {
 
 				// Only two player games can pass
 				if (GetComponent<GameControlScript> ().numPlayers == 2 ||
-					GetComponent<GameControlScript> ().gameType == GameControlScript.GameTypes.AI) {
+					GetComponent<GameControlScript> ().gameType == GameTypeButton.GameTypes.SoloAI) {
 					if (GetComponent<GameControlScript> ().gameState == GameControlScript.GameStates.FreeAgentBuy1 &&
 						passed == false) {
 						passButton.gameObject.SetActive (true);

@@ -46,7 +46,7 @@ public class FreeAgentBuyRoundPromptController : MonoBehaviour {
 				}
 				// AI games count as two players.
 				int numPlayers = gameController.GetComponent<GameControlScript> ().numPlayers;
-				if (gameController.GetComponent<GameControlScript> ().gameType == GameControlScript.GameTypes.AI) {
+				if (gameController.GetComponent<GameControlScript> ().gameType == GameTypeButton.GameTypes.SoloAI) {
 					numPlayers = 2;
 				}
 				// numBuyRounds counts every player's turns; with 2 players and numBuyRounds 3,

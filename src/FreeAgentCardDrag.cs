@@ -38,8 +38,8 @@ public class FreeAgentCardDrag : MonoBehaviour {
 	public void OnFingerDown(LeanFinger finger) {	
 		// In a single-player game the computer's turn ignores touch input, so the human cannot
 		// move the computer's cards.
-		if (gameController.GetComponent<GameControlScript>().activeTeam == GameControlScript.ActiveTeam.Computer &&
-		    gameController.GetComponent<GameControlScript>().gameType == GameControlScript.GameType.SinglePlayer) {
+		if (gameController.GetComponent<GameControlScript>().activeTeam == GameControlScript.Players.Player2 &&
+		    gameController.GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloAI) {
 			return;
 		}
 

@@ -63,8 +63,8 @@ public class FreeAgentHandSwipe : MonoBehaviour {
 	}
 
 	public void OnFingerDown(LeanFinger finger) {	
-		if (gameController.GetComponent<GameControlScript>().activeTeam == GameControlScript.ActiveTeam.Computer &&
-		    gameController.GetComponent<GameControlScript>().gameType == GameControlScript.GameType.SinglePlayer) {
+		if (gameController.GetComponent<GameControlScript>().activeTeam == GameControlScript.Players.Player2 &&
+		    gameController.GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloAI) {
 			return;
 		}
 

@@ -45,8 +45,8 @@ public class FreeAgentSendToMinorsPromptController : MonoBehaviour {
 					gameController.GetComponent<GameControlScript>().ProcessFreeAgentBuys();
 				} else {
 					// No prompt is shown during the computer's turn in a single-player game.
-					if (gameObject.GetComponent<GameControlScript> ().gameType != GameControlScript.GameType.SinglePlayer ||
-						gameObject.GetComponent<GameControlScript> ().activeTeam != GameControlScript.ActiveTeam.Computer) {
+					if (gameObject.GetComponent<GameControlScript> ().gameType != GameTypeButton.GameTypes.SoloAI ||
+						gameObject.GetComponent<GameControlScript> ().activeTeam != GameControlScript.Players.Player2) {
 						freeAgentSendToMinorsPrompt.gameObject.SetActive (true);
 						freeAgentSendToMinorsPrompt.GetComponentInChildren<Text> ().text = "You must send " +
 						(freeAgentPurchasedPlayersDeck.GetComponent<PurchasedPlayersDeckController> ().cardCount - freeAgentPlayersSentToMinorsDeck.GetComponent<SentToMinorsDeckController> ().cardCount) +

@@ -1422,7 +1422,7 @@ public class GameControlScript : MonoBehaviour {
 	/// own. After a card is played this scores the hits the other side placed on its previous turn,
 	/// so a team's threats stay on the board for one opposing turn.
 	/// </summary>
-	public IEnumerator ResolveHits(Players activeTeam, System.Action doAfter) {
+	public IEnumerator ResolveHits(Players activeTeam, System.Action doAfter = null) {
 		print("Entering ResolveHits()");
 		SetGameObjects(activeTeam);
 
@@ -1453,7 +1453,7 @@ public class GameControlScript : MonoBehaviour {
 	/// Sends a card to its immediate-action routine. Cards whose type has no case here, such as
 	/// Optional, do nothing. The doAfter callback runs after the action completes.
 	/// </summary>
-	public IEnumerator DoImmediateAction(int cardId, Players team, bool visitorSave, int cloneCardId, System.Action doAfter) {		
+	public IEnumerator DoImmediateAction(int cardId, Players team, bool visitorSave, int cloneCardId = -1, System.Action doAfter = null) {		
    		SetGameObjects(team);
 		CardDictionaryController cardDictionaryController = (CardDictionaryController)cardDictionary.GetComponent<CardDictionaryController>();
     	
@@ -1769,7 +1769,7 @@ public class GameControlScript : MonoBehaviour {
 		}
 	}
 	
-	public IEnumerator PlaceThreatenedHits(int cardId, Players player, bool pause, System.Action doAfter) {
+	public IEnumerator PlaceThreatenedHits(int cardId, Players player, bool pause, System.Action doAfter = null) {
 		print("Inside PlaceThreatenedHits()");
   		SetGameObjects(player);
 		CardDictionaryController cardDictionaryController = (CardDictionaryController)cardDictionary.GetComponent<CardDictionaryController>();
@@ -1876,7 +1876,7 @@ public class GameControlScript : MonoBehaviour {
 	/// Because the immediate action runs before ResolveHits, a defensive card can still cancel or
 	/// weaken hits before they score.
 	/// </summary>
-	public IEnumerator PlayCard(int cardId, Players team, bool skipFinalCameraMove, bool closeUpOnPlayedCard) {
+	public IEnumerator PlayCard(int cardId, Players team, bool skipFinalCameraMove = true, bool closeUpOnPlayedCard = false) {
 		// Both flags are set by the immediate action that follows. Clearing them here keeps the
 		// previous card's state from leaking into this one.
 		saveImmActionNext = false;
@@ -2693,7 +2693,7 @@ public class GameControlScript : MonoBehaviour {
 		GetComponent<GameControlScript>().SetupForFreeAgentBuy(nextTeam);
 	}
 	
-	public void ShowActiveTeamCards(bool showInPlay) {
+	public void ShowActiveTeamCards(bool showInPlay = true) {
 		activeHand.GetComponent<HandController>().ShowHand(true);
 		opponentHand.GetComponent<HandController>().ShowHand(false);
 		activeOnDeckCard.GetComponent<OnDeckController>().ShowCard(true);
@@ -2749,7 +2749,7 @@ public class GameControlScript : MonoBehaviour {
 	/// until another component moves the state on. With one player the state is not changed, so the
 	/// wait ends at once.
 	/// </summary>
-	public IEnumerator DoTwoPlayerDeviceTransfer(bool hideInPlayCards, bool hideCards, System.Action doAfter) {
+	public IEnumerator DoTwoPlayerDeviceTransfer(bool hideInPlayCards = false, bool hideCards = true, System.Action doAfter = null) {
 		if (numPlayers == 2) {		
 			if (hideCards) {
 				HideAllCards(hideInPlayCards);			
@@ -2877,7 +2877,7 @@ public class GameControlScript : MonoBehaviour {
 			}			
 
 			// Start a new game from main menu and keep equipment settings
-			if (gameSettings != null && gameSettings.GetComponent<GameSettings>().launchType == GameSettings.LaunchTypes.New) {
+			if (gameSettings != null && gameSettings.GetComponent<GameSettings>().launchType == GameSettings.LaunchTypes.StartNew) {
 				if (gameSettings != null) {
 					numPlayers = gameSettings.GetComponent<GameSettings>().numPlayers;
 				} else {

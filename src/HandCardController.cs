@@ -73,10 +73,10 @@ public class HandCardController : MonoBehaviour {
 		}
 		// Only face-up cards can show the indicator.
 		if (immActionIndicator != null && display == DisplayType.Face) {
-			CardDictionaryController.ImmediateActionTypes offensiveImmActionType = cardDictionary.GetComponent<CardDictionaryController> ().GetOffensiveImmediateActionType (cardId);
-			CardDictionaryController.ImmediateActionTypes defensiveImmActionType = cardDictionary.GetComponent<CardDictionaryController> ().GetDefensiveImmediateActionType (cardId);
-			if (offensiveImmActionType != CardDictionaryController.ImmediateActionTypes.None ||
-			    defensiveImmActionType != CardDictionaryController.ImmediateActionTypes.None) {
+			CardController.OffensiveImmediateActionType offensiveImmActionType = cardDictionary.GetComponent<CardDictionaryController> ().GetOffensiveImmediateActionType (cardId);
+			CardController.DefensiveImmediateActionType defensiveImmActionType = cardDictionary.GetComponent<CardDictionaryController> ().GetDefensiveImmediateActionType (cardId);
+			if (offensiveImmActionType != CardController.OffensiveImmediateActionType.None ||
+			    defensiveImmActionType != CardController.DefensiveImmediateActionType.None) {
 				if (gameController.GetComponent<GameControlScript> ().IsImmediateActionUseful (cardId, true, false) && immActionIndicator != null) {
 					immActionIndicator.SetActive (true);
 				}

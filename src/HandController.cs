@@ -240,8 +240,8 @@ public class HandController : MonoBehaviour {
     public void SaveOnDeckCard (int cardId) {
         bool showFaceUp = true;
 
-        if (gameController.GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.StandardOnePlayer && 
-            gameController.GetComponent<GameControlScript>().activeTeam == GameControlScript.Teams.Visiting) {
+        if (gameController.GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloStandard && 
+            gameController.GetComponent<GameControlScript>().activeTeam == gameController.GetComponent<GameControlScript>().visitingTeam) {
             showFaceUp = false;
         }
 

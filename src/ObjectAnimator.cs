@@ -29,7 +29,7 @@ public class ObjectAnimator : MonoBehaviour {
     /// once before the first leg, so callers can later snap the object back to where the whole trip
     /// began.
     /// </summary>
-    public IEnumerator MoveTo(List<Vector3> destPosition, Action doAfter) {
+    public IEnumerator MoveTo(List<Vector3> destPosition, Action doAfter = null) {
         if (destPosition.Count > 0) {
             startPosition = gameObject.transform.position;
 

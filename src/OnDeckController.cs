@@ -73,7 +73,7 @@ public class OnDeckController : MonoBehaviour
     /// Fills the next free slot, so calling it when cardCount already equals cards.Length indexes
     /// past the array.
     /// </summary>
-    public void AddCard(int cardId, bool showFaceUp)
+    public void AddCard(int cardId, bool showFaceUp = true)
     {
         OnDeckCardController card = cards[cardCount].GetComponent<OnDeckCardController>();
 
@@ -170,7 +170,7 @@ public class OnDeckController : MonoBehaviour
     }
 
     // sends on deck cards to dugout
-    public void SendAllCardsToDugout(bool disable)
+    public void SendAllCardsToDugout(bool disable = true)
     {
         // Only slots that are active are sent, so hidden slots never reach the dugout.
         DugoutController d = dugout.GetComponent<DugoutController>();
@@ -188,13 +188,13 @@ public class OnDeckController : MonoBehaviour
     }
 
     // sends on deck cards to deck
-    public void SendAllCardsToDeck(bool disable)
+    public void SendAllCardsToDeck(bool disable = true)
     {
         // In single-player games the human side, Player1, puts the card at the bottom of the deck;
         // every other case puts it on top.
         bool addToTop = true;
 
-        if (gameController.GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SinglePlayer && gameController.GetComponent<GameControlScript>().activeTeam == GameControlScript.Players.Player1)
+        if (gameController.GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloAI && gameController.GetComponent<GameControlScript>().activeTeam == GameControlScript.Players.Player1)
         {
             addToTop = false;
         }

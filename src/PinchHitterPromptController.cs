@@ -19,7 +19,7 @@ public class PinchHitterPromptController : MonoBehaviour
     {
         int numPlayers = gameController.GetComponent<GameControlScript>().numPlayers;
 
-        if (gameController.GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SinglePlayer)
+        if (gameController.GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloAI)
         {
             numPlayers = 2;
         }
@@ -96,7 +96,7 @@ public class PinchHitterPromptController : MonoBehaviour
         if (mainCamera.GetComponent<CameraController>().isShowingActiveTeam())
         {
             // The human Player1 in single-player never sees this prompt.
-            if (gameObject.GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SinglePlayer && gameObject.GetComponent<GameControlScript>().activeTeam == GameControlScript.Players.Player1)
+            if (gameObject.GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloAI && gameObject.GetComponent<GameControlScript>().activeTeam == GameControlScript.Players.Player1)
             {
                 pinchHitterPrompt.gameObject.SetActive(false);
             }

@@ -61,8 +61,8 @@ public class SmallScreenHandSwipe : MonoBehaviour {
     }
 
     public void OnFingerDown(Lean.LeanFinger finger) {
-		// Touches are ignored while the Admin team is active, except in hotseat games.
-		if (gameController.GetComponent<GameControlScript>().activeTeam == GameControlScript.Players.Admin && gameController.GetComponent<GameControlScript>().gameType != GameTypeButton.GameTypes.Hotseat) {
+		// Touches are ignored while the computer (Player2) is active, except in hotseat games.
+		if (gameController.GetComponent<GameControlScript>().activeTeam == GameControlScript.Players.Player2 && gameController.GetComponent<GameControlScript>().gameType != GameTypeButton.GameTypes.Hotseat) {
 			return;
         }
 

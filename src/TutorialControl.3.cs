@@ -173,7 +173,7 @@ public partial class TutorialControl : MonoBehaviour {
         // Polls once per frame and moves on only when three things hold: the hand view is showing,
         // it is Player1's hand, and the target card has been played. A play made while the camera
         // is elsewhere will not end the wait until the view returns to Player1's hand.
-        while (cameraController.GetComponent<CameraController>().displayShown != CameraController.GameDisplay.PlayerHand || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial)
+        while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Display.Field || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial)
         {
             yield return null;
         }
@@ -299,7 +299,7 @@ public partial class TutorialControl : MonoBehaviour {
         {
             card = handController.cards[2].GetComponent<HandCardController>();
         }
-        while (cameraController.GetComponent<CameraController>().displayShown != CameraController.GameDisplay.PlayerHand || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial)
+        while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Display.Field || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial)
         {
             yield return null;
         }
@@ -398,7 +398,7 @@ public partial class TutorialControl : MonoBehaviour {
         {
             card = handController.cards[2].GetComponent<HandCardController>(); //we only play cards in 3rd position with the SmallScreenHand
         }
-        while (cameraController.GetComponent<CameraController>().displayShown != CameraController.GameDisplay.PlayerHand || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial)
+        while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Display.Field || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial)
         {
             yield return null;
         }
@@ -504,7 +504,7 @@ public partial class TutorialControl : MonoBehaviour {
         {
             card = handController.cards[2].GetComponent<HandCardController>(); //we only play cards in 3rd position with the SmallScreenHand
         }
-        while (cameraController.GetComponent<CameraController>().displayShown != CameraController.GameDisplay.PlayerHand || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial)
+        while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Display.Field || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial)
         {
             yield return null;
         }

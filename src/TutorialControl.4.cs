@@ -127,7 +127,7 @@ public partial class TutorialControl : MonoBehaviour
 		// Blocks until three things hold: the camera is back at Normal, it shows Player1, and the
 		// tracked card reports a tutorial play. A card dropped while the camera is still moving or
 		// zoomed is not taken until the camera settles.
-		while (cameraController.GetComponent<CameraController> ().displayShown != CameraController.CameraPositions.Normal || cameraController.GetComponent<CameraController> ().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial) {
+		while (cameraController.GetComponent<CameraController> ().displayShown != CameraController.Display.Field || cameraController.GetComponent<CameraController> ().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial) {
 			yield return null;
 		}
 
@@ -263,7 +263,7 @@ public partial class TutorialControl : MonoBehaviour
 			card = handController.cards [2].GetComponent<HandCardController> ();
 		}
 
-		while (cameraController.GetComponent<CameraController> ().displayShown != CameraController.CameraPositions.Normal || cameraController.GetComponent<CameraController> ().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial) {
+		while (cameraController.GetComponent<CameraController> ().displayShown != CameraController.Display.Field || cameraController.GetComponent<CameraController> ().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial) {
 			yield return null;
 		}
 
@@ -377,7 +377,7 @@ public partial class TutorialControl : MonoBehaviour
 			card = handController.cards [2].GetComponent<HandCardController> ();
 		}
 
-		while (cameraController.GetComponent<CameraController> ().displayShown != CameraController.CameraPositions.Normal || cameraController.GetComponent<CameraController> ().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial) {
+		while (cameraController.GetComponent<CameraController> ().displayShown != CameraController.Display.Field || cameraController.GetComponent<CameraController> ().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial) {
 			yield return null;
 		}
 
@@ -472,7 +472,7 @@ public partial class TutorialControl : MonoBehaviour
 			card = handController.cards [2].GetComponent<HandCardController> ();
 		}
 
-		while (cameraController.GetComponent<CameraController> ().displayShown != CameraController.CameraPositions.Normal || cameraController.GetComponent<CameraController> ().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial) {
+		while (cameraController.GetComponent<CameraController> ().displayShown != CameraController.Display.Field || cameraController.GetComponent<CameraController> ().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial) {
 			yield return null;
 		}
 
@@ -573,7 +573,7 @@ public partial class TutorialControl : MonoBehaviour
 			card = handController.cards [2].GetComponent<HandCardController> ();
 		}
 
-		while (cameraController.GetComponent<CameraController> ().displayShown != CameraController.CameraPositions.Normal || cameraController.GetComponent<CameraController> ().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial) {
+		while (cameraController.GetComponent<CameraController> ().displayShown != CameraController.Display.Field || cameraController.GetComponent<CameraController> ().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial) {
 			yield return null;
 		}
 

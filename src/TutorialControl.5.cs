@@ -100,7 +100,7 @@ public partial class TutorialControl : MonoBehaviour
         // Block until the camera shows Player1's own display and the target card has been played;
         // playedDuringTutorial is only read here, so the loop keeps polling until the drop
         // handling sets it.
-        while (cameraController.GetComponent<CameraController>().displayShown != CameraController.DisplayShown.Player1 ||
+        while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Display.Field ||
             cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 ||
             !card.playedDuringTutorial)
         {
@@ -261,7 +261,7 @@ public partial class TutorialControl : MonoBehaviour
         // The id is read before the drag, so the Dugout gets the card that was dragged.
         int cardId = card.cardId;
 
-        while (cameraController.GetComponent<CameraController>().displayShown != CameraController.DisplayShown.Player1 ||
+        while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Display.Field ||
             cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 ||
             !card.playedDuringTutorial)
         {
@@ -583,7 +583,7 @@ public partial class TutorialControl : MonoBehaviour
 		OnDeckCardController card = onDeckController.cards[0].GetComponent<OnDeckCardController>();
 		int cardId = card.cardId;
 
-        while (cameraController.GetComponent<CameraController>().displayShown != CameraController.DisplayShown.Player1 ||
+        while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Display.Field ||
 			cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 ||
             !card.playedDuringTutorial)
         {

@@ -105,7 +105,7 @@ public partial class TutorialControl : MonoBehaviour {
         int cardId = card.cardId;
         // Polls each frame until three things hold: the main display is up, Player1 is shown, and
         // the card has been played. Any one of them false keeps the step waiting.
-        while ((cameraController.GetComponent<CameraController>().displayShown != CameraController.Displays.Main) || (cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1) || !(card.playedDuringTutorial))
+        while ((cameraController.GetComponent<CameraController>().displayShown != CameraController.Display.Field) || (cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1) || !(card.playedDuringTutorial))
         {
             yield return null;
         }
@@ -265,7 +265,7 @@ public partial class TutorialControl : MonoBehaviour {
         int cardId = card.cardId;
         // Only the marked card counts as the one the tutorial is waiting for.
         card.GetComponent<DeckCardDrag>().tutorialStepTarget = true;
-        while ((cameraController.GetComponent<CameraController>().displayShown != CameraController.Displays.Main) || (cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1) || !(card.playedDuringTutorial))
+        while ((cameraController.GetComponent<CameraController>().displayShown != CameraController.Display.Field) || (cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1) || !(card.playedDuringTutorial))
         {
             yield return null;
         }
@@ -396,7 +396,7 @@ public partial class TutorialControl : MonoBehaviour {
             card = handController.cards[1].GetComponent<HandCardController>();
             handController.GetComponent<SmallScreenHandSwipe>().enabled = false;
         }
-        while ((cameraController.GetComponent<CameraController>().displayShown != CameraController.Displays.Main) || (cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1) || !(card.playedDuringTutorial))
+        while ((cameraController.GetComponent<CameraController>().displayShown != CameraController.Display.Field) || (cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1) || !(card.playedDuringTutorial))
         {
             yield return null;
         }

@@ -1,0 +1,116 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// The pawns standing at one side's home plate in the AI's look-ahead model: the threatened hits
+/// that resolve when the other side plays its next card, all run at one speed.
+/// Built either from the board (the front pawn's speed and every pawn's hit) or from a card (its
+/// speed and the threats PlaceThreatenedHits would place for it; Walk and None are never placed).
+/// </summary>
+public class Batter {
+
+	internal CardController.Speed speed;
+	// Resolved left to right. A cancelled hit is None and moves nobody.
+	internal CardController.HitTypes[] threats;
+	// The card the threats come from, or -1 when the batter was read from the board.
+	internal int cardId = -1;
+
+	public Batter(CardController.Speed speed, CardController.HitTypes[] threats) {
+		this.speed = speed;
+		if (threats == null) {
+			this.threats = new CardController.HitTypes[0];
+		}
+		else {
+			this.threats = (CardController.HitTypes[])threats.Clone();
+		}
+	}
+
+	public Batter(int cardId, CardDictionaryControllerIFace cardDictionary) {
+		this.cardId = cardId;
+		this.speed = CardController.Speed.Average;
+		this.threats = new CardController.HitTypes[0];
+
+		if (cardDictionary == null || cardId <= 0) {
+			return;
+		}
+
+		try {
+			speed = cardDictionary.GetSpeed(cardId);
+			threats = PlacedThreats(cardDictionary.GetThreats(cardId));
+		}
+		catch (System.Exception e) {
+			Debug.LogWarning("Batter: no card data for id " + cardId + ": " + e.Message);
+			speed = CardController.Speed.Average;
+			threats = new CardController.HitTypes[0];
+		}
+	}
+
+	/// <summary>
+	/// The hits of a card's threat list that become pawns: PlaceThreat ignores Walk and None.
+	/// </summary>
+	internal static CardController.HitTypes[] PlacedThreats(ArrayList cardThreats) {
+		List<CardController.HitTypes> placed = new List<CardController.HitTypes>();
+		if (cardThreats != null) {
+			foreach (object item in cardThreats) {
+				CardController.HitTypes hit = ToHitType(item);
+				if (hit != CardController.HitTypes.None && hit != CardController.HitTypes.Walk) {
+					placed.Add(hit);
+				}
+			}
+		}
+		return placed.ToArray();
+	}
+
+	/// <summary>
+	/// Reads a boxed HitTypes (or a boxed int of the same value) from a card data list.
+	/// </summary>
+	internal static CardController.HitTypes ToHitType(object item) {
+		if (item == null) {
+			return CardController.HitTypes.None;
+		}
+		if (item is CardController.HitTypes) {
+			return (CardController.HitTypes)item;
+		}
+		try {
+			return (CardController.HitTypes)System.Convert.ToInt32(item);
+		}
+		catch (System.Exception) {
+			return CardController.HitTypes.None;
+		}
+	}
+
+	/// <summary>
+	/// The number of hits still threatened (cancelled ones excluded).
+	/// </summary>
+	internal int GetLiveThreatCount() {
+		int count = 0;
+		for (int i = 0; i < threats.Length; i++) {
+			if (threats[i] != CardController.HitTypes.None) {
+				count++;
+			}
+		}
+		return count;
+	}
+
+	internal Batter Copy() {
+		Batter copy = new Batter(speed, threats);
+		copy.cardId = cardId;
+		return copy;
+	}
+
+	public override string ToString() {
+		string text = speed.ToString() + "[";
+		for (int i = 0; i < threats.Length; i++) {
+			if (i > 0) {
+				text += ",";
+			}
+			text += threats[i].ToString();
+		}
+		text += "]";
+		if (cardId > 0) {
+			text += "#" + cardId;
+		}
+		return text;
+	}
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// Shared globals and utilities of the game.
+/// </summary>
+namespace BballGlobalsAndUtils {
+}
