@@ -80,6 +80,10 @@ public partial class CardDictionaryController {
 
 		try {
 			CardDictionaryControllerIFace data = this;
+			// Ids that are not cards (the lookups answer them with an empty name) are not valued.
+			if (string.IsNullOrEmpty(data.GetPlayerName(cardId))) {
+				return;
+			}
 			CardController.HitTypes[] threats = Batter.PlacedThreats(data.GetThreats(cardId));
 			CardController.Speed speed = data.GetSpeed(cardId);
 

@@ -170,10 +170,17 @@ public class Evaluation {
 		int cloningCardId = FindCloningCardId(mover);
 		CardController.Speed speed = cloningCardId > 0 ? GetSpeed(cloningCardId) : (mover.board.batter != null ? mover.board.batter.speed : CardController.Speed.Average);
 
-		int best = ChooseClone(cloningCardId, speed, true);
+		// On the board the Cloning card clones before its own threats are placed: count them in.
+		Evaluation work = this;
+		if (cloningCardId > 0 && mover.board.batter == null) {
+			work = Copy();
+			work.Mover().board.batter = new Batter(cloningCardId, cardDictionary);
+		}
+
+		int best = work.ChooseClone(cloningCardId, speed, true);
 		if (best <= 0) {
 			// Nothing looks useful in the model: any clonable discard is still a legal choice.
-			best = ChooseClone(cloningCardId, speed, false);
+			best = work.ChooseClone(cloningCardId, speed, false);
 		}
 		return best;
 	}
