@@ -37,8 +37,8 @@ public class GameTypeButton : MonoBehaviour {
 			if (m_numPlayers == 1)
 			{
 				gameType = GameTypes.SoloAI;
-				numBuyRoundsArea.GetComponentInChildren<NumBuyRoundsButton>().difficulty = NumBuyRoundsButton.Difficulty.Normal;
 				numBuyRoundsArea.SetActive(true);
+				numBuyRoundsArea.GetComponentInChildren<NumBuyRoundsButton>().difficulty = NumBuyRoundsButton.Difficulty.Normal;
 				
 				skipPreseasonToggle.SetActive(true);
 				

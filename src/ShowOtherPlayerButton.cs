@@ -5,9 +5,9 @@ public class ShowOtherPlayerButton : MonoBehaviour {
     public GameObject mainCamera;
 
     public void ButtonPressed() {
-        // Acts only while the Id display is shown; any other view ignores the press silently, with
+        // Acts only while the Field display is shown; any other view ignores the press silently, with
         // no sound.
-        if (mainCamera.GetComponent<CameraController>().displayShown == CameraController.Display.Id) {
+        if (mainCamera.GetComponent<CameraController>().displayShown == CameraController.Display.Field) {
             audioSource.GetComponent<Audio>().Play(Audio.Sounds.Whoosh);
             mainCamera.GetComponent<CameraController>().AnimateToOtherPlayer();
         }

@@ -144,13 +144,13 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		// Self first (even if inactive), then active children depth-first.
+		// Self first (even if inactive), then children active in the hierarchy, depth-first.
 		public T GetComponentInChildren<T>()
 		{
 			foreach (Component c in components) if (c is T t) return t;
 			foreach (Transform child in _transform.children)
 			{
-				if (!child._go._activeSelf) continue;
+				if (!child._go.activeInHierarchy) continue;
 				T t = child._go.GetComponentInChildren<T>();
 				if (t != null) return t;
 			}
@@ -168,7 +168,7 @@ namespace UnityEngine
 		{
 			foreach (Component c in components) if (c is T t) found.Add(t);
 			foreach (Transform child in _transform.children)
-				if (child._go._activeSelf) child._go.Collect(found);
+				if (child._go.activeInHierarchy) child._go.Collect(found);
 		}
 
 		public static GameObject Find(string name) { return Engine.FindPath(name, false); }

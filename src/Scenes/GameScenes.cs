@@ -8,5 +8,10 @@ public static class GameScenes
 {
 	public static void RegisterAll()
 	{
+		SceneManager.RegisterScene("SplashIntro", SplashIntroScene.Build);
+		SceneManager.RegisterScene("GamePlay", GamePlayScene.Build);
+		SceneManager.RegisterScene("Credits", CreditsScene.Build);
+		SceneManager.RegisterScene("AddOns", AddOnsScene.Build);
+		SceneManager.RegisterScene("UserManual", UserManualScene.Build);
 	}
 }

@@ -99,4 +99,32 @@ public static class SceneKit
 	{
 		return AudioClip.Create(name, 0.5f);
 	}
+
+	/// <summary>
+	/// A blank clip, named after the field, in every clip field of an Audio component.
+	/// </summary>
+	public static void Clips(Audio audio)
+	{
+		foreach (System.Reflection.FieldInfo field in typeof(Audio).GetFields())
+			if (field.FieldType == typeof(AudioClip))
+				field.SetValue(audio, Clip(field.Name));
+	}
+
+	/// <summary>
+	/// A hidden zoom panel with room for 30 cards and a Close button.
+	/// </summary>
+	public static ZoomPanel Zoom(string name, GameObject parent, GameObject cardDictionary)
+	{
+		GameObject go = Panel(name, parent, 2048, 1536);
+		ZoomPanel zoom = go.AddComponent<ZoomPanel>();
+		zoom.cardDictionary = cardDictionary;
+		zoom.cards = new GameObject[30];
+		for (int i = 0; i < 30; i++) {
+			zoom.cards[i] = Card("Card" + i, go, new Vector3(-900 + 120 * (i % 15), 0, 300 - 400 * (i / 15)));
+			zoom.cards[i].SetActive(false);
+		}
+		Button("CloseButton", go, "Close", zoom.Close);
+		go.SetActive(false);
+		return zoom;
+	}
 }
