@@ -71,7 +71,7 @@ public class EndOfGamePromptController : MonoBehaviour
 		if(mainCamera.GetComponent<CameraController>().displayShown == CameraController.Display.Field)
 		{
 			//Show the prompt when the game has ended.
-			if((gameController.GetComponent<GameControlScript>().gameState == GameControlScript.GameStates.GameOver
+			if((gameController.GetComponent<GameControlScript>().gameState == GameControlScript.GameStates.Idle
 			    && (player1Scoreboard.GetComponent<ScoreIndicatorController>().score != 0
 			    ||  player2Scoreboard.GetComponent<ScoreIndicatorController>().score != 0))
 			    || gameController.GetComponent<GameControlScript>().gameState == GameControlScript.GameStates.EndOfSeries)

@@ -27,9 +27,9 @@ public class GamePlayTests : GameTest
 	static void StartPlay(HostSession h)
 	{
 		Next(h, Ready, 5);
-		Next(h, "click Canvas/PinchHitterPrompt/NoThanksButton", 2);
+		Next(h, "click Canvas/PinchHitterPrompt", 2);
 		Next(h, Ready, 3);
-		Next(h, "click Canvas/PinchHitterPrompt/NoThanksButton", 2);
+		Next(h, "click Canvas/PinchHitterPrompt", 2);
 		Next(h, Ready, 3);
 	}
 

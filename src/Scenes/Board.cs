@@ -251,8 +251,8 @@ public static class GameBoard
 		settingsUI.SetActive(false);
 		settingsToolbar.SetActive(false);
 
-		Button gameplayQuit = MenuButton("QuitButton", gameplayMenu, "Quit", quitDialog, audioSource, mainCamera, settingsUI, settingsToolbar, placeholder, volumeSlider, fastAnimationsToggle);
-		Button gameplaySettingsButton = MenuButton("SettingsButton", gameplayMenu, "Settings", quitDialog, audioSource, mainCamera, settingsUI, settingsToolbar, placeholder, volumeSlider, fastAnimationsToggle);
+		gameplay.quitButton = QuitMenuButton(gameplayMenu, quitDialog).gameObject;
+		gameplay.settingsButton = SettingsMenuButton(gameplayMenu, audioSource, mainCamera, settingsUI, settingsToolbar, placeholder, volumeSlider, fastAnimationsToggle).gameObject;
 		Button otherTeamButton = SceneKit.Button("OtherTeamButton", gameplayMenu, "Other team", null);
 		ShowOtherPlayerButton otherTeam = otherTeamButton.gameObject.AddComponent<ShowOtherPlayerButton>();
 		otherTeam.audioSource = audioSource;
@@ -263,13 +263,11 @@ public static class GameBoard
 		showFreeAgents.audioSource = audioSource;
 		showFreeAgents.mainCamera = mainCamera;
 		freeAgentsButton.onClick.AddListener(showFreeAgents.ButtonPressed);
-		gameplay.quitButton = gameplayQuit.gameObject;
-		gameplay.settingsButton = gameplaySettingsButton.gameObject;
 		gameplay.otherTeamButton = otherTeamButton.gameObject;
 		gameplay.freeAgentsButton = freeAgentsButton.gameObject;
 
-		freeAgent.quitButton = MenuButton("QuitButton", freeAgentMenu, "Quit", quitDialog, audioSource, mainCamera, settingsUI, settingsToolbar, placeholder, volumeSlider, fastAnimationsToggle).gameObject;
-		freeAgent.settingsButton = MenuButton("SettingsButton", freeAgentMenu, "Settings", quitDialog, audioSource, mainCamera, settingsUI, settingsToolbar, placeholder, volumeSlider, fastAnimationsToggle).gameObject;
+		freeAgent.quitButton = QuitMenuButton(freeAgentMenu, quitDialog).gameObject;
+		freeAgent.settingsButton = SettingsMenuButton(freeAgentMenu, audioSource, mainCamera, settingsUI, settingsToolbar, placeholder, volumeSlider, fastAnimationsToggle).gameObject;
 		Button teamButton = SceneKit.Button("TeamButton", freeAgentMenu, "Team", null);
 		ReturnToPlayerScreenButton team = teamButton.gameObject.AddComponent<ReturnToPlayerScreenButton>();
 		team.audioSource = audioSource;
@@ -277,7 +275,7 @@ public static class GameBoard
 		teamButton.onClick.AddListener(team.ButtonPressed);
 		freeAgent.teamButton = teamButton.gameObject;
 
-		// The GameControl object and its prompts. A prompt's message is its first Text.
+		// The GameControl object and its prompts
 		GameControlScript gameControlScript = gameControl.AddComponent<GameControlScript>();
 		LayoutManager layoutManager = gameControl.AddComponent<LayoutManager>();
 		AI ai = gameControl.AddComponent<AI>();
@@ -428,8 +426,9 @@ public static class GameBoard
 		sendToMinors.freeAgentPlayersSentToMinorsDeck = sentToMinorsDeck;
 		sendToMinors.gameController = gameControl;
 
-		GameObject pinchHitterPrompt = Prompt("PinchHitterPrompt", canvas, "Drag a card to the on-deck circle to save it as a pinch hitter.");
-		SceneKit.Button("NoThanksButton", pinchHitterPrompt, "No thanks", pinchHitter.RefusePinchHitterPlacement);
+		// The whole prompt is the "No thanks" button, for the same reason.
+		GameObject pinchHitterPrompt = Prompt("PinchHitterPrompt", canvas, "Drag a card to the on-deck circle to save it as a pinch hitter, or tap here for no thanks.");
+		pinchHitterPrompt.AddComponent<Button>().onClick.AddListener(pinchHitter.RefusePinchHitterPlacement);
 		pinchHitter.pinchHitterPrompt = pinchHitterPrompt;
 		pinchHitter.mainCamera = mainCamera;
 		pinchHitter.player1OnDeck = board1.onDeck;
@@ -871,32 +870,36 @@ public static class GameBoard
 		return arrow;
 	}
 
-	// A prompt panel whose first Text is its message.
+	// A prompt carries its message itself: the controllers size it in Start, when it is already
+	// hidden and its children are out of reach.
 	static GameObject Prompt(string name, GameObject canvas, string message)
 	{
 		GameObject prompt = SceneKit.Panel(name, canvas, 800, 300);
-		SceneKit.Label("Text", prompt, message);
+		prompt.AddComponent<Text>().text = message;
 		return prompt;
 	}
 
-	static Button MenuButton(string name, GameObject menu, string label, GameObject quitDialog, GameObject audioSource, GameObject mainCamera, GameObject settingsUI, GameObject settingsToolbar, GameObject placeholder, Slider volumeSlider, Toggle fastAnimationsToggle)
+	static Button QuitMenuButton(GameObject menu, GameObject quitDialog)
 	{
-		Button button = SceneKit.Button(name, menu, label, null);
-		if (name == "QuitButton") {
-			QuitGameButton quit = button.gameObject.AddComponent<QuitGameButton>();
-			quit.quitGameDialog = quitDialog;
-			button.onClick.AddListener(quit.ButtonPressed);
-		} else {
-			SettingsButton settings = button.gameObject.AddComponent<SettingsButton>();
-			settings.audioSource = audioSource;
-			settings.mainCamera = mainCamera;
-			settings.settingsUI = settingsUI;
-			settings.toolbarUI = settingsToolbar;
-			settings.settingsToolbarUI = placeholder;
-			settings.audioVolumeSlider = volumeSlider.gameObject;
-			settings.fastAnimationsToggle = fastAnimationsToggle.gameObject;
-			button.onClick.AddListener(settings.ButtonPressed);
-		}
+		Button button = SceneKit.Button("QuitButton", menu, "Quit", null);
+		QuitGameButton quit = button.gameObject.AddComponent<QuitGameButton>();
+		quit.quitGameDialog = quitDialog;
+		button.onClick.AddListener(quit.ButtonPressed);
+		return button;
+	}
+
+	static Button SettingsMenuButton(GameObject menu, GameObject audioSource, GameObject mainCamera, GameObject settingsUI, GameObject settingsToolbar, GameObject placeholder, Slider volumeSlider, Toggle fastAnimationsToggle)
+	{
+		Button button = SceneKit.Button("SettingsButton", menu, "Settings", null);
+		SettingsButton settings = button.gameObject.AddComponent<SettingsButton>();
+		settings.audioSource = audioSource;
+		settings.mainCamera = mainCamera;
+		settings.settingsUI = settingsUI;
+		settings.toolbarUI = settingsToolbar;
+		settings.settingsToolbarUI = placeholder;
+		settings.audioVolumeSlider = volumeSlider.gameObject;
+		settings.fastAnimationsToggle = fastAnimationsToggle.gameObject;
+		button.onClick.AddListener(settings.ButtonPressed);
 		return button;
 	}
 }
