@@ -9,48 +9,15 @@ using Xunit;
 /// <summary>
 /// The scenes the main menu opens besides the game: credits, add-ons and the rulebook.
 /// </summary>
-public class CreditsAddOnsManualTests : GameTest, IDisposable
+public class CreditsAddOnsManualTests : GameTest
 {
-	readonly List<string> log = new List<string>();
-	readonly Action<string> oldSink;
-	HostSession h;
-
 	const string Credits = "Canvas/CreditsPanel/CreditPanel";
 	const string AddOns = "Canvas/AddOnsPanel/";
 	const string Toolbar = "Canvas/UserManualToolbar/";
 
-	public CreditsAddOnsManualTests()
-	{
-		oldSink = EngineLoop.LogSink;
-		EngineLoop.LogSink = log.Add;
-	}
-
-	void IDisposable.Dispose()
-	{
-		EngineLoop.LogSink = oldSink;
-		Dispose();
-	}
-
-	bool Shown(string path)
-	{
-		GameObject go = h.Find(path);
-		return go != null && go.activeInHierarchy;
-	}
-
 	bool Interactable(string path)
 	{
 		return h.Find(path).GetComponent<Button>().interactable;
-	}
-
-	string TextOf(string path)
-	{
-		return h.Find(path).GetComponent<Text>().text;
-	}
-
-	void Click(params string[] paths)
-	{
-		foreach (string path in paths)
-			Assert.StartsWith("clicked", h.Run("click " + path));
 	}
 
 	void AssertBackToMainMenu(string button)
@@ -59,7 +26,7 @@ public class CreditsAddOnsManualTests : GameTest, IDisposable
 		h.Wait(0.1f);
 		Assert.Equal("SplashIntro", h.Run("scene"));
 		Assert.True(Shown("Canvas/MainMenuUI/StartButton"));
-		Assert.DoesNotContain(log, l => l.StartsWith("[error]"));
+		AssertNoErrors();
 	}
 
 	static Camera Cam { get { return Camera.main; } }

@@ -8,43 +8,6 @@ using Xunit;
 /// </summary>
 public class GamePlayTests : GameTest
 {
-	const string Ready = "click Canvas/DeviceTransferPrompt/ReadyButton";
-
-	HostSession StartHotSeat()
-	{
-		HostSession h = Start();
-		Assert.StartsWith("clicked", h.Run("click Canvas/MainMenuUI/StartButton"));
-		h.Wait(1);
-		Assert.StartsWith("clicked", h.Run("click Canvas/ConfigureUI/NumPlayersButton"));
-		Assert.StartsWith("clicked", h.Run("click Canvas/ConfigureToolbar/StartButton"));
-		Assert.StartsWith("clicked", h.Run("click Canvas/SelectExpansionsDialog/StartButton"));
-		h.Wait(1);
-		Assert.Equal("GamePlay", h.Run("scene"));
-		return h;
-	}
-
-	// Both players decline a pinch hitter; play begins with the visitor, Player1.
-	static void StartPlay(HostSession h)
-	{
-		Next(h, Ready, 5);
-		Next(h, "click Canvas/PinchHitterPrompt", 2);
-		Next(h, Ready, 3);
-		Next(h, "click Canvas/PinchHitterPrompt", 2);
-		Next(h, Ready, 3);
-	}
-
-	static void Next(HostSession h, string command, float seconds)
-	{
-		string result = h.Run(command);
-		Assert.True(result.StartsWith("clicked") || result.StartsWith("dragged"), result);
-		h.Wait(seconds);
-	}
-
-	static GameControlScript Game(HostSession h)
-	{
-		return h.Find("GameControl").GetComponent<GameControlScript>();
-	}
-
 	static CameraController Camera(HostSession h)
 	{
 		return h.Find("Main Camera").GetComponent<CameraController>();

@@ -9,42 +9,9 @@ using Xunit;
 /// <summary>
 /// The main menu scene: the menu, match setup, settings, links and the launch of a game.
 /// </summary>
-public class SplashIntroTests : GameTest, IDisposable
+public class SplashIntroTests : GameTest
 {
-	readonly List<string> log = new List<string>();
-	readonly Action<string> oldSink;
-	HostSession h;
-
 	const string Config = "Canvas/ConfigureUI/";
-
-	public SplashIntroTests()
-	{
-		oldSink = EngineLoop.LogSink;
-		EngineLoop.LogSink = log.Add;
-	}
-
-	void IDisposable.Dispose()
-	{
-		EngineLoop.LogSink = oldSink;
-		Dispose();
-	}
-
-	bool Shown(string path)
-	{
-		GameObject go = h.Find(path);
-		return go != null && go.activeInHierarchy;
-	}
-
-	string TextOf(string path)
-	{
-		return h.Find(path).GetComponentInChildren<Text>().text;
-	}
-
-	void Click(params string[] paths)
-	{
-		foreach (string path in paths)
-			Assert.StartsWith("clicked", h.Run("click " + path));
-	}
 
 	void OpenConfigure()
 	{
@@ -58,10 +25,6 @@ public class SplashIntroTests : GameTest, IDisposable
 		Assert.True(log.Contains("Scene '" + scene + "' is not built here") || SceneManager.GetActiveScene().name == scene, scene + " was not loaded");
 	}
 
-	void AssertNoErrors()
-	{
-		Assert.DoesNotContain(log, l => l.StartsWith("[error]"));
-	}
 
 	[Fact]
 	public void StartShowsTheMainMenuAndAsksForIntroMusicOnce()
