@@ -51,7 +51,7 @@ public class AITest12 : MonoBehaviour {
 		panel.player2OnDeck.GetComponent<OnDeckController> ().AddCard (144, true);
 		panel.player2Deck.GetComponent<DeckController> ().team = CardController.Teams.SanFrancisco;
 		// The deck is given explicitly, so the result does not depend on a team deck being built.
-		panel.player2Deck.GetComponent<DeckController> ().AddCards (new int[]{4103, 172, 32, 160});
+		panel.player2Deck.GetComponent<DeckController> ().AddCards (new int[]{41, 103, 172, 32, 160});
 	}
 
 	/// <summary>

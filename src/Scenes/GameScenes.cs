@@ -10,8 +10,10 @@ public static class GameScenes
 	{
 		SceneManager.RegisterScene("SplashIntro", SplashIntroScene.Build);
 		SceneManager.RegisterScene("GamePlay", GamePlayScene.Build);
+		SceneManager.RegisterScene("Tutorial", TutorialScene.Build);
 		SceneManager.RegisterScene("Credits", CreditsScene.Build);
 		SceneManager.RegisterScene("AddOns", AddOnsScene.Build);
 		SceneManager.RegisterScene("UserManual", UserManualScene.Build);
+		SceneManager.RegisterScene("AITest", AITestScene.Build);
 	}
 }
