@@ -9,8 +9,8 @@ using Lean;
 /// players' boards (roots "Player1" and "Player2"), the GameControl object with its components,
 /// and the Canvas with the menus, settings, prompts, the clone selector and the zoom panel.
 /// The camera looks down the y axis: Player1's board is at z = 0, Player2's at z = 60, the free
-/// agents at x = 100 and the settings view at x = -100. Drop targets have tall colliders so that no
-/// card, lifted or not, covers them.
+/// agents at x = 100 and the settings view at x = -100. The players' drop targets have tall colliders
+/// so that no card, lifted or not, covers them.
 /// Left to the scene: the settings Return button's script, the rate-app dialog and the tutorial's
 /// objects.
 /// </summary>
@@ -76,8 +76,11 @@ public static class GameBoard
 			freeAgentDeckController.cards[i] = slot;
 		}
 
+		// The two free-agent drop targets stay low, under a lifted card: every card's drag script
+		// tests the drop, and only the dragged card's own test, made once it is back in place, may
+		// reach the deck.
 		GameObject purchasedPlayersDeck = SceneKit.Make("PurchasedPlayersDeck", freeAgents, new Vector3(-8, 0, -12));
-		DropTarget(purchasedPlayersDeck, 5, 7);
+		SceneKit.Collider(purchasedPlayersDeck, null).size = new Vector3(5, 1, 7);
 		PurchasedPlayersDeckController purchased = purchasedPlayersDeck.AddComponent<PurchasedPlayersDeckController>();
 		purchased.audioSource = audioSource;
 		purchased.cards = new GameObject[15];
@@ -90,7 +93,7 @@ public static class GameBoard
 		}
 
 		GameObject sentToMinorsDeck = SceneKit.Make("SentToMinorsDeck", freeAgents, new Vector3(8, 0, -12));
-		DropTarget(sentToMinorsDeck, 5, 7);
+		SceneKit.Collider(sentToMinorsDeck, null).size = new Vector3(5, 1, 7);
 		SentToMinorsDeckController minors = sentToMinorsDeck.AddComponent<SentToMinorsDeckController>();
 		minors.audioSource = audioSource;
 		minors.cards = new GameObject[15];
@@ -290,6 +293,7 @@ public static class GameBoard
 		ExtraInningPromptController extraInning = gameControl.AddComponent<ExtraInningPromptController>();
 		EndOfGamePromptController endOfGame = gameControl.AddComponent<EndOfGamePromptController>();
 		DeviceTransferPromptController deviceTransfer = gameControl.AddComponent<DeviceTransferPromptController>();
+		VisitorSavePromptController visitorSave = gameControl.AddComponent<VisitorSavePromptController>();
 
 		gameControlScript.cardDictionary = cardDictionary;
 		gameControlScript.mainCamera = mainCamera;
@@ -453,6 +457,11 @@ public static class GameBoard
 		GameObject deviceTransferPrompt = Prompt("DeviceTransferPrompt", canvas, "");
 		SceneKit.Button("ReadyButton", deviceTransferPrompt, "Ready", deviceTransfer.ReadyButtonPressed);
 		deviceTransfer.deviceTransferPrompt = deviceTransferPrompt;
+
+		GameObject visitorSavePrompt = Prompt("VisitorSavePrompt", canvas, "Visitor's save: drag your on-deck card or the top card of your deck to the dugout.");
+		SceneKit.Button("NoThanksButton", visitorSavePrompt, "No thanks", visitorSave.NoThanksButtonPressed);
+		visitorSave.visitorSavePrompt = visitorSavePrompt;
+		visitorSave.mainCamera = mainCamera;
 
 		GameObject endOfGamePrompt = SceneKit.Panel("EndOfGamePrompt", canvas, 1200, 900);
 		endOfGame.gameController = gameControl;
@@ -663,7 +672,9 @@ public static class GameBoard
 		}
 
 		board.clone = SceneKit.Make("Clone", board.root, new Vector3(18, 0, -3));
-		board.clone.AddComponent<CloneController>().cards = new GameObject[] { Slot("Card0", board.clone, new Vector3(0, 1, 0)) };
+		GameObject cloneSlot = Slot("Card0", board.clone, new Vector3(0, 1, 0));
+		cloneSlot.AddComponent<DiscardsCardController>().cardDictionary = cardDictionary;
+		board.clone.AddComponent<CloneController>().cards = new GameObject[] { cloneSlot };
 		discards.clone = board.clone;
 
 		// The field: the home plate, the base pawns and the hits waiting at home plate
