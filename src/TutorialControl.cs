@@ -200,7 +200,7 @@ public partial class TutorialControl : MonoBehaviour {
     }
     DugoutController player2Dugout = this.player2Dugout.GetComponent<DugoutController>();
     for (int i = 0; i < DugoutController.maxHandSize; i++) {
-      player2Dugout.cards[i].GetComponent<CardTap>().enabled = false;
+      player2Dugout.cards[i].GetComponent<CardTap>().enabled = true;
     }
   }
 

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// The tutorial: the shared board with TutorialControl on the GameControl object, the lesson menu
 /// (CourseMenu, one row a lesson with its start button and its reward mark), the toolbar back to
 /// the main menu, the hint panel (TutorialPanel: the text, Next and Exit), the settings Return
-/// button, and the highlighters the lessons switch on, under the root "Highlighters". The camera
+/// button, and the highlighters the lessons switch on, each beside what it points at. The camera
 /// starts on the tutorial view behind the lesson menu.
 /// </summary>
 public static class TutorialScene
@@ -24,7 +24,7 @@ public static class TutorialScene
 		GameObject settingsToolbar = canvas.transform.Find("SettingsToolbar").gameObject;
 
 		cameraController.displayShown = CameraController.Display.Tutorial;
-		cameraController.RestoreCamera();
+		mainCamera.transform.position = cameraController.tutorialView.transform.position + new Vector3(0, mainCamera.transform.position.y, 0);
 		GameObject tutorialBackground = SceneKit.Card("TutorialBackground", null, cameraController.tutorialView.transform.position);
 		tutorialBackground.transform.localScale = new Vector3(6f, 0.01f, 4.5f);
 
@@ -57,38 +57,60 @@ public static class TutorialScene
 		tutorial.freeAgentDeck = gameControlScript.freeAgentDeck;
 		tutorial.freeAgentBuyDeck = layoutManager.freeAgentBuyDeck;
 
-		// The highlighters, each over the place it points at; the pulsing ones carry a Highlighter.
-		GameObject highlighters = SceneKit.Make("Highlighters", null);
-		GameObject player1Hand = layoutManager.player1Hand;
-		GameObject player1SmallHand = layoutManager.player1SmallScreenHand;
-		DiscardsController player1Discards = tutorial.player1Discards.GetComponent<DiscardsController>();
-		DiscardsController player2Discards = tutorial.player2Discards.GetComponent<DiscardsController>();
-		tutorial.deckHighlighter = Highlight("DeckHighlighter", highlighters, tutorial.player1Deck, 6f);
-		tutorial.inPlayHighlighter = Highlight("InPlayHighlighter", highlighters, gameControlScript.player1TeamHomePlatePawns.transform.parent.gameObject, 7f);
-		tutorial.dugoutHighlighter = Highlight("DugoutHighlighter", highlighters, tutorial.player1Dugout, 0f);
-		tutorial.ondeckHighlighter = Highlight("OnDeckHighlighter", highlighters, tutorial.player1OnDeck, 6f);
-		tutorial.card1ImmediateActionHighlighter = Highlight("Card1ImmediateActionHighlighter", highlighters, player1Discards.cards[14], 0f);
-		tutorial.card2ImmediateActionHighlighter = Highlight("Card2ImmediateActionHighlighter", highlighters, player1Discards.cards[14], 0f);
-		tutorial.player2HomePlatePawnsHighlighter = Highlight("Player2HomePlatePawnsHighlighter", highlighters, tutorial.player2HomePlatePawns, 0f);
-		tutorial.player2ThreatenedHitsHighlighter = Highlight("Player2ThreatenedHitsHighlighter", highlighters, player2Discards.cards[14], 0f);
-		tutorial.player1ThreatenedHitsHighlighter = Highlight("Player1ThreatenedHitsHighlighter", highlighters, player1Discards.cards[14], 0f);
-		tutorial.player1BatterThreatenedHitsHighlighter = Highlight("Player1BatterThreatenedHitsHighlighter", highlighters, player1Discards.cards[14], 0f);
-		tutorial.player1BatterPlayerSpeedHighlighter = Highlight("Player1BatterPlayerSpeedHighlighter", highlighters, player1Discards.cards[14], 0f);
-		tutorial.freeAgentRightArrowHighlighter = Highlight("FreeAgentRightArrowHighlighter", highlighters, layoutManager.freeAgentBuyDeck.GetComponent<FreeAgentBuyDeckController>().set1RightIndicator, 3f);
-		tutorial.freeAgentLeftArrowHighlighter = Highlight("FreeAgentLeftArrowHighlighter", highlighters, layoutManager.freeAgentBuyDeck.GetComponent<FreeAgentBuyDeckController>().set2LeftIndicator, 0f);
-		tutorial.buyFreeAgentSlotHighlighter = Highlight("BuyFreeAgentSlotHighlighter", highlighters, gameControlScript.purchasedPlayerDeck, 6f);
-		tutorial.minorLeauesSlotHighlighter = Highlight("MinorLeaguesSlotHighlighter", highlighters, gameControlScript.sentToMinorsDeck, 6f);
-		tutorial.player1HudHighlighter = Highlight("Player1HudHighlighter", highlighters, tutorial.player1Hud, 6f);
-		layoutManager.handCard3ImmediateActionHighlighter = Highlight("HandCard3ImmediateActionHighlighter", highlighters, player1Hand.GetComponent<HandController>().cards[2], 0f);
-		layoutManager.handCard3PlayerTypeHighlighter = Highlight("HandCard3PlayerTypeHighlighter", highlighters, player1Hand.GetComponent<HandController>().cards[2], 0f);
-		layoutManager.player1Card1PinchHitterHighlighter = Highlight("Player1Card1PinchHitterHighlighter", highlighters, player1Hand.GetComponent<HandController>().cards[0], 0f);
-		layoutManager.revenueHighlighter = Highlight("RevenueHighlighter", highlighters, layoutManager.freeAgentHand.GetComponent<FreeAgentHandController>().cards[0], 0f);
-		layoutManager.costHighlighter = Highlight("CostHighlighter", highlighters, layoutManager.freeAgentHand.GetComponent<FreeAgentHandController>().cards[0], 0f);
-		layoutManager.smallHandCard3ImmediateActionHighlighter = Highlight("SmallHandCard3ImmediateActionHighlighter", highlighters, player1SmallHand.GetComponent<HandController>().cards[2], 0f);
-		layoutManager.smallHandCard3PlayerTypeHighlighter = Highlight("SmallHandCard3PlayerTypeHighlighter", highlighters, player1SmallHand.GetComponent<HandController>().cards[2], 0f);
-		layoutManager.smallHandPlayer1Card1PinchHitterHighlighter = Highlight("SmallHandPlayer1Card1PinchHitterHighlighter", highlighters, player1SmallHand.GetComponent<HandController>().cards[2], 0f);
-		layoutManager.smallRevenueHighlighter = Highlight("SmallRevenueHighlighter", highlighters, layoutManager.smallScreenFreeAgentHand.GetComponent<FreeAgentHandController>().cards[2], 0f);
-		layoutManager.smallCostHighlighter = Highlight("SmallCostHighlighter", highlighters, layoutManager.smallScreenFreeAgentHand.GetComponent<FreeAgentHandController>().cards[2], 0f);
+		// The highlighters, each beside the place it points at, so that each hides with its layout;
+		// the pulsing ones carry a Highlighter.
+		HandController player1Hand = layoutManager.player1Hand.GetComponent<HandController>();
+		HandController player1SmallHand = layoutManager.player1SmallScreenHand.GetComponent<HandController>();
+		FreeAgentHandController freeAgentHand = layoutManager.freeAgentHand.GetComponent<FreeAgentHandController>();
+		FreeAgentHandController smallFreeAgentHand = layoutManager.smallScreenFreeAgentHand.GetComponent<FreeAgentHandController>();
+		FreeAgentBuyDeckController buyDeck = layoutManager.freeAgentBuyDeck.GetComponent<FreeAgentBuyDeckController>();
+		GameObject player1TopDiscard = tutorial.player1Discards.GetComponent<DiscardsController>().cards[14];
+		GameObject player2TopDiscard = tutorial.player2Discards.GetComponent<DiscardsController>().cards[14];
+		tutorial.deckHighlighter = Highlight("DeckHighlighter", tutorial.player1Deck, 6f);
+		tutorial.inPlayHighlighter = Highlight("InPlayHighlighter", tutorial.player1HomePlatePawns.transform.parent.gameObject, 7f);
+		tutorial.dugoutHighlighter = Highlight("DugoutHighlighter", tutorial.player1Dugout, 0f);
+		tutorial.ondeckHighlighter = Highlight("OnDeckHighlighter", tutorial.player1OnDeck, 6f);
+		tutorial.card1ImmediateActionHighlighter = Highlight("Card1ImmediateActionHighlighter", player1TopDiscard, 0f);
+		tutorial.card2ImmediateActionHighlighter = Highlight("Card2ImmediateActionHighlighter", player1TopDiscard, 0f);
+		tutorial.player2HomePlatePawnsHighlighter = Highlight("Player2HomePlatePawnsHighlighter", tutorial.player2HomePlatePawns, 0f);
+		tutorial.player2ThreatenedHitsHighlighter = Highlight("Player2ThreatenedHitsHighlighter", player2TopDiscard, 0f);
+		tutorial.player1ThreatenedHitsHighlighter = Highlight("Player1ThreatenedHitsHighlighter", player1TopDiscard, 0f);
+		tutorial.player1BatterThreatenedHitsHighlighter = Highlight("Player1BatterThreatenedHitsHighlighter", player1TopDiscard, 0f);
+		tutorial.player1BatterPlayerSpeedHighlighter = Highlight("Player1BatterPlayerSpeedHighlighter", player1TopDiscard, 0f);
+		tutorial.freeAgentRightArrowHighlighter = Highlight("FreeAgentRightArrowHighlighter", buyDeck.set1RightIndicator, 3f);
+		tutorial.freeAgentLeftArrowHighlighter = Highlight("FreeAgentLeftArrowHighlighter", buyDeck.set2LeftIndicator, 0f);
+		tutorial.buyFreeAgentSlotHighlighter = Highlight("BuyFreeAgentSlotHighlighter", gameControlScript.purchasedPlayerDeck, 6f);
+		tutorial.minorLeauesSlotHighlighter = Highlight("MinorLeaguesSlotHighlighter", gameControlScript.sentToMinorsDeck, 6f);
+		tutorial.player1HudHighlighter = Highlight("Player1HudHighlighter", tutorial.player1Hud, 6f);
+		layoutManager.handCard3ImmediateActionHighlighter = Highlight("HandCard3ImmediateActionHighlighter", player1Hand.cards[2], 0f);
+		layoutManager.handCard3PlayerTypeHighlighter = Highlight("HandCard3PlayerTypeHighlighter", player1Hand.cards[2], 0f);
+		layoutManager.player1Card1PinchHitterHighlighter = Highlight("Player1Card1PinchHitterHighlighter", player1Hand.cards[0], 0f);
+		layoutManager.revenueHighlighter = Highlight("RevenueHighlighter", freeAgentHand.cards[0], 0f);
+		layoutManager.costHighlighter = Highlight("CostHighlighter", freeAgentHand.cards[0], 0f);
+		layoutManager.smallHandCard3ImmediateActionHighlighter = Highlight("SmallHandCard3ImmediateActionHighlighter", player1SmallHand.cards[2], 0f);
+		layoutManager.smallHandCard3PlayerTypeHighlighter = Highlight("SmallHandCard3PlayerTypeHighlighter", player1SmallHand.cards[2], 0f);
+		layoutManager.smallHandPlayer1Card1PinchHitterHighlighter = Highlight("SmallHandPlayer1Card1PinchHitterHighlighter", player1SmallHand.cards[0], 0f);
+		layoutManager.smallRevenueHighlighter = Highlight("SmallRevenueHighlighter", smallFreeAgentHand.cards[2], 0f);
+		layoutManager.smallCostHighlighter = Highlight("SmallCostHighlighter", smallFreeAgentHand.cards[2], 0f);
+
+		// The lessons mark the card to play on whichever slot of the phone hand holds it, so the
+		// slots the board leaves without a drag script get one, switched off like the hand leaves
+		// them.
+		DeckCardDrag middleDrag = player1SmallHand.cards[2].GetComponent<DeckCardDrag>();
+		for (int i = 3; i < player1SmallHand.cards.Length; i++) {
+			DeckCardDrag drag = player1SmallHand.cards[i].AddComponent<DeckCardDrag>();
+			drag.discards = middleDrag.discards;
+			drag.onDeck = middleDrag.onDeck;
+			drag.deck = middleDrag.deck;
+			drag.dugout = middleDrag.dugout;
+			drag.mainCamera = middleDrag.mainCamera;
+			drag.gameController = middleDrag.gameController;
+			drag.cardDictionary = middleDrag.cardDictionary;
+			drag.player1OnDeckCard = middleDrag.player1OnDeckCard;
+			drag.player2OnDeckCard = middleDrag.player2OnDeckCard;
+			drag.player = middleDrag.player;
+			drag.enabled = false;
+		}
 
 		// The lesson menu and its toolbar
 		CourseButtons courseButtons = canvas.AddComponent<CourseButtons>();
@@ -157,17 +179,14 @@ public static class TutorialScene
 		returnToTutorial.gameControl = gameControl;
 		returnButton.GetComponent<Button>().onClick.AddListener(returnToTutorial.ButtonPressed);
 
-		// The visitor-save prompt, whose No Thanks the save lessons turn off
-		GameObject visitorSavePrompt = SceneKit.Panel("VisitorSavePrompt", canvas, 800, 300);
-		visitorSavePrompt.AddComponent<Text>().text = "Drag your on-deck card or the top card of your deck to the dugout for a visitor save.";
-		tutorial.visitorSaveNoThanksBtn = SceneKit.Button("NoThanksButton", visitorSavePrompt, "No thanks", null).gameObject;
-		visitorSavePrompt.SetActive(false);
+		tutorial.visitorSaveNoThanksBtn = canvas.transform.Find("VisitorSavePrompt/NoThanksButton").gameObject;
 	}
 
-	// A flat marker over the target; a pulse size above 0 makes it a pulsing Highlighter.
-	static GameObject Highlight(string name, GameObject parent, GameObject target, float pulseSize)
+	// A flat marker over the target, beside it under the same parent; a pulse size above 0 makes
+	// it a pulsing Highlighter.
+	static GameObject Highlight(string name, GameObject target, float pulseSize)
 	{
-		GameObject highlighter = SceneKit.Make(name, parent, target.transform.position + new Vector3(0, 3, 0));
+		GameObject highlighter = SceneKit.Make(name, target.transform.parent.gameObject, target.transform.localPosition + new Vector3(0, 3, 0));
 		highlighter.transform.localScale = new Vector3(5, 0.01f, 5);
 		highlighter.AddComponent<MeshRenderer>().material.mainTexture = new Texture2D(name);
 		if (pulseSize > 0) {
