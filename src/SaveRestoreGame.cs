@@ -156,10 +156,10 @@ public class SaveRestoreGame : MonoBehaviour
 			// Save free agent buy deck cards //////////////////////////////////////////
 			FreeAgentBuyDeckController freeAgentBuyDeckController = gameController.
 				GetComponent<LayoutManager> ().GetFreeAgentBuyDeck ().GetComponent<FreeAgentBuyDeckController> ();
-			// This count is written but LoadGame does not read it. The buy deck is rebuilt by
-			// reading ids until the first missing or non-positive one.
+			// This count is written but LoadGame does not read it. Every slot is written, an empty
+			// one as 0, because a card sent to the minors leaves a gap in the deck.
 			PlayerPrefs.SetInt ("freeAgentBuyDeckCardCount", freeAgentBuyDeckController.cardCount);
-			for (int q = 0; q < freeAgentBuyDeckController.cardCount; q++) {
+			for (int q = 0; q < freeAgentBuyDeckController.maxHandSize; q++) {
 				PlayerPrefs.SetInt ("freeAgentBuyDeckCard" + q, 
 				                    freeAgentBuyDeckController.cards [q].GetComponent<FreeAgentBuyDeckCardController> ().cardId);
 			}
@@ -547,14 +547,15 @@ public class SaveRestoreGame : MonoBehaviour
 
 		int n = 0;
 		bool freeAgentBuyDeckLoaded = false;
-		// Reads until the first missing or non-positive id, capped at maxHandSize so the loop
-		// cannot run past the deck's capacity. AddCard is used instead of setting slots directly.
+		// Reads until the first missing id, capped at maxHandSize so the loop cannot run past the
+		// deck's capacity; an empty slot (0) is skipped. AddCard is used instead of setting slots
+		// directly.
 		while (!freeAgentBuyDeckLoaded && n < freeAgentBuyDeckController.maxHandSize) {
 			int restoredCardId = PlayerPrefs.GetInt ("freeAgentBuyDeckCard" + n, -1);
 			if (restoredCardId > 0) {
 				// Add the Free Agent card back to the Free Agent Buy Hand.
 				freeAgentBuyDeckController.AddCard (restoredCardId);
-			} else {
+			} else if (restoredCardId == -1) {
 				freeAgentBuyDeckLoaded = true;
 			}
 			n++;
