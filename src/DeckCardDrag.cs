@@ -346,7 +346,7 @@ public class DeckCardDrag : MonoBehaviour {
                 // If the AI is the opposing team
                 if (gameController.GetComponent<GameControlScript>().numPlayers == 1 &&
                     gameController.GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloAI
-                    && gameController.GetComponent<GameControlScript>().homeTeam == GameControlScript.Players.Player1)
+                    && gameController.GetComponent<GameControlScript>().homeTeam == GameControlScript.Players.Player2)
                 {
                     gameController.GetComponent<AI>().StartCoroutine(gameController.GetComponent<AI>().DiscardOnDeck());
                 }

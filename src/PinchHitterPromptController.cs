@@ -95,8 +95,8 @@ public class PinchHitterPromptController : MonoBehaviour
 
         if (mainCamera.GetComponent<CameraController>().isShowingActiveTeam())
         {
-            // The human Player1 in single-player never sees this prompt.
-            if (gameObject.GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloAI && gameObject.GetComponent<GameControlScript>().activeTeam == GameControlScript.Players.Player1)
+            // The computer, Player2, never sees this prompt in a game against it.
+            if (gameObject.GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloAI && gameObject.GetComponent<GameControlScript>().activeTeam == GameControlScript.Players.Player2)
             {
                 pinchHitterPrompt.gameObject.SetActive(false);
             }
