@@ -245,9 +245,9 @@ public partial class CardDictionaryController {
 						ArrayList versus = data.GetCancelHitsVersusTypes(cardId);
 						int numToCancel = data.GetNumHitsToCancel(cardId);
 						if (numToCancel == 99) {
-							if (AivContains(versus, (int)CardController.PlayerTypes.Cyborg)) value += fracCyborg * aveCyborgOffensiveValue;
-							if (AivContains(versus, (int)CardController.PlayerTypes.Robot)) value += fracRobot * aveRobotOffensiveValue;
-							if (AivContains(versus, (int)CardController.PlayerTypes.Natural)) value += fracNatural * aveNaturalOffensiveValue;
+							if (PlayerPosition.ListContains(versus, (int)CardController.PlayerTypes.Cyborg)) value += fracCyborg * aveCyborgOffensiveValue;
+							if (PlayerPosition.ListContains(versus, (int)CardController.PlayerTypes.Robot)) value += fracRobot * aveRobotOffensiveValue;
+							if (PlayerPosition.ListContains(versus, (int)CardController.PlayerTypes.Natural)) value += fracNatural * aveNaturalOffensiveValue;
 						}
 						else if (numToCancel > 0) {
 							float cancelled = aveOffensiveValue;
@@ -258,9 +258,9 @@ public partial class CardDictionaryController {
 								cancelled = aveOffensiveValue - aveOffensiveValueMinusTwoHits;
 							}
 							float fracMatching = 0;
-							if (AivContains(versus, (int)CardController.PlayerTypes.Cyborg)) fracMatching += fracCyborg;
-							if (AivContains(versus, (int)CardController.PlayerTypes.Robot)) fracMatching += fracRobot;
-							if (AivContains(versus, (int)CardController.PlayerTypes.Natural)) fracMatching += fracNatural;
+							if (PlayerPosition.ListContains(versus, (int)CardController.PlayerTypes.Cyborg)) fracMatching += fracCyborg;
+							if (PlayerPosition.ListContains(versus, (int)CardController.PlayerTypes.Robot)) fracMatching += fracRobot;
+							if (PlayerPosition.ListContains(versus, (int)CardController.PlayerTypes.Natural)) fracMatching += fracNatural;
 							value = fracMatching * cancelled;
 						}
 						break;
@@ -345,9 +345,9 @@ public partial class CardDictionaryController {
 						ArrayList against = data.GetQuickEyeHitAgainst(cardId);
 						float fracMatching = 0;
 						if (numTypes > 0) {
-							if (AivContains(against, (int)CardController.PlayerTypes.Cyborg)) fracMatching += (float)numCyborgs / numTypes;
-							if (AivContains(against, (int)CardController.PlayerTypes.Robot)) fracMatching += (float)numRobots / numTypes;
-							if (AivContains(against, (int)CardController.PlayerTypes.Natural)) fracMatching += (float)numNaturals / numTypes;
+							if (PlayerPosition.ListContains(against, (int)CardController.PlayerTypes.Cyborg)) fracMatching += (float)numCyborgs / numTypes;
+							if (PlayerPosition.ListContains(against, (int)CardController.PlayerTypes.Robot)) fracMatching += (float)numRobots / numTypes;
+							if (PlayerPosition.ListContains(against, (int)CardController.PlayerTypes.Natural)) fracMatching += (float)numNaturals / numTypes;
 						}
 						value = fracMatching * AivExpectedValue(new CardController.HitTypes[] { data.GetQuickEyeHitType(cardId) }, speed);
 						break;
@@ -519,25 +519,6 @@ public partial class CardDictionaryController {
 			return value;
 		}
 		return 0;
-	}
-
-	static bool AivContains(ArrayList list, int value) {
-		if (list == null) {
-			return false;
-		}
-		foreach (object item in list) {
-			if (item == null) {
-				continue;
-			}
-			try {
-				if (System.Convert.ToInt32(item) == value) {
-					return true;
-				}
-			}
-			catch (System.Exception) {
-			}
-		}
-		return false;
 	}
 
 	static CardController.HitTypes[] AivHits(ArrayList list) {
@@ -761,21 +742,7 @@ public partial class CardDictionaryController {
 		}
 		return AivExpectedOverSpeeds(numSlow, numAverage, numFast, delegate(PlayerPosition position) {
 			float before = position.GetRunnerValue();
-			Board board = position.board;
-			for (int pass = 0; pass < numToPickoff; pass++) {
-				if (board.thirdBase != null && AivContains(speeds, (int)board.thirdBase.speed)) {
-					board.thirdBase = null;
-				}
-				else if (board.secondBase != null && AivContains(speeds, (int)board.secondBase.speed)) {
-					board.secondBase = null;
-				}
-				else if (board.firstBase != null && AivContains(speeds, (int)board.firstBase.speed)) {
-					board.firstBase = null;
-				}
-				else {
-					break;
-				}
-			}
+			position.board.PickOff(speeds, numToPickoff);
 			return before - position.GetRunnerValue();
 		});
 	}
@@ -786,31 +753,7 @@ public partial class CardDictionaryController {
 	static float AivExpectedStolenBaseValue(ArrayList speeds, int numSlow, int numAverage, int numFast) {
 		return AivExpectedOverSpeeds(numSlow, numAverage, numFast, delegate(PlayerPosition position) {
 			float before = position.GetRunnerValue();
-			Board board = position.board;
-			bool thirdOccupied = false;
-			bool secondOccupied = false;
-			if (board.thirdBase != null) {
-				if (AivContains(speeds, (int)board.thirdBase.speed)) {
-					position.runs++;
-					board.thirdBase = null;
-				}
-				else {
-					thirdOccupied = true;
-				}
-			}
-			if (board.secondBase != null) {
-				if (AivContains(speeds, (int)board.secondBase.speed) && !thirdOccupied) {
-					board.thirdBase = board.secondBase;
-					board.secondBase = null;
-				}
-				else {
-					secondOccupied = true;
-				}
-			}
-			if (board.firstBase != null && AivContains(speeds, (int)board.firstBase.speed) && !secondOccupied) {
-				board.secondBase = board.firstBase;
-				board.firstBase = null;
-			}
+			position.StealBases(speeds);
 			return position.runs + position.GetRunnerValue() - before;
 		});
 	}

@@ -245,7 +245,7 @@ public class Evaluation {
 			case CardController.DefensiveImmediateActionType.CancelHits: {
 				int otherLastCard = GetLastCardPlayed(other);
 				if (otherHasThreats && otherLastCard > 0
-				    && ListContains(cardDictionary.GetCancelHitsVersusTypes(cardId), (int)GetPlayerType(otherLastCard))) {
+				    && PlayerPosition.ListContains(cardDictionary.GetCancelHitsVersusTypes(cardId), (int)GetPlayerType(otherLastCard))) {
 					CancelHighestHits(otherBatter, cardDictionary.GetNumHitsToCancel(cardId));
 				}
 				break;
@@ -285,23 +285,7 @@ public class Evaluation {
 
 			case CardController.DefensiveImmediateActionType.Pickoff:
 			case CardController.DefensiveImmediateActionType.DoublePlay: {
-				// Each pass removes the lead runner whose speed the card can pick off.
-				ArrayList speeds = cardDictionary.GetPickOffRunnerSpeeds(cardId);
-				int passes = cardDictionary.GetNumRunnersToPickoff(cardId);
-				for (int pass = 0; pass < passes && other.board.GetRunnerCount() > 0; pass++) {
-					if (other.board.thirdBase != null && ListContains(speeds, (int)other.board.thirdBase.speed)) {
-						other.board.thirdBase = null;
-					}
-					else if (other.board.secondBase != null && ListContains(speeds, (int)other.board.secondBase.speed)) {
-						other.board.secondBase = null;
-					}
-					else if (other.board.firstBase != null && ListContains(speeds, (int)other.board.firstBase.speed)) {
-						other.board.firstBase = null;
-					}
-					else {
-						break;
-					}
-				}
+				other.board.PickOff(cardDictionary.GetPickOffRunnerSpeeds(cardId), cardDictionary.GetNumRunnersToPickoff(cardId));
 				break;
 			}
 
@@ -341,35 +325,7 @@ public class Evaluation {
 			}
 
 			case CardController.OffensiveImmediateActionType.StolenBase: {
-				// From third down: a runner who cannot steal blocks the runners behind him.
-				ArrayList speeds = cardDictionary.GetStolenBaseRunnerSpeeds(cardId);
-				Board board = mover.board;
-				bool thirdOccupied = false;
-				bool secondOccupied = false;
-				if (board.thirdBase != null) {
-					if (ListContains(speeds, (int)board.thirdBase.speed)) {
-						mover.runs++;
-						board.thirdBase = null;
-					}
-					else {
-						thirdOccupied = true;
-					}
-				}
-				if (board.secondBase != null) {
-					if (ListContains(speeds, (int)board.secondBase.speed) && !thirdOccupied) {
-						board.thirdBase = board.secondBase;
-						board.secondBase = null;
-					}
-					else {
-						secondOccupied = true;
-					}
-				}
-				if (board.firstBase != null) {
-					if (ListContains(speeds, (int)board.firstBase.speed) && !secondOccupied) {
-						board.secondBase = board.firstBase;
-						board.firstBase = null;
-					}
-				}
+				mover.StealBases(cardDictionary.GetStolenBaseRunnerSpeeds(cardId));
 				break;
 			}
 
@@ -411,7 +367,7 @@ public class Evaluation {
 
 			case CardController.OffensiveImmediateActionType.QuickEye: {
 				int otherLastCard = GetLastCardPlayed(other);
-				if (otherLastCard > 0 && ListContains(cardDictionary.GetQuickEyeHitAgainst(cardId), (int)GetPlayerType(otherLastCard))) {
+				if (otherLastCard > 0 && PlayerPosition.ListContains(cardDictionary.GetQuickEyeHitAgainst(cardId), (int)GetPlayerType(otherLastCard))) {
 					mover.ProcessHit(cardDictionary.GetQuickEyeHitType(cardId), hitSpeed);
 				}
 				break;
@@ -612,7 +568,7 @@ public class Evaluation {
 						case CardController.DefensiveImmediateActionType.CancelHits: {
 							int otherLastCard = GetLastCardPlayed(other);
 							return otherHasThreats && otherLastCard > 0
-								&& ListContains(cardDictionary.GetCancelHitsVersusTypes(cardId), (int)GetPlayerType(otherLastCard));
+								&& PlayerPosition.ListContains(cardDictionary.GetCancelHitsVersusTypes(cardId), (int)GetPlayerType(otherLastCard));
 						}
 						case CardController.DefensiveImmediateActionType.HitsToWalks:
 						case CardController.DefensiveImmediateActionType.HitsMinusBase:
@@ -621,9 +577,9 @@ public class Evaluation {
 						case CardController.DefensiveImmediateActionType.DoublePlay: {
 							ArrayList speeds = cardDictionary.GetPickOffRunnerSpeeds(cardId);
 							Board board = other.board;
-							return (board.thirdBase != null && ListContains(speeds, (int)board.thirdBase.speed))
-								|| (board.secondBase != null && ListContains(speeds, (int)board.secondBase.speed))
-								|| (board.firstBase != null && ListContains(speeds, (int)board.firstBase.speed));
+							return (board.thirdBase != null && PlayerPosition.ListContains(speeds, (int)board.thirdBase.speed))
+								|| (board.secondBase != null && PlayerPosition.ListContains(speeds, (int)board.secondBase.speed))
+								|| (board.firstBase != null && PlayerPosition.ListContains(speeds, (int)board.firstBase.speed));
 						}
 						case CardController.DefensiveImmediateActionType.Slider:
 							return otherHasThreats && mover.CountDiscardsOfType(CardController.PlayerTypes.Cyborg, playedCardId) > 1;
@@ -639,15 +595,15 @@ public class Evaluation {
 						case CardController.OffensiveImmediateActionType.StolenBase: {
 							ArrayList speeds = cardDictionary.GetStolenBaseRunnerSpeeds(cardId);
 							Board board = mover.board;
-							return (board.thirdBase != null && ListContains(speeds, (int)board.thirdBase.speed))
-								|| (board.secondBase != null && ListContains(speeds, (int)board.secondBase.speed) && board.thirdBase == null)
-								|| (board.firstBase != null && ListContains(speeds, (int)board.firstBase.speed) && board.secondBase == null);
+							return (board.thirdBase != null && PlayerPosition.ListContains(speeds, (int)board.thirdBase.speed))
+								|| (board.secondBase != null && PlayerPosition.ListContains(speeds, (int)board.secondBase.speed) && board.thirdBase == null)
+								|| (board.firstBase != null && PlayerPosition.ListContains(speeds, (int)board.firstBase.speed) && board.secondBase == null);
 						}
 						case CardController.OffensiveImmediateActionType.Clutch:
 							return mover.board.thirdBase != null || mover.board.secondBase != null;
 						case CardController.OffensiveImmediateActionType.QuickEye: {
 							int otherLastCard = GetLastCardPlayed(other);
-							return otherLastCard > 0 && ListContains(cardDictionary.GetQuickEyeHitAgainst(cardId), (int)GetPlayerType(otherLastCard));
+							return otherLastCard > 0 && PlayerPosition.ListContains(cardDictionary.GetQuickEyeHitAgainst(cardId), (int)GetPlayerType(otherLastCard));
 						}
 						case CardController.OffensiveImmediateActionType.Gambler:
 						case CardController.OffensiveImmediateActionType.Replace:
@@ -698,28 +654,6 @@ public class Evaluation {
 			return position.lastCardPlayed;
 		}
 		return position.topDiscardCardId > 0 ? position.topDiscardCardId : 0;
-	}
-
-	/// <summary>
-	/// ArrayList.Contains for card data lists of boxed enums, compared by value.
-	/// </summary>
-	static bool ListContains(ArrayList list, int value) {
-		if (list == null) {
-			return false;
-		}
-		foreach (object item in list) {
-			if (item == null) {
-				continue;
-			}
-			try {
-				if (System.Convert.ToInt32(item) == value) {
-					return true;
-				}
-			}
-			catch (System.Exception) {
-			}
-		}
-		return false;
 	}
 
 	float GetAiValue(int cardId) {

@@ -22,6 +22,24 @@ public class Board {
 		return copy;
 	}
 
+	// Each pass removes the lead runner of a listed speed, as the board's pickoff does.
+	internal void PickOff(ArrayList speeds, int passes) {
+		for (int pass = 0; pass < passes; pass++) {
+			if (thirdBase != null && PlayerPosition.ListContains(speeds, (int)thirdBase.speed)) {
+				thirdBase = null;
+			}
+			else if (secondBase != null && PlayerPosition.ListContains(speeds, (int)secondBase.speed)) {
+				secondBase = null;
+			}
+			else if (firstBase != null && PlayerPosition.ListContains(speeds, (int)firstBase.speed)) {
+				firstBase = null;
+			}
+			else {
+				break;
+			}
+		}
+	}
+
 	internal int GetRunnerCount() {
 		int count = 0;
 		if (thirdBase != null) count++;
@@ -68,6 +86,45 @@ public class PlayerPosition {
 	/// <summary>
 	/// A deep copy: simulations on the copy leave this position as it is.
 	/// </summary>
+	// From third down, listed runners advance one base; a runner who cannot steal blocks the
+	// runners behind him, as the board's stolen base does.
+	internal void StealBases(ArrayList speeds) {
+		bool thirdOccupied = false;
+		bool secondOccupied = false;
+		if (board.thirdBase != null) {
+			if (ListContains(speeds, (int)board.thirdBase.speed)) {
+				runs++;
+				board.thirdBase = null;
+			}
+			else {
+				thirdOccupied = true;
+			}
+		}
+		if (board.secondBase != null) {
+			if (ListContains(speeds, (int)board.secondBase.speed) && !thirdOccupied) {
+				board.thirdBase = board.secondBase;
+				board.secondBase = null;
+			}
+			else {
+				secondOccupied = true;
+			}
+		}
+		if (board.firstBase != null && ListContains(speeds, (int)board.firstBase.speed) && !secondOccupied) {
+			board.secondBase = board.firstBase;
+			board.firstBase = null;
+		}
+	}
+
+	// Contains for the card data's lists of boxed enums, compared by value.
+	internal static bool ListContains(ArrayList list, int value) {
+		foreach (object item in list) {
+			if (System.Convert.ToInt32(item) == value) {
+				return true;
+			}
+		}
+		return false;
+	}
+
 	internal PlayerPosition Copy() {
 		PlayerPosition copy = new PlayerPosition(null, null, null, null, runs, handCards, discards, topDiscardCardId, onDeckCardId, cardDictionary);
 		if (board == null) {
