@@ -18,32 +18,13 @@ public class Batter {
 
 	public Batter(CardController.Speed speed, CardController.HitTypes[] threats) {
 		this.speed = speed;
-		if (threats == null) {
-			this.threats = new CardController.HitTypes[0];
-		}
-		else {
-			this.threats = (CardController.HitTypes[])threats.Clone();
-		}
+		this.threats = (CardController.HitTypes[])threats.Clone();
 	}
 
 	public Batter(int cardId, CardDictionaryControllerIFace cardDictionary) {
 		this.cardId = cardId;
-		this.speed = CardController.Speed.Average;
-		this.threats = new CardController.HitTypes[0];
-
-		if (cardDictionary == null || cardId <= 0) {
-			return;
-		}
-
-		try {
-			speed = cardDictionary.GetSpeed(cardId);
-			threats = PlacedThreats(cardDictionary.GetThreats(cardId));
-		}
-		catch (System.Exception e) {
-			Debug.LogWarning("Batter: no card data for id " + cardId + ": " + e.Message);
-			speed = CardController.Speed.Average;
-			threats = new CardController.HitTypes[0];
-		}
+		this.speed = cardDictionary.GetSpeed(cardId);
+		this.threats = PlacedThreats(cardDictionary.GetThreats(cardId));
 	}
 
 	/// <summary>
@@ -51,33 +32,12 @@ public class Batter {
 	/// </summary>
 	internal static CardController.HitTypes[] PlacedThreats(ArrayList cardThreats) {
 		List<CardController.HitTypes> placed = new List<CardController.HitTypes>();
-		if (cardThreats != null) {
-			foreach (object item in cardThreats) {
-				CardController.HitTypes hit = ToHitType(item);
-				if (hit != CardController.HitTypes.None && hit != CardController.HitTypes.Walk) {
-					placed.Add(hit);
-				}
+		foreach (CardController.HitTypes hit in cardThreats) {
+			if (hit != CardController.HitTypes.None && hit != CardController.HitTypes.Walk) {
+				placed.Add(hit);
 			}
 		}
 		return placed.ToArray();
-	}
-
-	/// <summary>
-	/// Reads a boxed HitTypes (or a boxed int of the same value) from a card data list.
-	/// </summary>
-	internal static CardController.HitTypes ToHitType(object item) {
-		if (item == null) {
-			return CardController.HitTypes.None;
-		}
-		if (item is CardController.HitTypes) {
-			return (CardController.HitTypes)item;
-		}
-		try {
-			return (CardController.HitTypes)System.Convert.ToInt32(item);
-		}
-		catch (System.Exception) {
-			return CardController.HitTypes.None;
-		}
 	}
 
 	/// <summary>

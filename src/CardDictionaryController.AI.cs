@@ -72,48 +72,30 @@ public partial class CardDictionaryController {
 			AivReset();
 		}
 
-		float offensive = 0;
-		float minusOne = 0;
-		float minusTwo = 0;
-		float toWalks = 0;
-		float minusBase = 0;
+		CardDictionaryControllerIFace data = this;
+		CardController.HitTypes[] threats = Batter.PlacedThreats(data.GetThreats(cardId));
+		CardController.Speed speed = data.GetSpeed(cardId);
 
-		try {
-			CardDictionaryControllerIFace data = this;
-			// Ids that are not cards (the lookups answer them with an empty name) are not valued.
-			if (string.IsNullOrEmpty(data.GetPlayerName(cardId))) {
-				return;
-			}
-			CardController.HitTypes[] threats = Batter.PlacedThreats(data.GetThreats(cardId));
-			CardController.Speed speed = data.GetSpeed(cardId);
+		float offensive = AivExpectedValue(threats, speed);
+		float minusOne = AivExpectedValue(AivCancelHighest(threats, 1), speed);
+		float minusTwo = AivExpectedValue(AivCancelHighest(threats, 2), speed);
+		float toWalks = AivExpectedValue(AivToWalks(threats), speed);
+		float minusBase = AivExpectedValue(AivMinusBase(threats), speed);
 
-			offensive = AivExpectedValue(threats, speed);
-			minusOne = AivExpectedValue(AivCancelHighest(threats, 1), speed);
-			minusTwo = AivExpectedValue(AivCancelHighest(threats, 2), speed);
-			toWalks = AivExpectedValue(AivToWalks(threats), speed);
-			minusBase = AivExpectedValue(AivMinusBase(threats), speed);
-
-			// Gambler and Replace cards never place their own threats (a free agent's are placed
-			// instead, which their action values count).
-			if (data.GetImmediateActionType(cardId) == CardController.ImmediateActionType.Offensive) {
-				CardController.OffensiveImmediateActionType type = data.GetOffensiveImmediateActionType(cardId);
-				if (type == CardController.OffensiveImmediateActionType.Gambler || type == CardController.OffensiveImmediateActionType.Replace) {
-					offensive = 0;
-					minusOne = 0;
-					minusTwo = 0;
-					toWalks = 0;
-					minusBase = 0;
-				}
+		// Gambler and Replace cards never place their own threats (a free agent's are placed
+		// instead, which their action values count).
+		if (data.GetImmediateActionType(cardId) == CardController.ImmediateActionType.Offensive) {
+			CardController.OffensiveImmediateActionType type = data.GetOffensiveImmediateActionType(cardId);
+			if (type == CardController.OffensiveImmediateActionType.Gambler || type == CardController.OffensiveImmediateActionType.Replace) {
+				offensive = 0;
+				minusOne = 0;
+				minusTwo = 0;
+				toWalks = 0;
+				minusBase = 0;
 			}
 		}
-		catch (System.Exception e) {
-			Debug.LogWarning("CalculateAiOffensiveValue: no card data for id " + cardId + ": " + e.Message);
-			return;
-		}
 
-		if (!aivValuedIds.Contains(cardId)) {
-			aivValuedIds.Add(cardId);
-		}
+		aivValuedIds.Add(cardId);
 		aivOffensive[cardId] = offensive;
 		aivOffensiveMinusOneHit[cardId] = minusOne;
 		aivOffensiveMinusTwoHits[cardId] = minusTwo;
@@ -154,51 +136,46 @@ public partial class CardDictionaryController {
 
 		for (int i = 0; i < aivValuedIds.Count; i++) {
 			int cardId = aivValuedIds[i];
-			float offensive = AivGet(aivOffensive, cardId);
+			float offensive = aivOffensive[cardId];
 
 			count++;
 			aveOffensiveValue += offensive;
-			aveOffensiveValueMinusOneHit += AivGet(aivOffensiveMinusOneHit, cardId);
-			aveOffensiveValueMinusTwoHits += AivGet(aivOffensiveMinusTwoHits, cardId);
-			aveOffensiveValueHitsToWalks += AivGet(aivOffensiveHitsToWalks, cardId);
-			aveOffensiveValueHitsMinusBase += AivGet(aivOffensiveHitsMinusBase, cardId);
+			aveOffensiveValueMinusOneHit += aivOffensiveMinusOneHit[cardId];
+			aveOffensiveValueMinusTwoHits += aivOffensiveMinusTwoHits[cardId];
+			aveOffensiveValueHitsToWalks += aivOffensiveHitsToWalks[cardId];
+			aveOffensiveValueHitsMinusBase += aivOffensiveHitsMinusBase[cardId];
 
-			try {
-				switch (data.GetPlayerType(cardId)) {
-					case CardController.PlayerTypes.Cyborg:
-						numCyborgs++;
-						sumCyborg += offensive;
-						break;
-					case CardController.PlayerTypes.Robot:
-						numRobots++;
-						sumRobot += offensive;
-						break;
-					case CardController.PlayerTypes.Natural:
-						numNaturals++;
-						sumNatural += offensive;
-						break;
-				}
-
-				switch (data.GetSpeed(cardId)) {
-					case CardController.Speed.Slow:
-						numSlow++;
-						break;
-					case CardController.Speed.Average:
-						numAverage++;
-						break;
-					case CardController.Speed.Fast:
-						numFast++;
-						break;
-				}
-
-				if (data.GetTeamId(cardId) == CardController.Teams.FreeAgents) {
-					numFreeAgents++;
-					sumFreeAgents += offensive;
-					sumFreeAgentCost += data.GetCost(cardId);
-				}
+			switch (data.GetPlayerType(cardId)) {
+				case CardController.PlayerTypes.Cyborg:
+					numCyborgs++;
+					sumCyborg += offensive;
+					break;
+				case CardController.PlayerTypes.Robot:
+					numRobots++;
+					sumRobot += offensive;
+					break;
+				case CardController.PlayerTypes.Natural:
+					numNaturals++;
+					sumNatural += offensive;
+					break;
 			}
-			catch (System.Exception e) {
-				Debug.LogWarning("CalculateAggregateValues: no card data for id " + cardId + ": " + e.Message);
+
+			switch (data.GetSpeed(cardId)) {
+				case CardController.Speed.Slow:
+					numSlow++;
+					break;
+				case CardController.Speed.Average:
+					numAverage++;
+					break;
+				case CardController.Speed.Fast:
+					numFast++;
+					break;
+			}
+
+			if (data.GetTeamId(cardId) == CardController.Teams.FreeAgents) {
+				numFreeAgents++;
+				sumFreeAgents += offensive;
+				sumFreeAgentCost += data.GetCost(cardId);
 			}
 		}
 
@@ -226,77 +203,67 @@ public partial class CardDictionaryController {
 	                                               float aveOffensiveValueMinusTwoHits, float aveOffensiveValueHitsToWalks, float aveOffensiveValueHitsMinusBase,
 	                                               int numRobots, int numCyborgs, int numNaturals, int numSlow, int numAverage, int numFast,
 	                                               float aveCyborgOffensiveValue, float aveRobotOffensiveValue, float aveNaturalOffensiveValue) {
-		if (!aivValuedIds.Contains(cardId)) {
-			return;
-		}
-
 		float value = 0;
-		try {
-			CardDictionaryControllerIFace data = this;
-			if (data.GetImmediateActionType(cardId) == CardController.ImmediateActionType.Defensive) {
-				int numTypes = numRobots + numCyborgs + numNaturals;
-				float fracRobot = numTypes > 0 ? (float)numRobots / numTypes : 0;
-				float fracCyborg = numTypes > 0 ? (float)numCyborgs / numTypes : 0;
-				float fracNatural = numTypes > 0 ? (float)numNaturals / numTypes : 0;
+		CardDictionaryControllerIFace data = this;
+		if (data.GetImmediateActionType(cardId) == CardController.ImmediateActionType.Defensive) {
+			int numTypes = numRobots + numCyborgs + numNaturals;
+			float fracRobot = numTypes > 0 ? (float)numRobots / numTypes : 0;
+			float fracCyborg = numTypes > 0 ? (float)numCyborgs / numTypes : 0;
+			float fracNatural = numTypes > 0 ? (float)numNaturals / numTypes : 0;
 
-				switch (data.GetDefensiveImmediateActionType(cardId)) {
-					case CardController.DefensiveImmediateActionType.CancelHits: {
-						// It works only when the other side's last card is of a listed type.
-						ArrayList versus = data.GetCancelHitsVersusTypes(cardId);
-						int numToCancel = data.GetNumHitsToCancel(cardId);
-						if (numToCancel == 99) {
-							if (PlayerPosition.ListContains(versus, (int)CardController.PlayerTypes.Cyborg)) value += fracCyborg * aveCyborgOffensiveValue;
-							if (PlayerPosition.ListContains(versus, (int)CardController.PlayerTypes.Robot)) value += fracRobot * aveRobotOffensiveValue;
-							if (PlayerPosition.ListContains(versus, (int)CardController.PlayerTypes.Natural)) value += fracNatural * aveNaturalOffensiveValue;
-						}
-						else if (numToCancel > 0) {
-							float cancelled = aveOffensiveValue;
-							if (numToCancel == 1) {
-								cancelled = aveOffensiveValue - aveOffensiveValueMinusOneHit;
-							}
-							else if (numToCancel == 2) {
-								cancelled = aveOffensiveValue - aveOffensiveValueMinusTwoHits;
-							}
-							float fracMatching = 0;
-							if (PlayerPosition.ListContains(versus, (int)CardController.PlayerTypes.Cyborg)) fracMatching += fracCyborg;
-							if (PlayerPosition.ListContains(versus, (int)CardController.PlayerTypes.Robot)) fracMatching += fracRobot;
-							if (PlayerPosition.ListContains(versus, (int)CardController.PlayerTypes.Natural)) fracMatching += fracNatural;
-							value = fracMatching * cancelled;
-						}
-						break;
+			switch (data.GetDefensiveImmediateActionType(cardId)) {
+				case CardController.DefensiveImmediateActionType.CancelHits: {
+					// It works only when the other side's last card is of a listed type.
+					ArrayList versus = data.GetCancelHitsVersusTypes(cardId);
+					int numToCancel = data.GetNumHitsToCancel(cardId);
+					if (numToCancel == 99) {
+						if (PlayerPosition.ListContains(versus, (int)CardController.PlayerTypes.Cyborg)) value += fracCyborg * aveCyborgOffensiveValue;
+						if (PlayerPosition.ListContains(versus, (int)CardController.PlayerTypes.Robot)) value += fracRobot * aveRobotOffensiveValue;
+						if (PlayerPosition.ListContains(versus, (int)CardController.PlayerTypes.Natural)) value += fracNatural * aveNaturalOffensiveValue;
 					}
-
-					case CardController.DefensiveImmediateActionType.HitsMinusBase:
-						value = aveOffensiveValue - aveOffensiveValueHitsMinusBase;
-						break;
-
-					case CardController.DefensiveImmediateActionType.HitsToWalks:
-						value = aveOffensiveValue - aveOffensiveValueHitsToWalks;
-						break;
-
-					case CardController.DefensiveImmediateActionType.Pickoff:
-					case CardController.DefensiveImmediateActionType.DoublePlay:
-						value = AivExpectedPickoffValue(data.GetNumRunnersToPickoff(cardId), data.GetPickOffRunnerSpeeds(cardId), numSlow, numAverage, numFast);
-						break;
-
-					case CardController.DefensiveImmediateActionType.Slider:
-						// Needs more than one Cyborg in the own discards.
-						value = aveOffensiveValue * AivChanceAtLeast(Mathf.RoundToInt(aivAverageDiscardsAtPlay + 0.5f), fracCyborg, 2);
-						break;
-
-					case CardController.DefensiveImmediateActionType.Hold:
-						value = aveOffensiveValue * aivChanceLosing;
-						break;
-
-					case CardController.DefensiveImmediateActionType.Closer:
-						value = aveOffensiveValue * aivChanceWinning;
-						break;
+					else if (numToCancel > 0) {
+						float cancelled = aveOffensiveValue;
+						if (numToCancel == 1) {
+							cancelled = aveOffensiveValue - aveOffensiveValueMinusOneHit;
+						}
+						else if (numToCancel == 2) {
+							cancelled = aveOffensiveValue - aveOffensiveValueMinusTwoHits;
+						}
+						float fracMatching = 0;
+						if (PlayerPosition.ListContains(versus, (int)CardController.PlayerTypes.Cyborg)) fracMatching += fracCyborg;
+						if (PlayerPosition.ListContains(versus, (int)CardController.PlayerTypes.Robot)) fracMatching += fracRobot;
+						if (PlayerPosition.ListContains(versus, (int)CardController.PlayerTypes.Natural)) fracMatching += fracNatural;
+						value = fracMatching * cancelled;
+					}
+					break;
 				}
+
+				case CardController.DefensiveImmediateActionType.HitsMinusBase:
+					value = aveOffensiveValue - aveOffensiveValueHitsMinusBase;
+					break;
+
+				case CardController.DefensiveImmediateActionType.HitsToWalks:
+					value = aveOffensiveValue - aveOffensiveValueHitsToWalks;
+					break;
+
+				case CardController.DefensiveImmediateActionType.Pickoff:
+				case CardController.DefensiveImmediateActionType.DoublePlay:
+					value = AivExpectedPickoffValue(data.GetNumRunnersToPickoff(cardId), data.GetPickOffRunnerSpeeds(cardId), numSlow, numAverage, numFast);
+					break;
+
+				case CardController.DefensiveImmediateActionType.Slider:
+					// Needs more than one Cyborg in the own discards.
+					value = aveOffensiveValue * AivChanceAtLeast(Mathf.RoundToInt(aivAverageDiscardsAtPlay + 0.5f), fracCyborg, 2);
+					break;
+
+				case CardController.DefensiveImmediateActionType.Hold:
+					value = aveOffensiveValue * aivChanceLosing;
+					break;
+
+				case CardController.DefensiveImmediateActionType.Closer:
+					value = aveOffensiveValue * aivChanceWinning;
+					break;
 			}
-		}
-		catch (System.Exception e) {
-			Debug.LogWarning("CalculateAiDefensiveImmActionValue: no card data for id " + cardId + ": " + e.Message);
-			value = 0;
 		}
 
 		aivDefensiveImmAction[cardId] = Mathf.Max(0, value);
@@ -311,82 +278,72 @@ public partial class CardDictionaryController {
 	                                               int numRobots, int numCyborgs, int numNaturals, int numSlow, int numAverage, int numFast,
 	                                               float aveCyborgOffensiveValue, float aveRobotOffensiveValue, float aveNaturalOffensiveValue,
 	                                               float aveFreeAgentsOffensiveValue) {
-		if (!aivValuedIds.Contains(cardId)) {
-			return;
-		}
-
 		float value = 0;
-		try {
-			CardDictionaryControllerIFace data = this;
-			if (data.GetImmediateActionType(cardId) == CardController.ImmediateActionType.Offensive) {
-				int numTypes = numRobots + numCyborgs + numNaturals;
-				float fracNatural = numTypes > 0 ? (float)numNaturals / numTypes : 0;
-				CardController.Speed speed = data.GetSpeed(cardId);
+		CardDictionaryControllerIFace data = this;
+		if (data.GetImmediateActionType(cardId) == CardController.ImmediateActionType.Offensive) {
+			int numTypes = numRobots + numCyborgs + numNaturals;
+			float fracNatural = numTypes > 0 ? (float)numNaturals / numTypes : 0;
+			CardController.Speed speed = data.GetSpeed(cardId);
 
-				switch (data.GetOffensiveImmediateActionType(cardId)) {
-					case CardController.OffensiveImmediateActionType.Leadoff: {
-						// An immediate hit with the bases empty, when it is the first card played.
-						PlayerPosition position = AivScratchPosition(false, false, false, CardController.Speed.Average);
-						position.ProcessHit(data.GetLeadOffHitType(cardId), speed);
-						value = aivChanceLeadoff * (position.runs + position.GetRunnerValue());
-						break;
-					}
-
-					case CardController.OffensiveImmediateActionType.StolenBase:
-						value = AivExpectedStolenBaseValue(data.GetStolenBaseRunnerSpeeds(cardId), numSlow, numAverage, numFast);
-						break;
-
-					case CardController.OffensiveImmediateActionType.Clutch:
-						value = AivExpectedClutchValue(data.GetClutchHitType(cardId), speed);
-						break;
-
-					case CardController.OffensiveImmediateActionType.QuickEye: {
-						// Works when the other side's last card is of a listed type.
-						ArrayList against = data.GetQuickEyeHitAgainst(cardId);
-						float fracMatching = 0;
-						if (numTypes > 0) {
-							if (PlayerPosition.ListContains(against, (int)CardController.PlayerTypes.Cyborg)) fracMatching += (float)numCyborgs / numTypes;
-							if (PlayerPosition.ListContains(against, (int)CardController.PlayerTypes.Robot)) fracMatching += (float)numRobots / numTypes;
-							if (PlayerPosition.ListContains(against, (int)CardController.PlayerTypes.Natural)) fracMatching += (float)numNaturals / numTypes;
-						}
-						value = fracMatching * AivExpectedValue(new CardController.HitTypes[] { data.GetQuickEyeHitType(cardId) }, speed);
-						break;
-					}
-
-					case CardController.OffensiveImmediateActionType.Gambler:
-						// A free agent's threats are placed instead of the card's own.
-						value = aveFreeAgentsOffensiveValue;
-						break;
-
-					case CardController.OffensiveImmediateActionType.TeamworkForEach:
-						value = aivAverageDiscardsAtPlay * fracNatural * AivExpectedValue(new CardController.HitTypes[] { data.GetTeamworkHitType(cardId) }, speed);
-						break;
-
-					case CardController.OffensiveImmediateActionType.TeamworkThreshold: {
-						float chance = AivChanceAtLeast(Mathf.RoundToInt(aivAverageDiscardsAtPlay + 0.5f), fracNatural, data.GetTeamworkThreshold(cardId));
-						value = chance * AivExpectedValue(new CardController.HitTypes[] { data.GetTeamworkHitType(cardId) }, speed);
-						break;
-					}
-
-					case CardController.OffensiveImmediateActionType.TeamworkNext:
-						// An extra hit on the next card, if it is a Natural.
-						value = fracNatural * AivExpectedValue(new CardController.HitTypes[] { data.GetTeamworkHitType(cardId) }, speed);
-						break;
-
-					case CardController.OffensiveImmediateActionType.Rally:
-					case CardController.OffensiveImmediateActionType.RallyNext:
-						value = aivChanceLosing * AivExpectedValue(AivHits(data.GetRallyHits(cardId)), speed);
-						break;
-
-					case CardController.OffensiveImmediateActionType.RallyAllNext:
-						value = aivChanceLosing * aivRallyAllNextCards * AivExpectedValue(AivHits(data.GetRallyHits(cardId)), speed);
-						break;
+			switch (data.GetOffensiveImmediateActionType(cardId)) {
+				case CardController.OffensiveImmediateActionType.Leadoff: {
+					// An immediate hit with the bases empty, when it is the first card played.
+					PlayerPosition position = AivScratchPosition(false, false, false, CardController.Speed.Average);
+					position.ProcessHit(data.GetLeadOffHitType(cardId), speed);
+					value = aivChanceLeadoff * (position.runs + position.GetRunnerValue());
+					break;
 				}
+
+				case CardController.OffensiveImmediateActionType.StolenBase:
+					value = AivExpectedStolenBaseValue(data.GetStolenBaseRunnerSpeeds(cardId), numSlow, numAverage, numFast);
+					break;
+
+				case CardController.OffensiveImmediateActionType.Clutch:
+					value = AivExpectedClutchValue(data.GetClutchHitType(cardId), speed);
+					break;
+
+				case CardController.OffensiveImmediateActionType.QuickEye: {
+					// Works when the other side's last card is of a listed type.
+					ArrayList against = data.GetQuickEyeHitAgainst(cardId);
+					float fracMatching = 0;
+					if (numTypes > 0) {
+						if (PlayerPosition.ListContains(against, (int)CardController.PlayerTypes.Cyborg)) fracMatching += (float)numCyborgs / numTypes;
+						if (PlayerPosition.ListContains(against, (int)CardController.PlayerTypes.Robot)) fracMatching += (float)numRobots / numTypes;
+						if (PlayerPosition.ListContains(against, (int)CardController.PlayerTypes.Natural)) fracMatching += (float)numNaturals / numTypes;
+					}
+					value = fracMatching * AivExpectedValue(new CardController.HitTypes[] { data.GetQuickEyeHitType(cardId) }, speed);
+					break;
+				}
+
+				case CardController.OffensiveImmediateActionType.Gambler:
+					// A free agent's threats are placed instead of the card's own.
+					value = aveFreeAgentsOffensiveValue;
+					break;
+
+				case CardController.OffensiveImmediateActionType.TeamworkForEach:
+					value = aivAverageDiscardsAtPlay * fracNatural * AivExpectedValue(new CardController.HitTypes[] { data.GetTeamworkHitType(cardId) }, speed);
+					break;
+
+				case CardController.OffensiveImmediateActionType.TeamworkThreshold: {
+					float chance = AivChanceAtLeast(Mathf.RoundToInt(aivAverageDiscardsAtPlay + 0.5f), fracNatural, data.GetTeamworkThreshold(cardId));
+					value = chance * AivExpectedValue(new CardController.HitTypes[] { data.GetTeamworkHitType(cardId) }, speed);
+					break;
+				}
+
+				case CardController.OffensiveImmediateActionType.TeamworkNext:
+					// An extra hit on the next card, if it is a Natural.
+					value = fracNatural * AivExpectedValue(new CardController.HitTypes[] { data.GetTeamworkHitType(cardId) }, speed);
+					break;
+
+				case CardController.OffensiveImmediateActionType.Rally:
+				case CardController.OffensiveImmediateActionType.RallyNext:
+					value = aivChanceLosing * AivExpectedValue(AivHits(data.GetRallyHits(cardId)), speed);
+					break;
+
+				case CardController.OffensiveImmediateActionType.RallyAllNext:
+					value = aivChanceLosing * aivRallyAllNextCards * AivExpectedValue(AivHits(data.GetRallyHits(cardId)), speed);
+					break;
 			}
-		}
-		catch (System.Exception e) {
-			Debug.LogWarning("CalculateAiOffensiveImmActionValue: no card data for id " + cardId + ": " + e.Message);
-			value = 0;
 		}
 
 		aivOffensiveImmAction[cardId] = Mathf.Max(0, value);
@@ -406,22 +363,17 @@ public partial class CardDictionaryController {
 
 		for (int i = 0; i < aivValuedIds.Count; i++) {
 			int cardId = aivValuedIds[i];
-			try {
-				CardController.ImmediateActionType type = data.GetImmediateActionType(cardId);
-				if (type == CardController.ImmediateActionType.Defensive) {
-					numDefensive++;
-					aveDefensiveImmActionValue += AivGet(aivDefensiveImmAction, cardId);
-				}
-				else if (type == CardController.ImmediateActionType.Offensive) {
-					CardController.OffensiveImmediateActionType offensiveType = data.GetOffensiveImmediateActionType(cardId);
-					if (offensiveType != CardController.OffensiveImmediateActionType.Leadoff && offensiveType != CardController.OffensiveImmediateActionType.Cloning) {
-						numOffensive++;
-						aveOffensiveImmActionValue += AivGet(aivOffensiveImmAction, cardId);
-					}
-				}
+			CardController.ImmediateActionType type = data.GetImmediateActionType(cardId);
+			if (type == CardController.ImmediateActionType.Defensive) {
+				numDefensive++;
+				aveDefensiveImmActionValue += aivDefensiveImmAction[cardId];
 			}
-			catch (System.Exception e) {
-				Debug.LogWarning("CalculateAggregateValuesForCloning: no card data for id " + cardId + ": " + e.Message);
+			else if (type == CardController.ImmediateActionType.Offensive) {
+				CardController.OffensiveImmediateActionType offensiveType = data.GetOffensiveImmediateActionType(cardId);
+				if (offensiveType != CardController.OffensiveImmediateActionType.Leadoff && offensiveType != CardController.OffensiveImmediateActionType.Cloning) {
+					numOffensive++;
+					aveOffensiveImmActionValue += aivOffensiveImmAction[cardId];
+				}
 			}
 		}
 
@@ -434,9 +386,6 @@ public partial class CardDictionaryController {
 	/// the better of the two average action values.
 	/// </summary>
 	public void CalculateCloningImmActionValue(int cardId, float aveDefensiveImmActionValue, float aveOffensiveImmActionValue) {
-		if (!aivValuedIds.Contains(cardId)) {
-			return;
-		}
 		aivOffensiveImmAction[cardId] = Mathf.Max(0, aivCloningShare * Mathf.Max(aveDefensiveImmActionValue, aveOffensiveImmActionValue));
 	}
 
@@ -446,9 +395,6 @@ public partial class CardDictionaryController {
 	/// </summary>
 	public void CalculateReplaceImmActionValue(int cardId, float aveDefensiveImmActionValue, float aveOffensiveImmActionValue,
 	                                           float aveFreeAgentsOffensiveValue) {
-		if (!aivValuedIds.Contains(cardId)) {
-			return;
-		}
 		float value = aveFreeAgentsOffensiveValue + AivAverageFreeAgentActionValue(aveDefensiveImmActionValue, aveOffensiveImmActionValue);
 		aivOffensiveImmAction[cardId] = Mathf.Max(0, value);
 	}
@@ -460,22 +406,12 @@ public partial class CardDictionaryController {
 	/// </summary>
 	public void CalculateAiRevenueValue(int cardId, float cost, float aveFreeAgentsOffensiveValue,
 	                                    float aveDefensiveImmActionValue, float aveOffensiveImmActionValue) {
-		if (!aivValuedIds.Contains(cardId)) {
-			return;
-		}
-
 		float value = 0;
-		try {
-			CardDictionaryControllerIFace data = this;
-			if (cost > 0) {
-				float freeAgentWorth = aveFreeAgentsOffensiveValue + AivAverageFreeAgentActionValue(aveDefensiveImmActionValue, aveOffensiveImmActionValue);
-				float pointWorth = freeAgentWorth / cost;
-				value = pointWorth * (aivRevenueDiscount * data.GetValue(cardId) + aivCostWeight * (cost - data.GetCost(cardId)));
-			}
-		}
-		catch (System.Exception e) {
-			Debug.LogWarning("CalculateAiRevenueValue: no card data for id " + cardId + ": " + e.Message);
-			value = 0;
+		CardDictionaryControllerIFace data = this;
+		if (cost > 0) {
+			float freeAgentWorth = aveFreeAgentsOffensiveValue + AivAverageFreeAgentActionValue(aveDefensiveImmActionValue, aveOffensiveImmActionValue);
+			float pointWorth = freeAgentWorth / cost;
+			value = pointWorth * (aivRevenueDiscount * data.GetValue(cardId) + aivCostWeight * (cost - data.GetCost(cardId)));
 		}
 
 		aivRevenue[cardId] = value;
@@ -489,7 +425,7 @@ public partial class CardDictionaryController {
 		aivTotal.Clear();
 		for (int i = 0; i < aivValuedIds.Count; i++) {
 			int cardId = aivValuedIds[i];
-			float total = AivGet(aivOffensive, cardId) + AivGet(aivDefensiveImmAction, cardId) + AivGet(aivOffensiveImmAction, cardId) + AivGet(aivRevenue, cardId);
+			float total = aivOffensive[cardId] + aivDefensiveImmAction[cardId] + aivOffensiveImmAction[cardId] + aivRevenue[cardId];
 			aivTotal[cardId] = total;
 		}
 		aivRunComplete = true;
@@ -513,22 +449,11 @@ public partial class CardDictionaryController {
 		aivTotal.Clear();
 	}
 
-	static float AivGet(Dictionary<int, float> values, int cardId) {
-		float value;
-		if (values.TryGetValue(cardId, out value)) {
-			return value;
-		}
-		return 0;
-	}
-
 	static CardController.HitTypes[] AivHits(ArrayList list) {
 		List<CardController.HitTypes> hits = new List<CardController.HitTypes>();
-		if (list != null) {
-			foreach (object item in list) {
-				CardController.HitTypes hit = Batter.ToHitType(item);
-				if (hit != CardController.HitTypes.None) {
-					hits.Add(hit);
-				}
+		foreach (CardController.HitTypes hit in list) {
+			if (hit != CardController.HitTypes.None) {
+				hits.Add(hit);
 			}
 		}
 		return hits.ToArray();
@@ -544,20 +469,16 @@ public partial class CardDictionaryController {
 		int count = 0;
 		for (int i = 0; i < aivValuedIds.Count; i++) {
 			int cardId = aivValuedIds[i];
-			try {
-				if (data.GetTeamId(cardId) == CardController.Teams.FreeAgents) {
-					CardController.OffensiveImmediateActionType offensiveType = CardController.OffensiveImmediateActionType.None;
-					if (data.GetImmediateActionType(cardId) == CardController.ImmediateActionType.Offensive) {
-						offensiveType = data.GetOffensiveImmediateActionType(cardId);
-					}
-					// Replace cards' own values count a free agent already.
-					if (offensiveType != CardController.OffensiveImmediateActionType.Replace) {
-						sum += AivGet(aivDefensiveImmAction, cardId) + AivGet(aivOffensiveImmAction, cardId);
-						count++;
-					}
+			if (data.GetTeamId(cardId) == CardController.Teams.FreeAgents) {
+				CardController.OffensiveImmediateActionType offensiveType = CardController.OffensiveImmediateActionType.None;
+				if (data.GetImmediateActionType(cardId) == CardController.ImmediateActionType.Offensive) {
+					offensiveType = data.GetOffensiveImmediateActionType(cardId);
 				}
-			}
-			catch (System.Exception) {
+				// Replace cards' own values count a free agent already.
+				if (offensiveType != CardController.OffensiveImmediateActionType.Replace) {
+					sum += aivDefensiveImmAction[cardId] + aivOffensiveImmAction[cardId];
+					count++;
+				}
 			}
 		}
 		if (count > 0) {
@@ -606,7 +527,7 @@ public partial class CardDictionaryController {
 	/// over the base states (Average runners).
 	/// </summary>
 	static float AivExpectedValue(CardController.HitTypes[] hits, CardController.Speed speed) {
-		if (hits == null || hits.Length == 0) {
+		if (hits.Length == 0) {
 			return 0;
 		}
 		bool[][] states = AivStates();

@@ -32,51 +32,30 @@ public partial class CardDictionaryController : MonoBehaviour, CardDictionaryCon
 	}
 
 	/// <summary>
-	/// Builds the card objects once. Lookups call this too, so a lookup made before Awake still
-	/// finds the cards.
+	/// Builds the card objects.
 	/// </summary>
 	private void BuildDictionary () {
-		if (cards != null) {
-			return;
-		}
 		dict = new Dictionary<string, Transform> ();
 		cards = new Dictionary<int, CardController> ();
 
 		List<CardRow> rows = LoadRows (Path.Combine (AppContext.BaseDirectory, "Resources", "CardData.csv"));
 		for (int i = 0; i < rows.Count; i++) {
-			GameObject cardObject = null;
-			try {
-				int cardId = ReadInt (rows[i].Get ("id"));
-				if (cardId <= 0 || cards.ContainsKey (cardId)) {
-					throw new FormatException ("the id " + cardId + " is not above 0 or is listed twice");
-				}
-				cardObject = new GameObject (rows[i].Get ("name"));
-				cardObject.transform.parent = transform;
-				CardController card = cardObject.AddComponent<CardController> ();
-				card.cardId = cardId;
-				ReadCard (rows[i], card);
-				card.face = new Texture2D (card.playerName);
-				dict.Add (cardId.ToString (), cardObject.transform);
-				cards.Add (cardId, card);
-			}
-			catch (Exception e) {
-				Debug.LogWarning ("CardData.csv line " + rows[i].line + " skipped: " + e.Message);
-				if (cardObject != null) {
-					DestroyImmediate (cardObject);
-				}
-			}
+			int cardId = ReadInt (rows[i].Get ("id"));
+			GameObject cardObject = new GameObject (rows[i].Get ("name"));
+			cardObject.transform.parent = transform;
+			CardController card = cardObject.AddComponent<CardController> ();
+			card.cardId = cardId;
+			ReadCard (rows[i], card);
+			card.face = new Texture2D (card.playerName);
+			dict.Add (cardId.ToString (), cardObject.transform);
+			cards.Add (cardId, card);
 		}
 	}
 
 	private CardController GetCard (int cardId) {
-		if (cards == null) {
-			BuildDictionary ();
-		}
 		CardController card;
-		if (cardId > 0 && cards.TryGetValue (cardId, out card) && card != null) {
-			return card;
-		}
-		return null;
+		cards.TryGetValue (cardId, out card);
+		return card;
 	}
 
 	private static ArrayList ToList (Array values) {
@@ -89,7 +68,7 @@ public partial class CardDictionaryController : MonoBehaviour, CardDictionaryCon
 
 	public Texture GetFace (int cardId) {
 		CardController card = GetCard (cardId);
-		if (card == null || card.face == null) {
+		if (card == null) {
 			return outline;
 		}
 		return card.face;
@@ -230,63 +209,43 @@ public partial class CardDictionaryController : MonoBehaviour, CardDictionaryCon
 	}
 
 	public void ResetAppearedInGame () {
-		if (cards == null) {
-			BuildDictionary ();
-		}
 		foreach (CardController card in cards.Values) {
 			card.appearedInGame = false;
 		}
 	}
 
 	public int GetCardCount () {
-		if (cards == null) {
-			BuildDictionary ();
-		}
 		return cards.Count;
 	}
 
 	// --- Card data file ---------------------------------------------------------------------
 	// One row per card after a header row; columns are found by their header name. Lists are
 	// separated by ';' and enums are written by member name. Empty detail cells mean None, 0 or
-	// an empty list. A row that cannot be read is skipped with a warning.
+	// an empty list.
 
 	private class CardRow {
-		public int line;
 		public Dictionary<string, int> columns;
 		public string[] cells;
 
 		public string Get (string column) {
-			int index;
-			if (!columns.TryGetValue (column, out index) || index >= cells.Length) {
-				return "";
-			}
-			return cells[index].Trim ();
+			return cells[columns[column]];
 		}
 	}
 
 	private static List<CardRow> LoadRows (string path) {
 		List<CardRow> rows = new List<CardRow> ();
-		if (!File.Exists (path)) {
-			Debug.LogWarning ("Card data not found: " + path);
-			return rows;
-		}
-
 		string[] lines = File.ReadAllLines (path);
 		Dictionary<string, int> columns = null;
 		for (int lineIdx = 0; lineIdx < lines.Length; lineIdx++) {
-			if (lines[lineIdx].Trim ().Length == 0) {
-				continue;
-			}
 			string[] cells = lines[lineIdx].Split (',');
 			if (columns == null) {
 				columns = new Dictionary<string, int> ();
 				for (int i = 0; i < cells.Length; i++) {
-					columns[cells[i].Trim ()] = i;
+					columns[cells[i]] = i;
 				}
 				continue;
 			}
 			CardRow row = new CardRow ();
-			row.line = lineIdx + 1;
 			row.columns = columns;
 			row.cells = cells;
 			rows.Add (row);
@@ -315,8 +274,7 @@ public partial class CardDictionaryController : MonoBehaviour, CardDictionaryCon
 		card.teamworkHitType = ReadEnum<CardController.HitTypes> (row.Get ("teamworkHit"), CardController.HitTypes.None);
 		card.teamworkThreshold = ReadInt (row.Get ("teamworkThreshold"));
 		card.rallyHits = ReadList<CardController.HitTypes> (row.Get ("rallyHits"));
-		string pinchHitter = row.Get ("pinchHitter");
-		card.isPinchHitter = pinchHitter == "1" || string.Equals (pinchHitter, "true", StringComparison.OrdinalIgnoreCase);
+		card.isPinchHitter = row.Get ("pinchHitter") == "1";
 		card.value = ReadInt (row.Get ("value"));
 		card.cost = ReadInt (row.Get ("cost"));
 	}
@@ -332,9 +290,6 @@ public partial class CardDictionaryController : MonoBehaviour, CardDictionaryCon
 		if (cell.Length == 0) {
 			return empty;
 		}
-		if (!Enum.IsDefined (typeof(T), cell)) {
-			throw new FormatException ("'" + cell + "' is not a " + typeof(T).Name);
-		}
 		return (T)Enum.Parse (typeof(T), cell);
 	}
 
@@ -345,7 +300,7 @@ public partial class CardDictionaryController : MonoBehaviour, CardDictionaryCon
 		string[] parts = cell.Split (';');
 		T[] values = new T[parts.Length];
 		for (int i = 0; i < parts.Length; i++) {
-			values[i] = ReadEnum<T> (parts[i].Trim (), default(T));
+			values[i] = ReadEnum<T> (parts[i], default(T));
 		}
 		return values;
 	}

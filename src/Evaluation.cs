@@ -32,17 +32,10 @@ public class Evaluation {
 
 	public Evaluation(PlayerPosition player1Position, PlayerPosition player2Position,
 	                  GameControlScript.Players sideToMove, CardDictionaryControllerIFace cardDictionary) {
-		this.player1Position = CopyOrEmpty(player1Position, cardDictionary);
-		this.player2Position = CopyOrEmpty(player2Position, cardDictionary);
+		this.player1Position = player1Position.Copy();
+		this.player2Position = player2Position.Copy();
 		this.sideToMove = sideToMove;
 		this.cardDictionary = cardDictionary;
-	}
-
-	static PlayerPosition CopyOrEmpty(PlayerPosition position, CardDictionaryControllerIFace cardDictionary) {
-		if (position == null) {
-			return new PlayerPosition(null, null, null, null, 0, new int[0], new int[0], 0, -1, cardDictionary);
-		}
-		return position.Copy();
 	}
 
 	Evaluation Copy() {
@@ -70,21 +63,13 @@ public class Evaluation {
 		PlayerPosition mover = Mover();
 		PlayerPosition other = NonMover();
 
-		int cardId = -1;
-		if (mover.board.batter != null) {
-			cardId = mover.board.batter.cardId;
-		}
-
-		if (cardId > 0) {
-			mover.RemoveFromHand(cardId);
-			ApplyImmediateAction(mover, other, cardId, GetSpeed(cardId), cardId, false, true);
-		}
+		int cardId = mover.board.batter.cardId;
+		mover.RemoveFromHand(cardId);
+		ApplyImmediateAction(mover, other, cardId, cardDictionary.GetSpeed(cardId), cardId, false, true);
 
 		ResolveHits();
 
-		if (cardId > 0) {
-			FinishPlay(mover, cardId);
-		}
+		FinishPlay(mover, cardId);
 	}
 
 	/// <summary>
@@ -100,17 +85,13 @@ public class Evaluation {
 	/// best action of the mover's discards). No hits resolve and the hand is left as it is.
 	/// </summary>
 	public void ResolveImmediateAction(int cardId) {
-		if (cardId <= 0) {
-			return;
-		}
-		ApplyImmediateAction(Mover(), NonMover(), cardId, GetSpeed(cardId), cardId, false, true);
+		ApplyImmediateAction(Mover(), NonMover(), cardId, cardDictionary.GetSpeed(cardId), cardId, false, true);
 	}
 
 	/// <summary>
 	/// The mover sends pinch hitter cardId from its hand to the dugout and plays its on-deck card
 	/// instead: the on-deck card becomes the batter and its immediate action runs. The other
-	/// side's hits are not resolved here (the caller calls ResolveHits). With no on-deck card the
-	/// replacement comes from the unknown deck, and the batter is left empty.
+	/// side's hits are not resolved here (the caller calls ResolveHits).
 	/// </summary>
 	public void ResolvePinchHitWithOnDeck(int cardId) {
 		PlayerPosition mover = Mover();
@@ -119,14 +100,9 @@ public class Evaluation {
 		mover.RemoveFromHand(cardId);
 
 		int onDeckCardId = mover.onDeckCardId;
-		if (onDeckCardId <= 0) {
-			mover.board.batter = null;
-			return;
-		}
-
 		mover.onDeckCardId = -1;
 		mover.board.batter = new Batter(onDeckCardId, cardDictionary);
-		ApplyImmediateAction(mover, other, onDeckCardId, GetSpeed(onDeckCardId), onDeckCardId, false, true);
+		ApplyImmediateAction(mover, other, onDeckCardId, cardDictionary.GetSpeed(onDeckCardId), onDeckCardId, false, true);
 		FinishPlay(mover, onDeckCardId);
 	}
 
@@ -140,13 +116,9 @@ public class Evaluation {
 		PlayerPosition other = NonMover();
 
 		int onDeckCardId = mover.onDeckCardId;
-		if (onDeckCardId <= 0) {
-			return;
-		}
-
 		mover.onDeckCardId = -1;
-		if (GetImmediateActionType(onDeckCardId) == CardController.ImmediateActionType.Defensive) {
-			ApplyImmediateAction(mover, other, onDeckCardId, GetSpeed(onDeckCardId), onDeckCardId, true, false);
+		if (cardDictionary.GetImmediateActionType(onDeckCardId) == CardController.ImmediateActionType.Defensive) {
+			ApplyImmediateAction(mover, other, onDeckCardId, cardDictionary.GetSpeed(onDeckCardId), onDeckCardId, true, false);
 		}
 	}
 
@@ -168,7 +140,7 @@ public class Evaluation {
 	public int GetBestCloneAction() {
 		PlayerPosition mover = Mover();
 		int cloningCardId = FindCloningCardId(mover);
-		CardController.Speed speed = cloningCardId > 0 ? GetSpeed(cloningCardId) : (mover.board.batter != null ? mover.board.batter.speed : CardController.Speed.Average);
+		CardController.Speed speed = cloningCardId > 0 ? cardDictionary.GetSpeed(cloningCardId) : (mover.board.batter != null ? mover.board.batter.speed : CardController.Speed.Average);
 
 		// On the board the Cloning card clones before its own threats are placed: count them in.
 		Evaluation work = this;
@@ -205,8 +177,8 @@ public class Evaluation {
 	/// </summary>
 	void FinishPlay(PlayerPosition mover, int cardId) {
 		mover.lastCardPlayed = cardId;
-		if (GetImmediateActionType(cardId) == CardController.ImmediateActionType.Offensive
-		    && GetOffensiveImmediateActionType(cardId) == CardController.OffensiveImmediateActionType.Replace) {
+		if (cardDictionary.GetImmediateActionType(cardId) == CardController.ImmediateActionType.Offensive
+		    && cardDictionary.GetOffensiveImmediateActionType(cardId) == CardController.OffensiveImmediateActionType.Replace) {
 			return;
 		}
 		mover.AddToDiscards(cardId);
@@ -220,32 +192,27 @@ public class Evaluation {
 	/// </summary>
 	void ApplyImmediateAction(PlayerPosition mover, PlayerPosition other, int cardId, CardController.Speed hitSpeed,
 	                          int playedCardId, bool visitorSave, bool allowCloning) {
-		try {
-			switch (GetImmediateActionType(cardId)) {
-				case CardController.ImmediateActionType.Defensive:
-					ApplyDefensiveAction(mover, other, cardId, playedCardId);
-					break;
-				case CardController.ImmediateActionType.Offensive:
-					if (!visitorSave) {
-						ApplyOffensiveAction(mover, other, cardId, hitSpeed, playedCardId, allowCloning);
-					}
-					break;
-			}
-		}
-		catch (System.Exception e) {
-			Debug.LogWarning("Evaluation: immediate action of card " + cardId + " could not be simulated: " + e.Message);
+		switch (cardDictionary.GetImmediateActionType(cardId)) {
+			case CardController.ImmediateActionType.Defensive:
+				ApplyDefensiveAction(mover, other, cardId, playedCardId);
+				break;
+			case CardController.ImmediateActionType.Offensive:
+				if (!visitorSave) {
+					ApplyOffensiveAction(mover, other, cardId, hitSpeed, playedCardId, allowCloning);
+				}
+				break;
 		}
 	}
 
 	void ApplyDefensiveAction(PlayerPosition mover, PlayerPosition other, int cardId, int playedCardId) {
 		Batter otherBatter = other.board.batter;
-		bool otherHasThreats = otherBatter != null && otherBatter.threats != null && otherBatter.threats.Length > 0;
+		bool otherHasThreats = otherBatter != null && otherBatter.threats.Length > 0;
 
-		switch (GetDefensiveImmediateActionType(cardId)) {
+		switch (cardDictionary.GetDefensiveImmediateActionType(cardId)) {
 			case CardController.DefensiveImmediateActionType.CancelHits: {
 				int otherLastCard = GetLastCardPlayed(other);
 				if (otherHasThreats && otherLastCard > 0
-				    && PlayerPosition.ListContains(cardDictionary.GetCancelHitsVersusTypes(cardId), (int)GetPlayerType(otherLastCard))) {
+				    && PlayerPosition.ListContains(cardDictionary.GetCancelHitsVersusTypes(cardId), (int)cardDictionary.GetPlayerType(otherLastCard))) {
 					CancelHighestHits(otherBatter, cardDictionary.GetNumHitsToCancel(cardId));
 				}
 				break;
@@ -311,15 +278,15 @@ public class Evaluation {
 
 	void ApplyOffensiveAction(PlayerPosition mover, PlayerPosition other, int cardId, CardController.Speed hitSpeed,
 	                          int playedCardId, bool allowCloning) {
-		switch (GetOffensiveImmediateActionType(cardId)) {
+		switch (cardDictionary.GetOffensiveImmediateActionType(cardId)) {
 			case CardController.OffensiveImmediateActionType.Leadoff: {
 				// Only as the first card of a full hand (six before the play, five after).
-				int handCount = mover.handCards == null ? 0 : mover.handCards.Length;
+				int handCount = mover.handCards.Length;
 				if (mover.HandContains(cardId)) {
 					handCount--;
 				}
 				if (handCount == 5) {
-					mover.ProcessHit(cardDictionary.GetLeadOffHitType(cardId), GetSpeed(cardId));
+					mover.ProcessHit(cardDictionary.GetLeadOffHitType(cardId), cardDictionary.GetSpeed(cardId));
 				}
 				break;
 			}
@@ -367,7 +334,7 @@ public class Evaluation {
 
 			case CardController.OffensiveImmediateActionType.QuickEye: {
 				int otherLastCard = GetLastCardPlayed(other);
-				if (otherLastCard > 0 && PlayerPosition.ListContains(cardDictionary.GetQuickEyeHitAgainst(cardId), (int)GetPlayerType(otherLastCard))) {
+				if (otherLastCard > 0 && PlayerPosition.ListContains(cardDictionary.GetQuickEyeHitAgainst(cardId), (int)cardDictionary.GetPlayerType(otherLastCard))) {
 					mover.ProcessHit(cardDictionary.GetQuickEyeHitType(cardId), hitSpeed);
 				}
 				break;
@@ -410,11 +377,8 @@ public class Evaluation {
 
 			case CardController.OffensiveImmediateActionType.Rally:
 				if (mover.runs < other.runs) {
-					ArrayList rallyHits = cardDictionary.GetRallyHits(cardId);
-					if (rallyHits != null) {
-						foreach (object item in rallyHits) {
-							mover.ProcessHit(Batter.ToHitType(item), hitSpeed);
-						}
+					foreach (CardController.HitTypes hit in cardDictionary.GetRallyHits(cardId)) {
+						mover.ProcessHit(hit, hitSpeed);
 					}
 				}
 				break;
@@ -434,9 +398,6 @@ public class Evaluation {
 	/// DoCancelHits: the highest hits go first (ReverseComparer on the hit values).
 	/// </summary>
 	static void CancelHighestHits(Batter batter, int count) {
-		if (batter == null || batter.threats == null) {
-			return;
-		}
 		int length = batter.threats.Length;
 		int[] values = new int[length];
 		int[] indices = new int[length];
@@ -463,7 +424,7 @@ public class Evaluation {
 	}
 
 	static void CancelAllHits(Batter batter) {
-		if (batter == null || batter.threats == null) {
+		if (batter == null) {
 			return;
 		}
 		for (int i = 0; i < batter.threats.Length; i++) {
@@ -490,8 +451,8 @@ public class Evaluation {
 	}
 
 	bool IsCloningCard(int cardId) {
-		return cardId > 0 && GetImmediateActionType(cardId) == CardController.ImmediateActionType.Offensive
-			&& GetOffensiveImmediateActionType(cardId) == CardController.OffensiveImmediateActionType.Cloning;
+		return cardId > 0 && cardDictionary.GetImmediateActionType(cardId) == CardController.ImmediateActionType.Offensive
+			&& cardDictionary.GetOffensiveImmediateActionType(cardId) == CardController.OffensiveImmediateActionType.Cloning;
 	}
 
 	/// <summary>
@@ -502,9 +463,6 @@ public class Evaluation {
 	int ChooseClone(int cloningCardId, CardController.Speed speed, bool usefulOnly) {
 		PlayerPosition mover = Mover();
 		PlayerPosition other = NonMover();
-		if (mover.discards == null) {
-			return -1;
-		}
 
 		int bestCardId = -1;
 		float bestScore = 0;
@@ -513,7 +471,7 @@ public class Evaluation {
 
 		for (int i = 0; i < mover.discards.Length; i++) {
 			int candidate = mover.discards[i];
-			if (candidate <= 0 || candidate == cloningCardId || tried.Contains(candidate)) {
+			if (candidate == cloningCardId || tried.Contains(candidate)) {
 				continue;
 			}
 			tried.Add(candidate);
@@ -529,7 +487,7 @@ public class Evaluation {
 			trial.ApplyImmediateAction(trial.Mover(), trial.NonMover(), candidate, speed, cloningCardId, false, false);
 			trial.ResolveHits();
 			float score = trial.GetScore();
-			float value = GetAiValue(candidate);
+			float value = ((CardDictionaryController)cardDictionary).GetAiTotalValue(candidate);
 
 			if (bestCardId <= 0 || score > bestScore || (score == bestScore && value > bestValue)) {
 				bestCardId = candidate;
@@ -542,11 +500,11 @@ public class Evaluation {
 	}
 
 	bool IsClonable(int cardId) {
-		switch (GetImmediateActionType(cardId)) {
+		switch (cardDictionary.GetImmediateActionType(cardId)) {
 			case CardController.ImmediateActionType.Defensive:
 				return true;
 			case CardController.ImmediateActionType.Offensive:
-				CardController.OffensiveImmediateActionType type = GetOffensiveImmediateActionType(cardId);
+				CardController.OffensiveImmediateActionType type = cardDictionary.GetOffensiveImmediateActionType(cardId);
 				return type != CardController.OffensiveImmediateActionType.Leadoff && type != CardController.OffensiveImmediateActionType.Cloning;
 			default:
 				return false;
@@ -558,93 +516,81 @@ public class Evaluation {
 	/// action do anything now.
 	/// </summary>
 	bool IsActionUseful(PlayerPosition mover, PlayerPosition other, int cardId, int playedCardId) {
-		try {
-			Batter otherBatter = other.board.batter;
-			bool otherHasThreats = otherBatter != null && otherBatter.GetLiveThreatCount() > 0;
+		Batter otherBatter = other.board.batter;
+		bool otherHasThreats = otherBatter != null && otherBatter.GetLiveThreatCount() > 0;
 
-			switch (GetImmediateActionType(cardId)) {
-				case CardController.ImmediateActionType.Defensive:
-					switch (GetDefensiveImmediateActionType(cardId)) {
-						case CardController.DefensiveImmediateActionType.CancelHits: {
-							int otherLastCard = GetLastCardPlayed(other);
-							return otherHasThreats && otherLastCard > 0
-								&& PlayerPosition.ListContains(cardDictionary.GetCancelHitsVersusTypes(cardId), (int)GetPlayerType(otherLastCard));
-						}
-						case CardController.DefensiveImmediateActionType.HitsToWalks:
-						case CardController.DefensiveImmediateActionType.HitsMinusBase:
-							return otherHasThreats;
-						case CardController.DefensiveImmediateActionType.Pickoff:
-						case CardController.DefensiveImmediateActionType.DoublePlay: {
-							ArrayList speeds = cardDictionary.GetPickOffRunnerSpeeds(cardId);
-							Board board = other.board;
-							return (board.thirdBase != null && PlayerPosition.ListContains(speeds, (int)board.thirdBase.speed))
-								|| (board.secondBase != null && PlayerPosition.ListContains(speeds, (int)board.secondBase.speed))
-								|| (board.firstBase != null && PlayerPosition.ListContains(speeds, (int)board.firstBase.speed));
-						}
-						case CardController.DefensiveImmediateActionType.Slider:
-							return otherHasThreats && mover.CountDiscardsOfType(CardController.PlayerTypes.Cyborg, playedCardId) > 1;
-						case CardController.DefensiveImmediateActionType.Closer:
-							return otherHasThreats && mover.runs > other.runs;
-						case CardController.DefensiveImmediateActionType.Hold:
-							return otherHasThreats && mover.runs < other.runs;
+		switch (cardDictionary.GetImmediateActionType(cardId)) {
+			case CardController.ImmediateActionType.Defensive:
+				switch (cardDictionary.GetDefensiveImmediateActionType(cardId)) {
+					case CardController.DefensiveImmediateActionType.CancelHits: {
+						int otherLastCard = GetLastCardPlayed(other);
+						return otherHasThreats && otherLastCard > 0
+							&& PlayerPosition.ListContains(cardDictionary.GetCancelHitsVersusTypes(cardId), (int)cardDictionary.GetPlayerType(otherLastCard));
 					}
-					return false;
+					case CardController.DefensiveImmediateActionType.HitsToWalks:
+					case CardController.DefensiveImmediateActionType.HitsMinusBase:
+						return otherHasThreats;
+					case CardController.DefensiveImmediateActionType.Pickoff:
+					case CardController.DefensiveImmediateActionType.DoublePlay: {
+						ArrayList speeds = cardDictionary.GetPickOffRunnerSpeeds(cardId);
+						Board board = other.board;
+						return (board.thirdBase != null && PlayerPosition.ListContains(speeds, (int)board.thirdBase.speed))
+							|| (board.secondBase != null && PlayerPosition.ListContains(speeds, (int)board.secondBase.speed))
+							|| (board.firstBase != null && PlayerPosition.ListContains(speeds, (int)board.firstBase.speed));
+					}
+					case CardController.DefensiveImmediateActionType.Slider:
+						return otherHasThreats && mover.CountDiscardsOfType(CardController.PlayerTypes.Cyborg, playedCardId) > 1;
+					case CardController.DefensiveImmediateActionType.Closer:
+						return otherHasThreats && mover.runs > other.runs;
+					case CardController.DefensiveImmediateActionType.Hold:
+						return otherHasThreats && mover.runs < other.runs;
+				}
+				return false;
 
-				case CardController.ImmediateActionType.Offensive:
-					switch (GetOffensiveImmediateActionType(cardId)) {
-						case CardController.OffensiveImmediateActionType.StolenBase: {
-							ArrayList speeds = cardDictionary.GetStolenBaseRunnerSpeeds(cardId);
-							Board board = mover.board;
-							return (board.thirdBase != null && PlayerPosition.ListContains(speeds, (int)board.thirdBase.speed))
-								|| (board.secondBase != null && PlayerPosition.ListContains(speeds, (int)board.secondBase.speed) && board.thirdBase == null)
-								|| (board.firstBase != null && PlayerPosition.ListContains(speeds, (int)board.firstBase.speed) && board.secondBase == null);
-						}
-						case CardController.OffensiveImmediateActionType.Clutch:
-							return mover.board.thirdBase != null || mover.board.secondBase != null;
-						case CardController.OffensiveImmediateActionType.QuickEye: {
-							int otherLastCard = GetLastCardPlayed(other);
-							return otherLastCard > 0 && PlayerPosition.ListContains(cardDictionary.GetQuickEyeHitAgainst(cardId), (int)GetPlayerType(otherLastCard));
-						}
-						case CardController.OffensiveImmediateActionType.Gambler:
-						case CardController.OffensiveImmediateActionType.Replace:
-							return true;
-						case CardController.OffensiveImmediateActionType.TeamworkForEach:
-							return mover.CountDiscardsOfType(CardController.PlayerTypes.Natural, playedCardId) >= 1;
-						case CardController.OffensiveImmediateActionType.TeamworkThreshold:
-							return mover.CountDiscardsOfType(CardController.PlayerTypes.Natural, playedCardId) >= cardDictionary.GetTeamworkThreshold(cardId);
-						case CardController.OffensiveImmediateActionType.TeamworkNext:
-							return CountHandOfType(mover, CardController.PlayerTypes.Natural) >= 2;
-						case CardController.OffensiveImmediateActionType.Rally:
-							return mover.runs < other.runs;
-						case CardController.OffensiveImmediateActionType.RallyNext:
-						case CardController.OffensiveImmediateActionType.RallyAllNext:
-							return mover.runs < other.runs && mover.handCards != null && mover.handCards.Length >= 1;
+			case CardController.ImmediateActionType.Offensive:
+				switch (cardDictionary.GetOffensiveImmediateActionType(cardId)) {
+					case CardController.OffensiveImmediateActionType.StolenBase: {
+						ArrayList speeds = cardDictionary.GetStolenBaseRunnerSpeeds(cardId);
+						Board board = mover.board;
+						return (board.thirdBase != null && PlayerPosition.ListContains(speeds, (int)board.thirdBase.speed))
+							|| (board.secondBase != null && PlayerPosition.ListContains(speeds, (int)board.secondBase.speed) && board.thirdBase == null)
+							|| (board.firstBase != null && PlayerPosition.ListContains(speeds, (int)board.firstBase.speed) && board.secondBase == null);
 					}
-					return false;
-			}
-		}
-		catch (System.Exception e) {
-			Debug.LogWarning("Evaluation: usefulness of card " + cardId + " could not be judged: " + e.Message);
+					case CardController.OffensiveImmediateActionType.Clutch:
+						return mover.board.thirdBase != null || mover.board.secondBase != null;
+					case CardController.OffensiveImmediateActionType.QuickEye: {
+						int otherLastCard = GetLastCardPlayed(other);
+						return otherLastCard > 0 && PlayerPosition.ListContains(cardDictionary.GetQuickEyeHitAgainst(cardId), (int)cardDictionary.GetPlayerType(otherLastCard));
+					}
+					case CardController.OffensiveImmediateActionType.Gambler:
+					case CardController.OffensiveImmediateActionType.Replace:
+						return true;
+					case CardController.OffensiveImmediateActionType.TeamworkForEach:
+						return mover.CountDiscardsOfType(CardController.PlayerTypes.Natural, playedCardId) >= 1;
+					case CardController.OffensiveImmediateActionType.TeamworkThreshold:
+						return mover.CountDiscardsOfType(CardController.PlayerTypes.Natural, playedCardId) >= cardDictionary.GetTeamworkThreshold(cardId);
+					case CardController.OffensiveImmediateActionType.TeamworkNext:
+						return CountHandOfType(mover, CardController.PlayerTypes.Natural) >= 2;
+					case CardController.OffensiveImmediateActionType.Rally:
+						return mover.runs < other.runs;
+					case CardController.OffensiveImmediateActionType.RallyNext:
+					case CardController.OffensiveImmediateActionType.RallyAllNext:
+						return mover.runs < other.runs && mover.handCards.Length >= 1;
+				}
+				return false;
 		}
 		return false;
 	}
 
 	int CountHandOfType(PlayerPosition position, CardController.PlayerTypes playerType) {
 		int count = 0;
-		if (position.handCards == null) {
-			return 0;
-		}
 		for (int i = 0; i < position.handCards.Length; i++) {
-			if (position.handCards[i] > 0 && GetPlayerType(position.handCards[i]) == playerType) {
+			if (cardDictionary.GetPlayerType(position.handCards[i]) == playerType) {
 				count++;
 			}
 		}
 		return count;
 	}
-
-	// ------------------------------------------------------------------------------------------
-	// Card data, read defensively: unknown and sentinel ids give neutral values.
-	// ------------------------------------------------------------------------------------------
 
 	/// <summary>
 	/// The card the other side played last (its top discard), 0 when it has played none.
@@ -654,78 +600,5 @@ public class Evaluation {
 			return position.lastCardPlayed;
 		}
 		return position.topDiscardCardId > 0 ? position.topDiscardCardId : 0;
-	}
-
-	float GetAiValue(int cardId) {
-		CardDictionaryController controller = cardDictionary as CardDictionaryController;
-		if (controller == null) {
-			return 0;
-		}
-		try {
-			return controller.GetAiTotalValue(cardId);
-		}
-		catch (System.Exception) {
-			return 0;
-		}
-	}
-
-	CardController.Speed GetSpeed(int cardId) {
-		if (cardId <= 0 || cardDictionary == null) {
-			return CardController.Speed.Average;
-		}
-		try {
-			return cardDictionary.GetSpeed(cardId);
-		}
-		catch (System.Exception) {
-			return CardController.Speed.Average;
-		}
-	}
-
-	CardController.PlayerTypes GetPlayerType(int cardId) {
-		if (cardId <= 0 || cardDictionary == null) {
-			return CardController.PlayerTypes.Natural;
-		}
-		try {
-			return cardDictionary.GetPlayerType(cardId);
-		}
-		catch (System.Exception) {
-			return CardController.PlayerTypes.Natural;
-		}
-	}
-
-	CardController.ImmediateActionType GetImmediateActionType(int cardId) {
-		if (cardId <= 0 || cardDictionary == null) {
-			return CardController.ImmediateActionType.None;
-		}
-		try {
-			return cardDictionary.GetImmediateActionType(cardId);
-		}
-		catch (System.Exception) {
-			return CardController.ImmediateActionType.None;
-		}
-	}
-
-	CardController.OffensiveImmediateActionType GetOffensiveImmediateActionType(int cardId) {
-		if (cardId <= 0 || cardDictionary == null) {
-			return CardController.OffensiveImmediateActionType.None;
-		}
-		try {
-			return cardDictionary.GetOffensiveImmediateActionType(cardId);
-		}
-		catch (System.Exception) {
-			return CardController.OffensiveImmediateActionType.None;
-		}
-	}
-
-	CardController.DefensiveImmediateActionType GetDefensiveImmediateActionType(int cardId) {
-		if (cardId <= 0 || cardDictionary == null) {
-			return CardController.DefensiveImmediateActionType.None;
-		}
-		try {
-			return cardDictionary.GetDefensiveImmediateActionType(cardId);
-		}
-		catch (System.Exception) {
-			return CardController.DefensiveImmediateActionType.None;
-		}
 	}
 }

@@ -75,17 +75,14 @@ public class PlayerPosition {
 		board.firstBase = firstBase;
 		board.batter = batter;
 		this.runs = runs;
-		this.handCards = handCards == null ? new int[0] : (int[])handCards.Clone();
-		this.discards = discards == null ? new int[0] : (int[])discards.Clone();
+		this.handCards = (int[])handCards.Clone();
+		this.discards = (int[])discards.Clone();
 		this.topDiscardCardId = topDiscardCardId;
 		this.onDeckCardId = onDeckCardId;
 		this.lastCardPlayed = topDiscardCardId > 0 ? topDiscardCardId : -1;
 		this.cardDictionary = cardDictionary;
 	}
 
-	/// <summary>
-	/// A deep copy: simulations on the copy leave this position as it is.
-	/// </summary>
 	// From third down, listed runners advance one base; a runner who cannot steal blocks the
 	// runners behind him, as the board's stolen base does.
 	internal void StealBases(ArrayList speeds) {
@@ -125,14 +122,12 @@ public class PlayerPosition {
 		return false;
 	}
 
+	/// <summary>
+	/// A deep copy: simulations on the copy leave this position as it is.
+	/// </summary>
 	internal PlayerPosition Copy() {
 		PlayerPosition copy = new PlayerPosition(null, null, null, null, runs, handCards, discards, topDiscardCardId, onDeckCardId, cardDictionary);
-		if (board == null) {
-			copy.board = new Board();
-		}
-		else {
-			copy.board = board.Copy();
-		}
+		copy.board = board.Copy();
 		copy.lastCardPlayed = lastCardPlayed;
 		return copy;
 	}
@@ -152,11 +147,10 @@ public class PlayerPosition {
 	/// (GameControlScript.ResolveHits, seen from the hitting side).
 	/// </summary>
 	internal void ResolveOwnThreats() {
-		EnsureBoard();
 		Batter batter = board.batter;
 		board.batter = null;
 
-		if (batter == null || batter.threats == null) {
+		if (batter == null) {
 			return;
 		}
 
@@ -176,7 +170,6 @@ public class PlayerPosition {
 	/// None (a cancelled hit) does nothing.
 	/// </summary>
 	internal void ProcessHit(CardController.HitTypes hit, CardController.Speed batterSpeed) {
-		EnsureBoard();
 		BaseRunner third = board.thirdBase;
 		BaseRunner second = board.secondBase;
 		BaseRunner first = board.firstBase;
@@ -277,7 +270,6 @@ public class PlayerPosition {
 	/// third 0.5).
 	/// </summary>
 	internal float GetRunnerValue() {
-		EnsureBoard();
 		float value = 0;
 		if (board.firstBase != null) value += AI.AI_K_VALUE_RUNNER_FIRST;
 		if (board.secondBase != null) value += AI.AI_K_VALUE_RUNNER_SECOND;
@@ -286,9 +278,6 @@ public class PlayerPosition {
 	}
 
 	internal bool HandContains(int cardId) {
-		if (handCards == null) {
-			return false;
-		}
 		for (int i = 0; i < handCards.Length; i++) {
 			if (handCards[i] == cardId) {
 				return true;
@@ -313,10 +302,7 @@ public class PlayerPosition {
 	/// Puts a played card on top of the discards.
 	/// </summary>
 	internal void AddToDiscards(int cardId) {
-		if (cardId <= 0) {
-			return;
-		}
-		List<int> cards = new List<int>(discards == null ? new int[0] : discards);
+		List<int> cards = new List<int>(discards);
 		cards.Add(cardId);
 		discards = cards.ToArray();
 		topDiscardCardId = cardId;
@@ -328,33 +314,19 @@ public class PlayerPosition {
 	/// </summary>
 	internal int CountDiscardsOfType(CardController.PlayerTypes playerType, int excludedCardId) {
 		int count = 0;
-		if (discards == null || cardDictionary == null) {
-			return 0;
-		}
 		for (int i = 0; i < discards.Length; i++) {
 			int cardId = discards[i];
-			if (cardId <= 0 || cardId == excludedCardId) {
+			if (cardId == excludedCardId) {
 				continue;
 			}
-			try {
-				if (cardDictionary.GetPlayerType(cardId) == playerType) {
-					count++;
-				}
-			}
-			catch (System.Exception) {
+			if (cardDictionary.GetPlayerType(cardId) == playerType) {
+				count++;
 			}
 		}
 		return count;
 	}
 
-	void EnsureBoard() {
-		if (board == null) {
-			board = new Board();
-		}
-	}
-
 	public override string ToString() {
-		EnsureBoard();
 		string text = "runs=" + runs;
 		text += " 3B=" + (board.thirdBase == null ? "-" : board.thirdBase.ToString());
 		text += " 2B=" + (board.secondBase == null ? "-" : board.secondBase.ToString());
@@ -370,13 +342,11 @@ public class PlayerPosition {
 
 	static string IdsToString(int[] ids) {
 		string text = "{";
-		if (ids != null) {
-			for (int i = 0; i < ids.Length; i++) {
-				if (i > 0) {
-					text += ",";
-				}
-				text += ids[i];
+		for (int i = 0; i < ids.Length; i++) {
+			if (i > 0) {
+				text += ",";
 			}
+			text += ids[i];
 		}
 		return text + "}";
 	}
