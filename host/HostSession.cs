@@ -182,6 +182,8 @@ public class HostSession
 		string why = Missing(path, go);
 		if (why != null) return why;
 		if (Camera.main == null) return "no camera in this scene";
+		Vector2 pos = ScreenPos(go);
+		if (pos.x < 0 || pos.y < 0 || pos.x > Screen.width || pos.y > Screen.height) return "object off screen: " + path;
 		return null;
 	}
 
