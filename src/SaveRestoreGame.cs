@@ -52,6 +52,13 @@ public class SaveRestoreGame : MonoBehaviour
 	public void SaveGame()
 	{
 		gameController.GetComponent<GameControlScript> ().SanityCheck ();
+		// As at the end of GameControlScript.PlayCard, a game against the computer is not saved
+		// while the computer acts, so a resume never lands in the middle of its turn. A finished
+		// game (Idle) is still saved.
+		GameControlScript game = gameController.GetComponent<GameControlScript> ();
+		if (game.gameType == GameTypeButton.GameTypes.SoloAI && game.activeTeam == GameControlScript.Players.Player2 && game.gameState != GameControlScript.GameStates.Idle) {
+			return;
+		}
 		print ("Saving game");
 		if (SceneManager.GetActiveScene ().name == "GamePlay") {
 			// This wipe has to come before any write. The loaders treat a missing key as "stop" or

@@ -196,6 +196,31 @@ public class SaveResumeTests : GameTest
 	}
 
 	[Fact]
+	public void AGameQuitWhileTheComputerActsGoesOnFromThePlayersLastStep()
+	{
+		// One player against the computer, at home in the first game: the player refuses a pinch
+		// hitter, the computer puts one on deck, and the program is quit before play begins.
+		h = Start(seed: 3);
+		Click("Canvas/MainMenuUI/StartButton");
+		h.Wait(1);
+		Click("Canvas/ConfigureToolbar/StartButton", "Canvas/SelectExpansionsDialog/StartButton");
+		h.Wait(6);
+		Next(h, "click Canvas/PinchHitterPrompt", 0);
+		OnDeckController computersOnDeck = h.Find("Player2/OnDeck").GetComponent<OnDeckController>();
+		for (int i = 0; i < 50 && computersOnDeck.cardCount == 0; i++)
+			h.Wait(0.1f);
+		Assert.Equal(1, computersOnDeck.cardCount);
+		h.Wait(0.3f);
+
+		// The player is asked again, and the computer's choice follows as before.
+		Restart();
+		Next(h, "click Canvas/PinchHitterPrompt", 20);
+		Assert.Equal(GameControlScript.GameStates.NormalPlay, Game(h).gameState);
+		Assert.Equal(GameControlScript.Players.Player1, Game(h).activeTeam);
+		Assert.Equal(1, h.Find("Player2/OnDeck").GetComponent<OnDeckController>().cardCount);
+	}
+
+	[Fact]
 	public void APhoneHandIsLaidOutAgain()
 	{
 		h = Start("GamePlay", phone: true);
