@@ -640,9 +640,9 @@ public static class GameBoard
 			GameObject slot = Slot("Card" + i, board.smallHand, new Vector3(0, 1, (2 - i) * 5.9f));
 			SceneKit.Collider(slot, "CardLayer");
 			HandCard(slot, board.smallHand, board.discards, cardDictionary, gameControl);
-			if (i < 3) {
-				slot.AddComponent<DeckCardDrag>();
-			}
+			// The hand switches the drags of slots 0-2; the tutorial marks the card to play on any
+			// slot, so the others carry one too, switched off.
+			slot.AddComponent<DeckCardDrag>().enabled = i < 3;
 			Animator(slot, CardSpeed);
 			Tap(slot, board.smallHand);
 			smallHand.cards[i] = slot;

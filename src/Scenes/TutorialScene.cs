@@ -93,25 +93,6 @@ public static class TutorialScene
 		layoutManager.smallRevenueHighlighter = Highlight("SmallRevenueHighlighter", smallFreeAgentHand.cards[2], 0f);
 		layoutManager.smallCostHighlighter = Highlight("SmallCostHighlighter", smallFreeAgentHand.cards[2], 0f);
 
-		// The lessons mark the card to play on whichever slot of the phone hand holds it, so the
-		// slots the board leaves without a drag script get one, switched off like the hand leaves
-		// them.
-		DeckCardDrag middleDrag = player1SmallHand.cards[2].GetComponent<DeckCardDrag>();
-		for (int i = 3; i < player1SmallHand.cards.Length; i++) {
-			DeckCardDrag drag = player1SmallHand.cards[i].AddComponent<DeckCardDrag>();
-			drag.discards = middleDrag.discards;
-			drag.onDeck = middleDrag.onDeck;
-			drag.deck = middleDrag.deck;
-			drag.dugout = middleDrag.dugout;
-			drag.mainCamera = middleDrag.mainCamera;
-			drag.gameController = middleDrag.gameController;
-			drag.cardDictionary = middleDrag.cardDictionary;
-			drag.player1OnDeckCard = middleDrag.player1OnDeckCard;
-			drag.player2OnDeckCard = middleDrag.player2OnDeckCard;
-			drag.player = middleDrag.player;
-			drag.enabled = false;
-		}
-
 		// The lesson menu and its toolbar
 		CourseButtons courseButtons = canvas.AddComponent<CourseButtons>();
 		courseButtons.gameControl = gameControl;
