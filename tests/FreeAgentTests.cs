@@ -333,12 +333,7 @@ public class FreeAgentTests : GameTest
 		Assert.True(game.preseason);
 		Assert.False(Shown("Canvas/FreeAgentBuyPointPrompt"));
 		StartPlay(h);
-		for (int i = 0; i < 6; i++) {
-			Next(h, "drag Player1/Hand/Card" + i + " Player1/Discards", 15);
-			Next(h, Ready, 3);
-			Next(h, "drag Player2/Hand/Card" + i + " Player2/Discards", 15);
-			Next(h, Ready, 3);
-		}
+		PlayBothHands(h);
 		Next(h, "drag Player1/Deck/Card0 Player1/Dugout", 20);
 		Assert.True(Shown("Canvas/EndOfGamePrompt"));
 		List<int> played1 = DiscardIds(1);

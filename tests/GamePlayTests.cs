@@ -66,12 +66,7 @@ public class GamePlayTests : GameTest
 	{
 		HostSession h = StartHotSeat();
 		StartPlay(h);
-		for (int i = 0; i < 6; i++) {
-			Next(h, "drag Player1/Hand/Card" + i + " Player1/Discards", 15);
-			Next(h, Ready, 3);
-			Next(h, "drag Player2/Hand/Card" + i + " Player2/Discards", 15);
-			Next(h, Ready, 3);
-		}
+		PlayBothHands(h);
 		Assert.Equal(GameControlScript.GameStates.VisitorSave, Game(h).gameState);
 		Assert.Equal(0, Hand(h, 1).cardCount + Hand(h, 2).cardCount);
 

@@ -62,6 +62,17 @@ public abstract class GameTest : IDisposable
 		Next(h, Ready, 3);
 	}
 
+	// In a hot-seat game each side plays its six hand cards in turn, with the hand-over between.
+	protected static void PlayBothHands(HostSession h)
+	{
+		for (int i = 0; i < 6; i++) {
+			Next(h, "drag Player1/Hand/Card" + i + " Player1/Discards", 15);
+			Next(h, Ready, 3);
+			Next(h, "drag Player2/Hand/Card" + i + " Player2/Discards", 15);
+			Next(h, Ready, 3);
+		}
+	}
+
 	protected bool Shown(string path)
 	{
 		GameObject go = h.Find(path);
