@@ -79,6 +79,19 @@ public class AITestPanelTests : GameTest
 		Assert.Equal(42, h.Find("Player2/OnDeck").GetComponent<OnDeckController>().GetCard());
 	}
 
+	// The camera starts over Player1's board, so the first press shows Player2's.
+	[Fact]
+	public void OtherTeamButtonShowsTheOtherBoardAtTheFirstPress()
+	{
+		Start("AITest");
+		Assert.StartsWith("object off screen", h.Run("tap Player2/Deck/Card0"));
+		Next(h, "click Canvas/GameplayMenu/OtherTeamButton", 3);
+		Assert.Equal(GameControlScript.Players.Player2, h.Find("Main Camera").GetComponent<CameraController>().playerShown);
+		Assert.StartsWith("tapped", h.Run("tap Player2/Deck/Card0"));
+		Next(h, "click Canvas/GameplayMenu/OtherTeamButton", 3);
+		Assert.StartsWith("tapped", h.Run("tap Player1/Deck/Card0"));
+	}
+
 	void Tap(string path)
 	{
 		string name = path.Substring(path.LastIndexOf('/') + 1);

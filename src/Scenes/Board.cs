@@ -51,6 +51,7 @@ public static class GameBoard
 		cameraController.normalCameraSize = 20;
 		cameraController.targetCameraSize = 8;
 		cameraController.positionSpeed = 240;
+		cameraController.playerShown = GameControlScript.Players.Player1;
 		GameObject views = SceneKit.Make("Views", null);
 		cameraController.player1View = SceneKit.Make("Player1View", views, new Vector3(0, 0, 0));
 		cameraController.player2View = SceneKit.Make("Player2View", views, new Vector3(0, 0, 60));
