@@ -154,7 +154,7 @@ public class DeckController : MonoBehaviour {
 				cards[cardCount - 1].GetComponent<DeckCardController>().ShowFace();
 			}
 			int destCardIdx = -1;
-			if (animate) {
+			if (animate && hand.cardCount < HandController.maxHandSize) {
 				List<Vector3> destPositions = new List<Vector3>();
 				Vector3 position = new Vector3(cards[cardCount - 1].GetComponent<DeckCardController>().gameObject.transform.position.x, 20, cards[cardCount - 1].GetComponent<DeckCardController>().gameObject.transform.position.z);
 				destPositions.Add(position);
@@ -168,8 +168,8 @@ public class DeckController : MonoBehaviour {
 					}
 				}
 				destCardIdx = -1;
-				// Takes the first inactive hand slot in deal order; if all maxHandSize slots are
-				// active destCardIdx stays -1 and the next index throws.
+				// Takes the first inactive hand slot in deal order; a full hand skips the move, so
+				// the hand refuses the card below.
 				for (int j = 0; j < HandController.maxHandSize && destCardIdx == -1; j++) {
 					if (!hand.cards[dealOrder[j]].GetComponent<HandCardController>().isActiveAndEnabled) {
 						destCardIdx = dealOrder[j];

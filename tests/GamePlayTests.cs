@@ -185,4 +185,20 @@ public class GamePlayTests : GameTest
 		Assert.Equal(middle, h.Find("Player1/Discards").GetComponent<DiscardsController>().GetTopCardId());
 		Assert.Equal(GameControlScript.Players.Player2, Game(h).activeTeam);
 	}
+
+	[Fact]
+	public void AnAnimatedDealToAFullHandIsRefused()
+	{
+		HostSession h = StartHotSeat();
+		Next(h, Ready, 5);
+		Assert.Equal(6, Hand(h, 1).cardCount);
+		DeckController deck = h.Find("Player1/Deck").GetComponent<DeckController>();
+		bool done = false;
+		deck.StartCoroutine(deck.DealToHand(1, true, true, () => done = true));
+		h.Wait(3);
+		Assert.True(done);
+		Assert.Equal(6, Hand(h, 1).cardCount);
+		Assert.Equal(9, deck.cardCount);
+		AssertNoErrors();
+	}
 }
