@@ -115,6 +115,7 @@ public class DugoutController : MonoBehaviour
 				int lastCardId = cards[cardCount-1].GetComponent<DugoutCardController>().cardId;
 				cards[cardCount-1].GetComponent<DugoutCardController>().cardId = cardIds[i];
 				cards[indexFound].GetComponent<DugoutCardController>().cardId = lastCardId;
+				cards[indexFound].GetComponent<DugoutCardController>().ShowFace();
 				cards[cardCount-1].GetComponent<DugoutCardController>().HideCard();
 
 				//Decrement the number of cards in the hand.

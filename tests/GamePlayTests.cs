@@ -201,4 +201,18 @@ public class GamePlayTests : GameTest
 		Assert.Equal(9, deck.cardCount);
 		AssertNoErrors();
 	}
+
+	[Fact]
+	public void ADugoutCardTakenFromBelowTheLastShowsTheCardNowInItsSlot()
+	{
+		HostSession h = Start("GamePlay");
+		DugoutController dugout = h.Find("Player1/Dugout").GetComponent<DugoutController>();
+		dugout.AddCard(31);
+		dugout.AddCard(32);
+		dugout.AddCard(33);
+		dugout.RemoveCards(new int[] { 31 });
+		Assert.Equal(2, dugout.cardCount);
+		Assert.Equal(33, dugout.cards[0].GetComponent<DugoutCardController>().cardId);
+		Assert.Equal(h.Find("CardDictionary").GetComponent<CardDictionaryController>().GetFace(33), dugout.cards[0].GetComponent<Renderer>().material.mainTexture);
+	}
 }
