@@ -191,6 +191,8 @@ public class DiscardsController : MonoBehaviour {
 				int tempCardId = cards[cardCount - 1].GetComponent<DiscardsCardController>().cardId;
 				cards[cardCount - 1].GetComponent<DiscardsCardController>().cardId = cardIds[i];
 				cards[index].GetComponent<DiscardsCardController>().cardId = tempCardId;
+				cards[index].GetComponent<Renderer>().material.mainTexture = cards[cardCount - 1].GetComponent<Renderer>().material.mainTexture;
+				cards[index].GetComponent<DiscardsCardController>().display = cards[cardCount - 1].GetComponent<DiscardsCardController>().display;
 				cards[cardCount - 1].GetComponent<DiscardsCardController>().HideCard();
 				cardCount -= 1;
 			}

@@ -215,4 +215,19 @@ public class GamePlayTests : GameTest
 		Assert.Equal(33, dugout.cards[0].GetComponent<DugoutCardController>().cardId);
 		Assert.Equal(h.Find("CardDictionary").GetComponent<CardDictionaryController>().GetFace(33), dugout.cards[0].GetComponent<Renderer>().material.mainTexture);
 	}
+
+	[Fact]
+	public void ADiscardDeletedFromBelowTheTopShowsTheCardNowInItsSlot()
+	{
+		HostSession h = Start("GamePlay");
+		DiscardsController discards = h.Find("Player1/Discards").GetComponent<DiscardsController>();
+		discards.AddCard(31);
+		discards.AddCard(32);
+		discards.AddCard(33, false);
+		discards.DeleteCards(new int[] { 31 });
+		DiscardsCardController slot = discards.cards[0].GetComponent<DiscardsCardController>();
+		Assert.Equal(33, slot.cardId);
+		Assert.Equal(DiscardsCardController.DisplayType.Back, slot.display);
+		Assert.Equal(h.Find("CardDictionary").GetComponent<CardDictionaryController>().back, discards.cards[0].GetComponent<Renderer>().material.mainTexture);
+	}
 }
