@@ -135,9 +135,8 @@ public class LayoutManager : MonoBehaviour {
 
             player1SmallScreenHand.SetActive(true);
 
-            // On small screens the large player2Hand is kept active together with the small one,
-            // while the large player1Hand is turned off.
-            player2Hand.SetActive(true);
+            // On small screens both large hands stay off; only the small ones take part in play.
+            player2Hand.SetActive(false);
             player2SmallScreenHand.SetActive(true);
         }
     }

@@ -230,4 +230,14 @@ public class GamePlayTests : GameTest
 		Assert.Equal(DiscardsCardController.DisplayType.Back, slot.display);
 		Assert.Equal(h.Find("CardDictionary").GetComponent<CardDictionaryController>().back, discards.cards[0].GetComponent<Renderer>().material.mainTexture);
 	}
+
+	[Fact]
+	public void APhoneGameShowsNeitherLargeHand()
+	{
+		HostSession h = Start("GamePlay", phone: true);
+		StartPlay(h);
+		Assert.False(h.Find("Player1/Hand").activeSelf);
+		Assert.False(h.Find("Player2/Hand").activeSelf);
+		Assert.True(h.Find("Player2/SmallScreenHand").activeSelf);
+	}
 }
