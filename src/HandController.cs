@@ -46,15 +46,17 @@ public class HandController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Reassigns the ids in use to slots maxHandSize-1 down to 0, picked at random from the
-    /// remaining ids. The loop counts down from the number of ids in use, so ids land in the lowest
-    /// slots whether or not those slots were the ones in use.
+    /// Reassigns the ids in use to the slots in use, from maxHandSize-1 down to 0, each picked at
+    /// random from the remaining ids; slots not in use are left alone.
     /// </summary>
     public void HiddenShuffle () {
         int[] cardsIds = GetCards();
         ArrayList cardList = new ArrayList(cardsIds);
 
-        for (int i = cardList.Count - 1; i >= 0; i--) {
+        for (int i = maxHandSize - 1; i >= 0; i--) {
+            if (!cards[i].GetComponent<HandCardController>().isActiveAndEnabled) {
+                continue;
+            }
             int randomNum = 0;
             if (cardList.Count > 1) {
                 randomNum = UnityEngine.Random.Range(0, cardList.Count);
@@ -64,10 +66,9 @@ public class HandController : MonoBehaviour {
             cardList.RemoveAt(randomNum);
         }
 
-        // Only slots below cardCount that are already face up are redrawn, so each shows its new
-        // id.
-        for (int idx = 0; idx < cardCount; idx++) {
-            if (cards[idx].GetComponent<HandCardController>().display == HandCardController.DisplayType.Face) {
+        // Only slots in use that are already face up are redrawn, so each shows its new id.
+        for (int idx = 0; idx < maxHandSize; idx++) {
+            if (cards[idx].GetComponent<HandCardController>().isActiveAndEnabled && cards[idx].GetComponent<HandCardController>().display == HandCardController.DisplayType.Face) {
                 cards[idx].GetComponent<HandCardController>().ShowFace();
             }
         }

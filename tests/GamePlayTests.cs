@@ -240,4 +240,21 @@ public class GamePlayTests : GameTest
 		Assert.False(h.Find("Player2/Hand").activeSelf);
 		Assert.True(h.Find("Player2/SmallScreenHand").activeSelf);
 	}
+
+	[Fact]
+	public void AHiddenShuffleOfAHandWithAGapKeepsItsCards()
+	{
+		HostSession h = StartHotSeat();
+		StartPlay(h);
+		Next(h, "drag Player1/Hand/Card0 Player1/Discards", 15);
+		HandController hand = Hand(h, 1);
+		int[] before = hand.GetCards();
+		System.Array.Sort(before);
+		hand.HiddenShuffle();
+		int[] after = hand.GetCards();
+		System.Array.Sort(after);
+		Assert.Equal(before, after);
+		Assert.False(h.Find("Player1/Hand/Card0").activeSelf);
+		Assert.Equal(5, hand.cardCount);
+	}
 }
