@@ -32,6 +32,7 @@ public class Highlighter : MonoBehaviour {
 		// The pulse begins at maxScale and shrinks toward minScale.
 		Vector3 source = new Vector3(maxScale, 0, maxScale);
 		Vector3 dest = new Vector3(minScale, 0, minScale);
+		lastChangeTime = Time.time;
 		while(true)
 		{
 			// normalized time from 0.0f to 1.0f.
