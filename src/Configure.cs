@@ -77,7 +77,7 @@ public class Configure : MonoBehaviour {
 			soloGameHelpText.GetComponent<Text> ().fontSize = soloGameHelpText.GetComponent<Text> ().fontSize * 2;
 			hotSeatGameHelpText.GetComponent<Text> ().fontSize = hotSeatGameHelpText.GetComponent<Text> ().fontSize * 2;
 			soloGameHelpText.GetComponent<RectTransform> ().offsetMin = new Vector2 (soloGameHelpText.GetComponent<RectTransform> ().offsetMin.x, -1081.32f);
-			hotSeatGameHelpText.GetComponent<RectTransform> ().offsetMin = new Vector2 (soloGameHelpText.GetComponent<RectTransform> ().offsetMin.x, -567.2f);
+			hotSeatGameHelpText.GetComponent<RectTransform> ().offsetMin = new Vector2 (hotSeatGameHelpText.GetComponent<RectTransform> ().offsetMin.x, -567.2f);
 			Text[] panelTextComponents = buyBoardgamePanel.GetComponentsInChildren<Text> ();
 			foreach (Text panelTextChild in panelTextComponents) {
 				panelTextChild.resizeTextForBestFit = true;
