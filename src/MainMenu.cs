@@ -66,7 +66,7 @@ public class MainMenu : MonoBehaviour {
             float width = (float)Screen.width / Screen.dpi;
             float height = (float)Screen.height / Screen.dpi;
             double diagonalInches = Math.Sqrt(Math.Pow(width, 2) + Math.Pow(height, 2));
-            return diagonalInches >= 6;
+            return diagonalInches >= 6 && !double.IsInfinity(diagonalInches);
         } catch (Exception e) {
             print("Failed to compute screen size - " + e.Message.ToString());
             return false;
