@@ -23,7 +23,7 @@ public class MainMenuCameraController : MonoBehaviour {
 
 	public void MoveToMainMenu() {
 		displayShown = Display.MainMenu;
-		gameObject.transform.position = new Vector3(mainMenu.transform.position.x - 1f, mainMenu.transform.position.y - 1f, -939.7f);
+		gameObject.transform.position = new Vector3(mainMenu.transform.position.x, mainMenu.transform.position.y, -939.7f);
 	}
 
 	public void AnimateToConfigMenu(System.Action doAfterMove) {
