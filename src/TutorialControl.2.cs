@@ -158,8 +158,8 @@ public partial class TutorialControl : MonoBehaviour {
 
 		player1BatterThreatenedHitsHighlighter.SetActive(true);
 
-		// Starts with a slow runner on 2nd and an average batter at home with a Single. This is
-		// the situation the next step resolves.
+		// Starts with a slow runner on 2nd and a fast batter at home with a Single, as card 116 is
+		// fast. This is the situation the next step resolves.
 		player1SecondBasePawn.GetComponent<PawnController>().Show(CardController.Speed.Slow, CardController.HitTypes.None);
 		player1HomePlatePawns.GetComponent<HomePlatePawnController>().AddPawn(CardController.Speed.Fast, CardController.HitTypes.Single);
 
