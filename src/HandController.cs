@@ -214,7 +214,7 @@ public class HandController : MonoBehaviour {
     public void RemoveCard (int cardId) {
         bool found = false;
         for (int i = 0; i < maxHandSize && !found; i++) {
-            if (cards[i].GetComponent<HandCardController>().cardId == cardId) {
+            if (cards[i].GetComponent<HandCardController>().isActiveAndEnabled && cards[i].GetComponent<HandCardController>().cardId == cardId) {
                 found = true;
                 cards[i].GetComponent<HandCardController>().HideCard();
             }
@@ -254,7 +254,7 @@ public class HandController : MonoBehaviour {
         bool found = false;
 
         for (int i = 0; i < maxHandSize && !found; i++) {
-            if (cards[i].GetComponent<HandCardController>().cardId == cardId) {
+            if (cards[i].GetComponent<HandCardController>().isActiveAndEnabled && cards[i].GetComponent<HandCardController>().cardId == cardId) {
                 found = true;
                 cards[i].GetComponent<HandCardController>().HideCard();
             }

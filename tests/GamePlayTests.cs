@@ -257,4 +257,19 @@ public class GamePlayTests : GameTest
 		Assert.False(h.Find("Player1/Hand/Card0").activeSelf);
 		Assert.Equal(5, hand.cardCount);
 	}
+
+	[Fact]
+	public void RemovingACardSkipsAHiddenSlotThatStillHoldsItsId()
+	{
+		HostSession h = StartHotSeat();
+		StartPlay(h);
+		Next(h, "drag Player1/Hand/Card0 Player1/Discards", 15);
+		HandController hand = Hand(h, 1);
+		int cardId = hand.cards[3].GetComponent<HandCardController>().cardId;
+		hand.cards[0].GetComponent<HandCardController>().cardId = cardId;
+		hand.RemoveCard(cardId);
+		Assert.False(hand.cards[3].activeSelf);
+		Assert.Equal(4, hand.cardCount);
+		Assert.DoesNotContain(cardId, hand.GetCards());
+	}
 }
