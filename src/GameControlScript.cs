@@ -848,6 +848,12 @@ public class GameControlScript : MonoBehaviour {
 
 		// Place them as threatened hits
 		yield return StartCoroutine(PlaceThreatenedHits(threats, cardId, team, true));
+		// The Gambler took any stored next-card bonus, so it is cleared as for any other card.
+		if (team == Players.Player1) {
+			player1ImmediateActionNextCardId = -1;
+		} else {
+			player2ImmediateActionNextCardId = -1;
+		}
 		
 		// Delete top card of replace gamble deck
 		yield return StartCoroutine(activeReplaceGamble.GetComponent<ReplaceGambleController>().DeleteTopCard());		

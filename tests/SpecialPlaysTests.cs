@@ -344,6 +344,32 @@ public class SpecialPlaysTests : GameTest
 		Assert.Equal(GameControlScript.Players.Player2, Game(h).activeTeam);
 	}
 
+	const int RallyNext = 137;  // JAX PELLETIER: a Double; while behind, a Single for the next card
+	const int Single = 4;       // SF ROOKIE ROBOT 4: one single, no immediate action
+
+	CardController.HitTypes[] Player1Threats()
+	{
+		return Get<HomePlatePawnController>("Player1/Field/HomePlatePawns").GetThreats();
+	}
+
+	[Fact]
+	public void ANextCardRallyTakenByTheGamblerIsNotGivenAgain()
+	{
+		StartHotSeat();
+		StartPlay(h);
+		Hand(1).AddCards(new int[] { RallyNext, Gambler, Single });
+		Hand(2).AddCards(new int[] { Single, Single, Single });
+		Score(2).SetScore(2);
+		for (int i = 0; i < 2; i++) {
+			Next(h, "drag Player1/Hand/Card" + i + " Player1/Discards", 20);
+			Next(h, Ready, 3);
+			Next(h, "drag Player2/Hand/Card" + i + " Player2/Discards", 15);
+			Next(h, Ready, 3);
+		}
+		Next(h, "drag Player1/Hand/Card2 Player1/Discards", 15);
+		Assert.Equal(new CardController.HitTypes[] { CardController.HitTypes.Single }, Player1Threats());
+	}
+
 	[Fact]
 	public void InGameSettingsAreSavedAppliedAndSharedWithTheMainMenu()
 	{
