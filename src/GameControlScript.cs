@@ -120,6 +120,8 @@ public class GameControlScript : MonoBehaviour {
 	
 	// Save for Next	Elements
 	public bool saveImmActionNext;
+	// The card whose next-card action is stored: the cloned card when a Cloning card copied it.
+	public int saveImmActionNextCardId;
 
 
 	public GameStates gameState {
@@ -937,6 +939,7 @@ public class GameControlScript : MonoBehaviour {
 		// Only marks the card. PlaceThreatenedHits then stores its id as the team's next-card
 		// action, and the extra hit is added for the next Natural card that team plays.
 		saveImmActionNext = true;
+		saveImmActionNextCardId = cardId;
 		yield return null;	
 	}
 	
@@ -972,6 +975,7 @@ public class GameControlScript : MonoBehaviour {
 		Debug.Log("Entering DoRallyNext()");
     	if (IsPlayerLosing(team)) {
     		saveImmActionNext = true;
+    		saveImmActionNextCardId = cardId;
 		}
 		yield return null;	
 	}
@@ -1789,10 +1793,10 @@ public class GameControlScript : MonoBehaviour {
 		// the flag again clears it.
 		if (saveImmActionNext) {
 			if (player == Players.Player1) {
-				player1ImmediateActionNextCardId = cardId;
+				player1ImmediateActionNextCardId = saveImmActionNextCardId;
 			}
 			else {
-				player2ImmediateActionNextCardId = cardId;
+				player2ImmediateActionNextCardId = saveImmActionNextCardId;
 			}
 		} else {
 			if (player == Players.Player1) {

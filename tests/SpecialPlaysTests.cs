@@ -371,6 +371,23 @@ public class SpecialPlaysTests : GameTest
 	}
 
 	[Fact]
+	public void ACloneOfANextCardRallyGivesItsHitToTheFollowingCard()
+	{
+		StartHotSeat();
+		StartPlay(h);
+		Get<DiscardsController>("Player1/Discards").AddCards(new int[] { RallyNext });
+		Hand(1).AddCards(new int[] { Cloning, Single, 31 });
+		Hand(2).AddCards(new int[] { Single, Single });
+		Score(2).SetScore(2);
+		Next(h, "drag Player1/Hand/Card0 Player1/Discards", 20);
+		Next(h, Ready, 3);
+		Next(h, "drag Player2/Hand/Card0 Player2/Discards", 15);
+		Next(h, Ready, 3);
+		Next(h, "drag Player1/Hand/Card1 Player1/Discards", 15);
+		Assert.Equal(new CardController.HitTypes[] { CardController.HitTypes.Single, CardController.HitTypes.Single }, Player1Threats());
+	}
+
+	[Fact]
 	public void InGameSettingsAreSavedAppliedAndSharedWithTheMainMenu()
 	{
 		StartHotSeat();
