@@ -93,8 +93,8 @@ public class PawnAnimationManager : MonoBehaviour
         {
             PawnAnimation animation = animations[i];
             // Marking the pawn as moving before its coroutine starts keeps the wait loop below
-            // from ending before the first frame of movement.
-            animation.pawn.GetComponent<ObjectAnimator>().moving = true;
+            // from ending before the first frame of movement. A CancelHit pawn does not move.
+            animation.pawn.GetComponent<ObjectAnimator>().moving = animation.animationType != PawnAnimation.AnimationType.CancelHit;
             // Not awaited; all pawns run at the same time and the loop below polls until they
             // finish.
             StartCoroutine(Animate(animation));

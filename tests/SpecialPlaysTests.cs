@@ -388,6 +388,23 @@ public class SpecialPlaysTests : GameTest
 	}
 
 	[Fact]
+	public void ACancelHitAnimationHidesThePawnAndEnds()
+	{
+		StartHotSeat();
+		StartPlay(h);
+		HomePlatePawnController homePlate = Get<HomePlatePawnController>("Player1/Field/HomePlatePawns");
+		homePlate.AddPawn(CardController.Speed.Average, CardController.HitTypes.Single);
+		GameObject pawn = homePlate.pawns[0];
+		PawnAnimationManager manager = Get<PawnAnimationManager>("GameControl");
+		System.Collections.Generic.List<PawnAnimation> animations = new System.Collections.Generic.List<PawnAnimation>();
+		animations.Add(new PawnAnimation(PawnAnimation.AnimationType.CancelHit, pawn));
+		manager.StartCoroutine(manager.RunAnimations(animations, GameControlScript.Players.Player1));
+		h.Wait(3);
+		Assert.False(pawn.GetComponent<ObjectAnimator>().moving);
+		Assert.False(pawn.activeSelf);
+	}
+
+	[Fact]
 	public void InGameSettingsAreSavedAppliedAndSharedWithTheMainMenu()
 	{
 		StartHotSeat();
