@@ -1767,7 +1767,7 @@ public class AI : MonoBehaviour
 			yield return new WaitForSeconds(2.0f);
 		}
 
-		if(cardDictionaryController.GetImmediateActionType(onDeckCard.cardId) == CardController.ImmediateActionType.Defensive && (cardDictionaryController.GetDefensiveImmediateActionType(onDeckCard.cardId) == CardController.DefensiveImmediateActionType.CancelHits || cardDictionaryController.GetDefensiveImmediateActionType(onDeckCard.cardId) == CardController.DefensiveImmediateActionType.HitsToWalks || cardDictionaryController.GetDefensiveImmediateActionType(onDeckCard.cardId) == CardController.DefensiveImmediateActionType.Closer))
+		if(onDeckCard != null && cardDictionaryController.GetImmediateActionType(onDeckCard.cardId) == CardController.ImmediateActionType.Defensive && (cardDictionaryController.GetDefensiveImmediateActionType(onDeckCard.cardId) == CardController.DefensiveImmediateActionType.CancelHits || cardDictionaryController.GetDefensiveImmediateActionType(onDeckCard.cardId) == CardController.DefensiveImmediateActionType.HitsToWalks || cardDictionaryController.GetDefensiveImmediateActionType(onDeckCard.cardId) == CardController.DefensiveImmediateActionType.Closer))
 		{
 			aiInfoPrompt.GetComponentInChildren<Text>().text = "He'll be back next game.";
 			yield return new WaitForSeconds(2.0f);	

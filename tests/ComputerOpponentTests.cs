@@ -207,4 +207,15 @@ public class ComputerOpponentTests : GameTest
 		Runner(1, "ThirdBase");
 		Assert.Equal(AIBestVisitorSavePlay.Strategies.DeckPreserveWin, Ai().GetBestVisitorSavePlay().strategy);
 	}
+
+	[Fact]
+	public void DiscardingAnEmptyOnDeckAreaEndsWithTheMenuBack()
+	{
+		StartVsComputer();
+		Get<OnDeckController>("Player2/OnDeck").DeleteAllCards();
+		Ai().StartCoroutine(Ai().DiscardOnDeck());
+		h.Wait(3);
+		Assert.True(Get<UnityEngine.UI.Button>("Canvas/GameplayMenu/QuitButton").interactable);
+		AssertNoErrors();
+	}
 }
