@@ -1662,7 +1662,6 @@ public class AI : MonoBehaviour
 			
 			aiInfoPrompt.gameObject.SetActive(true);
 			
-			aiInfoPrompt.GetComponentInChildren<Text>().text = "It's starting to look pretty bad out there. I'm bringing in a pinch hitter. ";
 			yield return new WaitForSeconds(2.0f);
 			aiInfoPrompt.gameObject.SetActive(false);
 			
