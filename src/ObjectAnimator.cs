@@ -32,12 +32,13 @@ public class ObjectAnimator : MonoBehaviour {
     public IEnumerator MoveTo(List<Vector3> destPosition, Action doAfter = null) {
         if (destPosition.Count > 0) {
             startPosition = gameObject.transform.position;
+            moving = true;
 
             for (int ctr = 0; ctr < destPosition.Count; ctr++) {
                 targetPosition = destPosition[ctr];
 
                 //Here is a coroutine
-                yield return StartCoroutine(MoveObject(doAfter));
+                yield return StartCoroutine(MoveObject(ctr == destPosition.Count - 1 ? doAfter : null));
             }
 
             moving = false;
