@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Holds up to maxHandSize bought cards on a rotating deck split into three segments of six slots,
-/// 0-5, 6-11 and 12-14; a slot is free when its card is not active and enabled.
+/// 0-5, 6-11 and 12-14; a slot is free when its cardId is 0 (a masked card keeps its id).
 /// </summary>
 public class FreeAgentBuyDeckController : MonoBehaviour {
 	public GameObject[] cards;
@@ -54,13 +54,13 @@ public class FreeAgentBuyDeckController : MonoBehaviour {
 		// The loop stops at the first free slot, so lower slots always fill first and the segments
 		// fill in order.
 		for (int i = 0; i < maxHandSize && foundEmpty == -1; i++) {
-			if (cards [i].GetComponent<FreeAgentBuyDeckCardController> ().isActiveAndEnabled == false) {
+			if (cards [i].GetComponent<FreeAgentBuyDeckCardController> ().cardId == 0) {
 				foundEmpty = i;
 			}
 		}
 
 		// If cardCount is below maxHandSize but no slot is free, foundEmpty stays -1 and this
-		// indexing throws; cardCount must match the number of shown slots.
+		// indexing throws; cardCount must match the number of slots holding a card.
 		FreeAgentBuyDeckCardController card = cards [foundEmpty].GetComponent<FreeAgentBuyDeckCardController> ();
 		card.cardId = cardId;
 		cardCount++;

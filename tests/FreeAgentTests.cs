@@ -425,4 +425,33 @@ public class FreeAgentTests : GameTest
 		Assert.Contains(pick, team);
 		AssertNoErrors();
 	}
+
+	[Fact]
+	public void ACardAddedWhileTheBuyDeckShowsItsSecondSegmentKeepsTheHiddenCards()
+	{
+		StartFromMenu(false, TwoPlayers, SkipPreseason);
+		FreeAgentBuyDeckController buyDeck = h.Find("FreeAgents/FreeAgentBuyDeck").GetComponent<FreeAgentBuyDeckController>();
+		DeckController deck = h.Find("Player1/Deck").GetComponent<DeckController>();
+		deck.DealToFreeAgentBuyDeck(3);
+		h.Wait(0.1f);
+		Assert.Contains("hit Set1Right", h.Run("tap FreeAgents/BuyDeckArrows/Set1Right"));
+		h.Wait(1);
+		List<int> held = new List<int>();
+		foreach (GameObject card in buyDeck.cards)
+			held.Add(card.GetComponent<FreeAgentBuyDeckCardController>().cardId);
+		held.RemoveAll(id => id == 0);
+		Assert.Equal(9, held.Count);
+
+		// The six cards of segment 1 are hidden now, but they still hold their slots.
+		deck.DealToFreeAgentBuyDeck(1);
+		h.Wait(0.1f);
+		List<int> after = new List<int>();
+		foreach (GameObject card in buyDeck.cards)
+			after.Add(card.GetComponent<FreeAgentBuyDeckCardController>().cardId);
+		after.RemoveAll(id => id == 0);
+		Assert.Equal(10, after.Count);
+		Assert.Subset(new HashSet<int>(after), new HashSet<int>(held));
+		Assert.Equal(4, BuyDeckIds("FreeAgents/FreeAgentBuyDeck").Count);
+		AssertNoErrors();
+	}
 }
