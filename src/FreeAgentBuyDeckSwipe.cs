@@ -60,7 +60,7 @@ public class FreeAgentBuyDeckSwipe : MonoBehaviour
 							// A shift of 2, for example, means the finger has gone from card 1 to
 							// card 3; startCardIdx then moves on so the next shift is counted from
 							// there.
-							GetComponent<SmallScreenFreeAgentBuyDeckController> ().Shift (i - startCardIdx);
+							GetComponent<SmallScreenFreeAgentBuyDeckController> ().Shift (startCardIdx < 0 ? 0 : i - startCardIdx);
 							startCardIdx = i;
 						}
 					}
@@ -88,6 +88,8 @@ public class FreeAgentBuyDeckSwipe : MonoBehaviour
 		{
 			Debug.Log ("Beginning Rolodex Move");
 			draggingFinger = finger;
+			// No card yet: the first card the finger reaches becomes the start.
+			startCardIdx = -1;
 
 			LayerMask mask = LayerMask.GetMask ("FreeAgentBuyDeckCardsLayer");
 			if (Physics.Raycast (ray, out hit, Mathf.Infinity, mask)) {

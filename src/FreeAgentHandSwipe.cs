@@ -53,7 +53,7 @@ public class FreeAgentHandSwipe : MonoBehaviour {
 							// The hand moves by the number of cards passed since the last step,
 							// and startCardIdx then follows the finger so each step is applied
 							// once.
-							GetComponent<FreeAgentHandController>().Shift (i-startCardIdx);
+							GetComponent<FreeAgentHandController>().Shift (startCardIdx < 0 ? 0 : i-startCardIdx);
 							startCardIdx = i;
 						}
 					}
@@ -75,6 +75,8 @@ public class FreeAgentHandSwipe : MonoBehaviour {
 			if (hit.collider.gameObject == gameObject) {
 				print ("Beginning Rolodex Move");
 				draggingFinger = finger;
+				// No card yet: the first card the finger reaches becomes the start.
+				startCardIdx = -1;
 				// After the hand itself is hit, a second raycast on the card layer finds which
 				// card the swipe starts from.
 				LayerMask layerMask = LayerMask.GetMask ("FreeAgentHandCardsLayer");

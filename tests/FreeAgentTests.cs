@@ -454,4 +454,21 @@ public class FreeAgentTests : GameTest
 		Assert.Equal(4, BuyDeckIds("FreeAgents/FreeAgentBuyDeck").Count);
 		AssertNoErrors();
 	}
+
+	[Fact]
+	public void ADragFromBesideTheBuyDeckCardsOnAPhoneStartsAtTheFirstCardReached()
+	{
+		StartFromMenu(true, TwoPlayers, SkipPreseason);
+		log.Clear();
+		string buyDeck = "FreeAgents/SmallScreenFreeAgentBuyDeck";
+		List<int> before = BuyDeckIds(buyDeck);
+		Assert.StartsWith("dragged", h.Run("drag " + buyDeck + "/Card0 " + buyDeck + "/Card1"));
+		Assert.Equal(1, Turn(before, BuyDeckIds(buyDeck)));
+
+		// The deck's middle lies past the six cards; the finger ends on the last card only.
+		before = BuyDeckIds(buyDeck);
+		Assert.StartsWith("dragged", h.Run("drag " + buyDeck + " " + buyDeck + "/Card5"));
+		Assert.Equal(before, BuyDeckIds(buyDeck));
+		AssertNoErrors();
+	}
 }
