@@ -87,7 +87,9 @@ public class FreeAgentCardDrag : MonoBehaviour {
 	}
 
 	public void OnFingerUp(LeanFinger finger) {	
-		if (finger.StartedOverGui == false) {
+		// Only the card this finger picked up can be dropped; every other card's script hears the
+		// lift too.
+		if (finger.StartedOverGui == false && finger == draggingFinger) {
 			if (finger == draggingFinger) {
 				draggingFinger = null;
 				// The card snaps back to where it was picked up before the drop is checked; a

@@ -471,4 +471,24 @@ public class FreeAgentTests : GameTest
 		Assert.Equal(before, BuyDeckIds(buyDeck));
 		AssertNoErrors();
 	}
+
+	[Fact]
+	public void ATapOnThePurchasedDeckAfterACardWasPutBackBuysNothing()
+	{
+		StartFromMenu(false, TwoPlayers, SkipPreseason);
+		int points = Points();
+		List<int> hand = HandIds("FreeAgents/FreeAgentHand");
+		int slot = Cheapest("FreeAgents/FreeAgentHand");
+		Assert.True(slot >= 0);
+
+		// A card picked up and let go where it lay goes back into the hand.
+		Assert.StartsWith("tapped", h.Run("tap FreeAgents/FreeAgentHand/Card" + slot));
+		h.Wait(1);
+		Assert.StartsWith("tapped", h.Run("tap " + Purchased));
+		h.Wait(1);
+		Assert.Equal(0, h.Find(Purchased).GetComponent<PurchasedPlayersDeckController>().cardCount);
+		Assert.Equal(points, Points());
+		Assert.Equal(hand, HandIds("FreeAgents/FreeAgentHand"));
+		AssertNoErrors();
+	}
 }
