@@ -94,13 +94,13 @@ public class FreeAgentHandController : MonoBehaviour {
 			temp [i] = cards [i].GetComponent<FreeAgentHandCardController> ().cardId;
 		}
 		// Rotates the ids of the first cardCount slots by offset with wrap-around over
-		// maxHandSize. With maxHandSize 6 and offset 1, slot 0 takes temp[5] and slot 1 takes
+		// cardCount. With cardCount 6 and offset 1, slot 0 takes temp[5] and slot 1 takes
 		// temp[0].
 		for (int i = 0; i < cardCount; i++) {
-			if (i - offset > maxHandSize - 1) {
-				cards [i].GetComponent<FreeAgentHandCardController> ().cardId = temp [i - offset - maxHandSize];
+			if (i - offset > cardCount - 1) {
+				cards [i].GetComponent<FreeAgentHandCardController> ().cardId = temp [i - offset - cardCount];
 			} else if (i - offset < 0) {
-				cards [i].GetComponent<FreeAgentHandCardController> ().cardId = temp [maxHandSize - offset + i];
+				cards [i].GetComponent<FreeAgentHandCardController> ().cardId = temp [cardCount - offset + i];
 			} else {
 				cards [i].GetComponent<FreeAgentHandCardController> ().cardId = temp [i - offset];
 			}

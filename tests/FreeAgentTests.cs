@@ -491,4 +491,23 @@ public class FreeAgentTests : GameTest
 		Assert.Equal(hand, HandIds("FreeAgents/FreeAgentHand"));
 		AssertNoErrors();
 	}
+
+	[Fact]
+	public void SwipingAPhoneHandOfFewerCardsThanItsSlotsTurnsOnlyTheCardsHeld()
+	{
+		StartFromMenu(true, TwoPlayers, SkipPreseason);
+		log.Clear();
+		string hand = "FreeAgents/SmallScreenFreeAgentHand";
+		Assert.NotEmpty(BuyAll(hand));
+		Assert.Equal(GameControlScript.GameStates.FreeAgentSendToMinors1, Game(h).gameState);
+
+		// Five cards, as when the free-agent deck has run out and the last card was bought.
+		FreeAgentHandController handController = h.Find(hand).GetComponent<FreeAgentHandController>();
+		handController.cards[5].GetComponent<FreeAgentHandCardController>().HideCard();
+		handController.cardCount = 5;
+		List<int> before = HandIds(hand);
+		Assert.StartsWith("panned", h.Run("pan " + hand + "/Card0 200 0"));
+		Assert.True(Turn(before, HandIds(hand)) > 0);
+		AssertNoErrors();
+	}
 }
