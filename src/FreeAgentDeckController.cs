@@ -98,10 +98,18 @@ public class FreeAgentDeckController : MonoBehaviour {
 				return;
 			}
 			int idx = 0;
+			// Dealing stops when every live card left is in the list; else idx is the first card
+			// not in it, which is the one dealt when only one card is left.
+			while (idx < cardCount && playerCardIds.Contains(cards[idx].GetComponent<FreeAgentDeckCardController>().cardId)) {
+				idx++;
+			}
+			if (idx == cardCount) {
+				return;
+			}
 			if (cardCount > 1) {
 				bool notDone = true;
-				// Picks again until a card not in the list comes up. If every live card is in the
-				// list this loop never ends.
+				// Picks again until a card not in the list comes up; the check above makes sure one
+				// is there.
 				while (notDone) {
 					idx = Random.Range (0, cardCount);
 					if (playerCardIds.Contains(cards[idx].GetComponent<FreeAgentDeckCardController>().cardId) == false) {

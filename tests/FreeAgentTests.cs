@@ -510,4 +510,25 @@ public class FreeAgentTests : GameTest
 		Assert.True(Turn(before, HandIds(hand)) > 0);
 		AssertNoErrors();
 	}
+
+	[Fact]
+	public void DealingToTheFreeAgentTeamStopsWhenOnlyCardsNeverDealtAreLeft()
+	{
+		StartFromMenu(false, "click Canvas/ConfigureUI/GameTypeButton");
+		FreeAgentDeckController freeAgentDeck = h.Find("FreeAgents/FreeAgentDeck").GetComponent<FreeAgentDeckController>();
+		DeckController deck = h.Find("Player2/Deck").GetComponent<DeckController>();
+		int deckCount = deck.cardCount;
+
+		// The two cards left are both of the ids never dealt to the team; a hang fails the test.
+		freeAgentDeck.cards[0].GetComponent<FreeAgentDeckCardController>().cardId = 163;
+		freeAgentDeck.cards[1].GetComponent<FreeAgentDeckCardController>().cardId = 164;
+		freeAgentDeck.cardCount = 2;
+		System.Threading.Thread deal = new System.Threading.Thread(() => freeAgentDeck.DealToPlayerDeck(1, deck));
+		deal.IsBackground = true;
+		deal.Start();
+		Assert.True(deal.Join(5000));
+		Assert.Equal(2, freeAgentDeck.cardCount);
+		Assert.Equal(deckCount, deck.cardCount);
+		AssertNoErrors();
+	}
 }
