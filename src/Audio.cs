@@ -110,6 +110,7 @@ public class Audio : MonoBehaviour
                 clipToPlay = playerBuy;
                 break;
             case Sounds.PlayerSell:
+                clipToPlay = playerSell;
                 break;
             case Sounds.ButtonPress:
                 clipToPlay = buttonPressed;
