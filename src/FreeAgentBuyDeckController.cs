@@ -155,14 +155,16 @@ public class FreeAgentBuyDeckController : MonoBehaviour {
 // ====== ROLODEX STUFF =====
 	public void MoveRight() {
 		// Turns the deck at once, unlike AnimateRight, which lets Update turn it to
-		// targetRotation.
+		// targetRotation; the target follows so Update holds the deck there.
 		gameObject.transform.Rotate (0, 0, 90);
 		segmentShown++;
+		targetRotation = new Vector3(0, 0, 90*(segmentShown-1));
 	}
 
 	public void MoveLeft() {
 		gameObject.transform.Rotate (0, 0, -90);
 		segmentShown--;
+		targetRotation = new Vector3(0, 0, 90*(segmentShown-1));
 	}
 
 	public void Initialize() {
