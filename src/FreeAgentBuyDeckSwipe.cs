@@ -30,6 +30,8 @@ public class FreeAgentBuyDeckSwipe : MonoBehaviour
 		Debug.Log ("FreeAgentBuyDeck Swipe disabled.");
         LeanTouch.OnFingerDown -= OnFingerDown;
         LeanTouch.OnFingerUp -= OnFingerUp;
+		// The finger's lift is no longer heard, so its drag ends here.
+		draggingFinger = null;
     }
 
 	// This gets called after all OnFingerUpdate calls have been made

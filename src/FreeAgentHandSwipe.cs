@@ -30,6 +30,8 @@ public class FreeAgentHandSwipe : MonoBehaviour {
 		print ("FreeAgentHand Swipe disabled.");
 		LeanTouch.OnFingerDown -= OnFingerDown;
 		LeanTouch.OnFingerUp -= OnFingerUp;
+		// The finger's lift is no longer heard, so its drag ends here.
+		draggingFinger = null;
 	}
 
 	protected virtual void LateUpdate()
