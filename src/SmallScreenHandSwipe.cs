@@ -28,6 +28,8 @@ public class SmallScreenHandSwipe : MonoBehaviour {
         print ("SmallScreenHand Swipe disabled.");
 		Lean.LeanTouch.OnFingerDown -= OnFingerDown;
 		Lean.LeanTouch.OnFingerUp -= OnFingerUp;
+		// The finger's lift is no longer heard, so its drag ends here.
+		draggingFinger = null;
     }
 
     protected virtual void LateUpdate () {
@@ -51,7 +53,7 @@ public class SmallScreenHandSwipe : MonoBehaviour {
 							// Shifting by the distance moved keeps the card first touched under
 							// the finger; startCardIdx is then updated so the next shift is
 							// relative.
-							GetComponent<SmallScreenHandController>().Shift(a-startCardIdx);
+							GetComponent<SmallScreenHandController>().Shift(startCardIdx < 0 ? 0 : a-startCardIdx);
 							startCardIdx = a;
 						}
 					}
@@ -70,10 +72,11 @@ public class SmallScreenHandSwipe : MonoBehaviour {
         RaycastHit hit = new RaycastHit();
 
         // A drag starts only when the touch first hits this hand's own collider; if no card is
-        // under it, startCardIdx keeps its previous value.
+        // under it, the first card the finger reaches becomes the start.
         if (Physics.Raycast(ray, out hit, Mathf.Infinity, layerMask) && hit.collider.gameObject == gameObject) {
             print("Beginning Rolodex Move");
             draggingFinger = finger;
+            startCardIdx = -1;
 
             LayerMask cardLayerMask = LayerMask.GetMask("CardLayer");
             if (Physics.Raycast(ray, out hit, Mathf.Infinity, cardLayerMask)) {

@@ -77,9 +77,8 @@ public static class GameBoard
 			freeAgentDeckController.cards[i] = slot;
 		}
 
-		// The two free-agent drop targets stay low, under a lifted card: every card's drag script
-		// tests the drop, and only the dragged card's own test, made once it is back in place, may
-		// reach the deck.
+		// The two free-agent drop targets stay low, under a lifted card: only the dragged card's own
+		// drag script tests the drop, made once it is back in place.
 		GameObject purchasedPlayersDeck = SceneKit.Make("PurchasedPlayersDeck", freeAgents, new Vector3(-8, 0, -12));
 		SceneKit.Collider(purchasedPlayersDeck, null).size = new Vector3(5, 1, 7);
 		PurchasedPlayersDeckController purchased = purchasedPlayersDeck.AddComponent<PurchasedPlayersDeckController>();
