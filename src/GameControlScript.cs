@@ -751,7 +751,7 @@ public class GameControlScript : MonoBehaviour {
 	private IEnumerator DoCloning(int cardId, Players team) {
 		Debug.Log("Entering DoCloning()");
     	SetGameObjects(team);
-		CardDictionaryController cardDictionaryController = (CardDictionaryController)cardDictionary.GetComponent<CardDictionaryController>();
+		CardDictionaryController cardDictionaryController = cardDictionary.GetComponent<CardDictionaryController>();
 		DiscardsController activeDiscardsController = activeDiscards.GetComponent<DiscardsController>();
         Debug.Log("Initializing Clone Selection dialog");
         cloneSelector.SetActive(true);
@@ -829,7 +829,7 @@ public class GameControlScript : MonoBehaviour {
 		// Read back in PlayCard to skip placing the played card's own threats.
 		gamblerPlayed = true;
     	SetGameObjects(team);
-		CardDictionaryController cardDictionaryController = (CardDictionaryController)cardDictionary.GetComponent<CardDictionaryController>();
+		CardDictionaryController cardDictionaryController = cardDictionary.GetComponent<CardDictionaryController>();
 		
 		// Deal from free agent deck to replace/gambler pile
 		freeAgentDeck.GetComponent<FreeAgentDeckController>().DealToReplaceGamble(1, activeReplaceGamble.GetComponent<ReplaceGambleController>());
@@ -889,7 +889,7 @@ public class GameControlScript : MonoBehaviour {
 	
 	private IEnumerator DoTeamworkForEach(int cardId, Players team, int cloneCardId) {
 		Debug.Log("Entering DoTeamworkForEach()");
-		CardDictionaryController cardDictionaryController = (CardDictionaryController)cardDictionary.GetComponent<CardDictionaryController>();
+		CardDictionaryController cardDictionaryController = cardDictionary.GetComponent<CardDictionaryController>();
     	SetGameObjects(team);
 		DiscardsController activeDiscardsController = activeDiscards.GetComponent<DiscardsController>();
 		
@@ -914,7 +914,7 @@ public class GameControlScript : MonoBehaviour {
 	
 	private IEnumerator DoTeamworkThreshold(int cardId, Players team, int cloneCardId) {
 		Debug.Log("Entering DoTeamworkThreshold()");
-		CardDictionaryController cardDictionaryController = (CardDictionaryController)cardDictionary.GetComponent<CardDictionaryController>();
+		CardDictionaryController cardDictionaryController = cardDictionary.GetComponent<CardDictionaryController>();
     	SetGameObjects(team);
 		DiscardsController activeDiscardsController = activeDiscards.GetComponent<DiscardsController>();
 		
@@ -945,7 +945,7 @@ public class GameControlScript : MonoBehaviour {
 	
 	private IEnumerator DoRally(int cardId, Players team, int cloneCardId) {
 		Debug.Log("Entering DoRally()");
-		CardDictionaryController cardDictionaryController = (CardDictionaryController)cardDictionary.GetComponent<CardDictionaryController>();
+		CardDictionaryController cardDictionaryController = cardDictionary.GetComponent<CardDictionaryController>();
     	SetGameObjects(team);
     	
     	if (IsPlayerLosing(team)) {
@@ -1010,7 +1010,7 @@ public class GameControlScript : MonoBehaviour {
 	private IEnumerator DoCancelHits(int cardId, Players team) {
 		Debug.Log("Entering DoCancelHits()");
     	SetGameObjects(team);
-		CardDictionaryController cardDictionaryController = (CardDictionaryController)cardDictionary.GetComponent<CardDictionaryController>();
+		CardDictionaryController cardDictionaryController = cardDictionary.GetComponent<CardDictionaryController>();
     	DiscardsController opponentDiscardsController = opponentDiscards.GetComponent<DiscardsController>();
 		int lastOppPlayedCardId = opponentDiscardsController.GetTopCardId();
 		
@@ -1090,7 +1090,7 @@ public class GameControlScript : MonoBehaviour {
 	private IEnumerator DoPickoff(int cardId, Players team) {
 		Debug.Log("Entering DoPickoff()");
     	SetGameObjects(team);
-		CardDictionaryController cardDictionaryController = (CardDictionaryController)cardDictionary.GetComponent<CardDictionaryController>();
+		CardDictionaryController cardDictionaryController = cardDictionary.GetComponent<CardDictionaryController>();
 		
 		// Each pass removes the lead runner whose speed this card may pick off, checking third,
 		// then second, then first. Passes that find no such runner do nothing. DoublePlay uses
@@ -1122,7 +1122,7 @@ public class GameControlScript : MonoBehaviour {
     	List<PawnAnimation> animations = new List<PawnAnimation>();
 
     	SetGameObjects(team);
-		CardDictionaryController cardDictionaryController = (CardDictionaryController)cardDictionary.GetComponent<CardDictionaryController>();
+		CardDictionaryController cardDictionaryController = cardDictionary.GetComponent<CardDictionaryController>();
 
 		// Clutch needs a runner in scoring position. Every runner on second or third scores; a
 		// runner on first reaches third on a clutch Single and scores on a clutch Double.
@@ -1186,7 +1186,7 @@ public class GameControlScript : MonoBehaviour {
 		bool runScored = false;
     	List<PawnAnimation> animations = new List<PawnAnimation>();
     	SetGameObjects(team);
-		CardDictionaryController cardDictionaryController = (CardDictionaryController)cardDictionary.GetComponent<CardDictionaryController>();
+		CardDictionaryController cardDictionaryController = cardDictionary.GetComponent<CardDictionaryController>();
 		
 		// Checked from third down so a runner who cannot steal blocks the runner behind. Example:
 		// a slow runner on third and a fast one on second means the fast one stays put.
@@ -1231,7 +1231,7 @@ public class GameControlScript : MonoBehaviour {
 		Debug.Log("Entering DoLeadOffHit()");
 
     	SetGameObjects(team);
-		CardDictionaryController cardDictionaryController = (CardDictionaryController)cardDictionary.GetComponent<CardDictionaryController>();
+		CardDictionaryController cardDictionaryController = cardDictionary.GetComponent<CardDictionaryController>();
     	
 		HandController homeTeamHandController = activeHand.GetComponent<HandController>();
 		// Lead-off fires only if this was the first card of a six-card hand, leaving five. The hit
@@ -1248,7 +1248,7 @@ public class GameControlScript : MonoBehaviour {
 	public IEnumerator DoQuickEye(int cardId, Players team, int cloneCardId) {
 		Debug.Log("Entering DoQuickEye()");
     	SetGameObjects(team);
-		CardDictionaryController cardDictionaryController = (CardDictionaryController)cardDictionary.GetComponent<CardDictionaryController>();
+		CardDictionaryController cardDictionaryController = cardDictionary.GetComponent<CardDictionaryController>();
     	DiscardsController opponentDiscardsController = opponentDiscards.GetComponent<DiscardsController>();
 		int lastOppPlayedCardId = opponentDiscardsController.GetTopCardId();
 		
@@ -1465,7 +1465,7 @@ public class GameControlScript : MonoBehaviour {
 	/// </summary>
 	public IEnumerator DoImmediateAction(int cardId, Players team, bool visitorSave, int cloneCardId = -1, System.Action doAfter = null) {		
    		SetGameObjects(team);
-		CardDictionaryController cardDictionaryController = (CardDictionaryController)cardDictionary.GetComponent<CardDictionaryController>();
+		CardDictionaryController cardDictionaryController = cardDictionary.GetComponent<CardDictionaryController>();
     	
     	switch(cardDictionaryController.GetImmediateActionType(cardId)) {
     		case CardController.ImmediateActionType.Defensive:
@@ -1663,7 +1663,7 @@ public class GameControlScript : MonoBehaviour {
     		visitorTied = !IsPlayerWinning(homeTeam);
     	}
     	bool saveSituation = IsVisitorSaveSituation(team);
-    	CardDictionaryController cardDictionaryController = (CardDictionaryController)cardDictionary.GetComponent<CardDictionaryController>();
+    	CardDictionaryController cardDictionaryController = cardDictionary.GetComponent<CardDictionaryController>();
     	DugoutController dugoutController = activeDugout.GetComponent<DugoutController>();
     	// A visitor-save card goes to the dugout, not the discards. Only a defensive action runs
     	// from it, and it places no threats.
@@ -1718,7 +1718,7 @@ public class GameControlScript : MonoBehaviour {
 	/// boosting itself on the same turn.
 	/// </summary>
 	public IEnumerator PlaceThreatenedHits(CardController.HitTypes[] threats, int cardId, Players player, bool pause) {
-		CardDictionaryController cardDictionaryController = (CardDictionaryController)cardDictionary.GetComponent<CardDictionaryController>();
+		CardDictionaryController cardDictionaryController = cardDictionary.GetComponent<CardDictionaryController>();
 		
 		for(int idx = 0; idx < threats.Length; idx++) {						
 			print("Processing Threat" + idx);
@@ -1782,7 +1782,7 @@ public class GameControlScript : MonoBehaviour {
 	public IEnumerator PlaceThreatenedHits(int cardId, Players player, bool pause, System.Action doAfter = null) {
 		print("Inside PlaceThreatenedHits()");
   		SetGameObjects(player);
-		CardDictionaryController cardDictionaryController = (CardDictionaryController)cardDictionary.GetComponent<CardDictionaryController>();
+		CardDictionaryController cardDictionaryController = cardDictionary.GetComponent<CardDictionaryController>();
 		CardController.HitTypes[] threats = (CardController.HitTypes[])cardDictionaryController.GetThreats(cardId).ToArray(typeof(CardController.HitTypes));
 		
 		// Yielding the enumerator runs it as a nested coroutine, so the next-card bookkeeping
