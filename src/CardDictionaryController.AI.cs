@@ -680,7 +680,7 @@ public partial class CardDictionaryController {
 	}
 
 	/// <summary>
-	/// The runs and runner worth a clutch hit adds, as DoCluchHit moves runners (only with a
+	/// The runs and runner worth a clutch hit adds, as DoClutchHit moves runners (only with a
 	/// runner on second or third).
 	/// </summary>
 	static float AivExpectedClutchValue(CardController.HitTypes clutchHit, CardController.Speed speed) {

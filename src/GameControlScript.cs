@@ -1117,7 +1117,7 @@ public class GameControlScript : MonoBehaviour {
 		}
 	}
 	
-	private IEnumerator DoCluchHit(int cardId, Players team, int cloneCardId) {
+	private IEnumerator DoClutchHit(int cardId, Players team, int cloneCardId) {
 		Debug.Log("Entering DoClutchHit()");
     	List<PawnAnimation> animations = new List<PawnAnimation>();
 
@@ -1506,7 +1506,7 @@ public class GameControlScript : MonoBehaviour {
     					yield return StartCoroutine(DoStolenBase(cardId, team));
     					break;
 					case CardController.OffensiveImmediateActionType.Clutch:
-						yield return StartCoroutine(DoCluchHit(cardId, team, cloneCardId));
+						yield return StartCoroutine(DoClutchHit(cardId, team, cloneCardId));
     					break;
 					case CardController.OffensiveImmediateActionType.QuickEye:
 						yield return StartCoroutine(DoQuickEye(cardId, team, cloneCardId));
