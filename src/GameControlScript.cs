@@ -651,15 +651,14 @@ public class GameControlScript : MonoBehaviour {
    }
     
     /// <summary>
-    /// Compares Player1's score with Player2's, whichever side is home. The local names do not
-    /// follow home and visitor.
+    /// Compares Player1's score with Player2's, whichever side is home.
     /// </summary>
     public bool IsPlayerWinning(Players team) {
     	bool isWinning = false;
-    	int homeScore = player1TeamScoreIndicator.GetComponent<ScoreIndicatorController>().score;
-    	int visitorScore = player2TeamScoreIndicator.GetComponent<ScoreIndicatorController>().score;
+    	int player1Score = player1TeamScoreIndicator.GetComponent<ScoreIndicatorController>().score;
+    	int player2Score = player2TeamScoreIndicator.GetComponent<ScoreIndicatorController>().score;
     	
-    	if ((team == Players.Player1 && homeScore > visitorScore) || (team == Players.Player2 && visitorScore > homeScore)) {
+    	if ((team == Players.Player1 && player1Score > player2Score) || (team == Players.Player2 && player2Score > player1Score)) {
     		isWinning = true;
     	}
     	
@@ -672,10 +671,10 @@ public class GameControlScript : MonoBehaviour {
     /// </summary>
     public bool IsPlayerLosing(Players team) {
     	bool isLosing = false;
-    	int homeScore = player1TeamScoreIndicator.GetComponent<ScoreIndicatorController>().score;
-    	int visitorScore = player2TeamScoreIndicator.GetComponent<ScoreIndicatorController>().score;
+    	int player1Score = player1TeamScoreIndicator.GetComponent<ScoreIndicatorController>().score;
+    	int player2Score = player2TeamScoreIndicator.GetComponent<ScoreIndicatorController>().score;
     	
-    	if ((team == Players.Player1 && homeScore < visitorScore) || (team == Players.Player2 && visitorScore < homeScore)) {
+    	if ((team == Players.Player1 && player1Score < player2Score) || (team == Players.Player2 && player2Score < player1Score)) {
     		isLosing = true;
     	}
     	
