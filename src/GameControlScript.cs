@@ -1559,16 +1559,16 @@ public class GameControlScript : MonoBehaviour {
 		BaseRunner thirdBase = null;
 		BaseRunner secondBase = null;
 		BaseRunner firstBase = null;
-		BaseRunner visitorThirdBase = null;
-		BaseRunner visitorSecondBase = null;
-		BaseRunner visitorFirstBase = null;
+		BaseRunner player2ThirdBase = null;
+		BaseRunner player2SecondBase = null;
+		BaseRunner player2FirstBase = null;
 
 		if (player1TeamThirdBasePawn.GetComponent<PawnController>().isActiveAndEnabled) {
 	    	thirdBase = new BaseRunner(player1TeamThirdBasePawn.GetComponent<PawnController>().playerSpeed);
 	    }
 
 		if (player2TeamThirdBasePawn.GetComponent<PawnController>().isActiveAndEnabled) {
-	    	visitorThirdBase = new BaseRunner(player2TeamThirdBasePawn.GetComponent<PawnController>().playerSpeed);
+	    	player2ThirdBase = new BaseRunner(player2TeamThirdBasePawn.GetComponent<PawnController>().playerSpeed);
 	    }
 
 		if (player1TeamSecondBasePawn.GetComponent<PawnController>().isActiveAndEnabled) {
@@ -1576,7 +1576,7 @@ public class GameControlScript : MonoBehaviour {
 	    }
 
 		if (player2TeamSecondBasePawn.GetComponent<PawnController>().isActiveAndEnabled) {
-	    	visitorSecondBase = new BaseRunner(player2TeamSecondBasePawn.GetComponent<PawnController>().playerSpeed);
+	    	player2SecondBase = new BaseRunner(player2TeamSecondBasePawn.GetComponent<PawnController>().playerSpeed);
 	    }
 
 		if (player1TeamFirstBasePawn.GetComponent<PawnController>().isActiveAndEnabled) {
@@ -1584,7 +1584,7 @@ public class GameControlScript : MonoBehaviour {
 	    }
 
 		if (player2TeamFirstBasePawn.GetComponent<PawnController>().isActiveAndEnabled) {
-	    	visitorFirstBase = new BaseRunner(player2TeamFirstBasePawn.GetComponent<PawnController>().playerSpeed);
+	    	player2FirstBase = new BaseRunner(player2TeamFirstBasePawn.GetComponent<PawnController>().playerSpeed);
   	    }
 
 		Batter batter = null;	    
@@ -1592,15 +1592,15 @@ public class GameControlScript : MonoBehaviour {
 	    	batter = new Batter(player1TeamHomePlatePawns.GetComponent<HomePlatePawnController>().pawns[0].GetComponent<PawnController>().GetPlayerSpeed(), player1TeamHomePlatePawns.GetComponent<HomePlatePawnController>().GetThreats());
 	    }
 		
-		Batter visitorBatter = null;	    
+		Batter player2Batter = null;	    
 	    if (player2TeamHomePlatePawns.GetComponent<HomePlatePawnController>().pawnCount > 0) {
-	    	visitorBatter = new Batter(player2TeamHomePlatePawns.GetComponent<HomePlatePawnController>().pawns[0].GetComponent<PawnController>().GetPlayerSpeed(), player2TeamHomePlatePawns.GetComponent<HomePlatePawnController>().GetThreats());
+	    	player2Batter = new Batter(player2TeamHomePlatePawns.GetComponent<HomePlatePawnController>().pawns[0].GetComponent<PawnController>().GetPlayerSpeed(), player2TeamHomePlatePawns.GetComponent<HomePlatePawnController>().GetThreats());
 	    }
 		    
 		if (player == Players.Player1) {
 			position = new PlayerPosition(thirdBase, secondBase, firstBase, batter, player1TeamScoreIndicator.GetComponent<ScoreIndicatorController>().score, GetComponent<LayoutManager>().GetHand(player).GetComponent<HandController>().GetCards(), player1TeamDiscards.GetComponent<DiscardsController>().GetCards(), player1TeamDiscards.GetComponent<DiscardsController>().GetTopCardId(), player1OnDeckCard.GetComponent<OnDeckController>().GetCard(), cardDictionary.GetComponent<CardDictionaryController>());
 		} else {
-			position = new PlayerPosition(visitorThirdBase, visitorSecondBase, visitorFirstBase, visitorBatter, player2TeamScoreIndicator.GetComponent<ScoreIndicatorController>().score, GetComponent<LayoutManager>().GetHand(player).GetComponent<HandController>().GetCards(), player2TeamDiscards.GetComponent<DiscardsController>().GetCards(), player2TeamDiscards.GetComponent<DiscardsController>().GetTopCardId(), player2OnDeckCard.GetComponent<OnDeckController>().GetCard(), cardDictionary.GetComponent<CardDictionaryController>());
+			position = new PlayerPosition(player2ThirdBase, player2SecondBase, player2FirstBase, player2Batter, player2TeamScoreIndicator.GetComponent<ScoreIndicatorController>().score, GetComponent<LayoutManager>().GetHand(player).GetComponent<HandController>().GetCards(), player2TeamDiscards.GetComponent<DiscardsController>().GetCards(), player2TeamDiscards.GetComponent<DiscardsController>().GetTopCardId(), player2OnDeckCard.GetComponent<OnDeckController>().GetCard(), cardDictionary.GetComponent<CardDictionaryController>());
 		}
 		
 		return position;
