@@ -1232,10 +1232,10 @@ public class GameControlScript : MonoBehaviour {
     	SetGameObjects(team);
 		CardDictionaryController cardDictionaryController = cardDictionary.GetComponent<CardDictionaryController>();
     	
-		HandController homeTeamHandController = activeHand.GetComponent<HandController>();
+		HandController activeHandController = activeHand.GetComponent<HandController>();
 		// Lead-off fires only if this was the first card of a six-card hand, leaving five. The hit
 		// is scored at once: resolving for the flipped team resolves this team's home plate.
-		if (homeTeamHandController.cardCount == 5) {
+		if (activeHandController.cardCount == 5) {
 			activeHomePlatePawns.GetComponent<HomePlatePawnController>().AddPawn(cardDictionaryController.GetSpeed(cardId), cardDictionaryController.GetLeadOffHitType(cardId));
 
 			yield return StartCoroutine(ResolveHits(FlipTeam(team), null));
