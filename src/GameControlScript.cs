@@ -2249,8 +2249,8 @@ public class GameControlScript : MonoBehaviour {
 		// Above Easy, the computer's hand is reordered out of sight so its card positions reveal
 		// nothing.
 		if (gameType == GameTypeButton.GameTypes.SoloAI && aiDifficulty != AIDifficulty.Easy) {
-			HandController visitorHandController = GetComponent<LayoutManager>().GetHand(Players.Player2).GetComponent<HandController>();
-			visitorHandController.HiddenShuffle();
+			HandController player2HandController = GetComponent<LayoutManager>().GetHand(Players.Player2).GetComponent<HandController>();
+			player2HandController.HiddenShuffle();
 		}
 
 		// Adjust play order variable
