@@ -2734,11 +2734,11 @@ public class GameControlScript : MonoBehaviour {
 	public GameControlScript.Players GetFirstRoundFreeAgentTeam() {
 		Players who = Players.Player1;
 		
-		int player1FreeAgentDeckCnt = player1TeamDiscards.GetComponent<DiscardsController>().GetBuyPoints();
-		int player2FreeAgentDeckCnt = player2TeamDiscards.GetComponent<DiscardsController>().GetBuyPoints();
-		if (player1FreeAgentDeckCnt < player2FreeAgentDeckCnt) {
+		int player1DiscardBuyPoints = player1TeamDiscards.GetComponent<DiscardsController>().GetBuyPoints();
+		int player2DiscardBuyPoints = player2TeamDiscards.GetComponent<DiscardsController>().GetBuyPoints();
+		if (player1DiscardBuyPoints < player2DiscardBuyPoints) {
 			who = Players.Player1;
-		} else if (player2FreeAgentDeckCnt < player1FreeAgentDeckCnt) {
+		} else if (player2DiscardBuyPoints < player1DiscardBuyPoints) {
 			who = Players.Player2;
 		} else {
 			int player1Score = player1TeamScoreIndicator.GetComponent<ScoreIndicatorController>().score;
