@@ -2800,37 +2800,37 @@ public class GameControlScript : MonoBehaviour {
 	/// </summary>
 	public void ApplyAnimationSpeed(bool fastAnimations)
 	{
-		float player1AnimationSpeed = 100.0f;
-		float player2AnimationSpeed = 30.0f;
+		float handCardAnimationSpeed = 100.0f;
+		float pawnAnimationSpeed = 30.0f;
 
 		if (fastAnimations) {
-			player1AnimationSpeed = 1000.0f;
-			player2AnimationSpeed = 300.0f;
+			handCardAnimationSpeed = 1000.0f;
+			pawnAnimationSpeed = 300.0f;
 		}
 		
-		player1TeamFirstBasePawn.GetComponent<ObjectAnimator>().positionSpeed = player2AnimationSpeed;
-		player1TeamSecondBasePawn.GetComponent<ObjectAnimator>().positionSpeed = player2AnimationSpeed;
-		player1TeamThirdBasePawn.GetComponent<ObjectAnimator>().positionSpeed = player2AnimationSpeed;
+		player1TeamFirstBasePawn.GetComponent<ObjectAnimator>().positionSpeed = pawnAnimationSpeed;
+		player1TeamSecondBasePawn.GetComponent<ObjectAnimator>().positionSpeed = pawnAnimationSpeed;
+		player1TeamThirdBasePawn.GetComponent<ObjectAnimator>().positionSpeed = pawnAnimationSpeed;
 
 		HomePlatePawnController homePlatePawnController = player1TeamHomePlatePawns.GetComponent<HomePlatePawnController>();
 		for(int idx = 0; idx < HomePlatePawnController.maxPawnCount; idx++) {
-			homePlatePawnController.pawns[idx].GetComponent<ObjectAnimator>().positionSpeed = player2AnimationSpeed;
+			homePlatePawnController.pawns[idx].GetComponent<ObjectAnimator>().positionSpeed = pawnAnimationSpeed;
 		}
 
-		player2TeamFirstBasePawn.GetComponent<ObjectAnimator>().positionSpeed = player2AnimationSpeed;
-		player2TeamSecondBasePawn.GetComponent<ObjectAnimator>().positionSpeed = player2AnimationSpeed;
-		player2TeamThirdBasePawn.GetComponent<ObjectAnimator>().positionSpeed = player2AnimationSpeed;
+		player2TeamFirstBasePawn.GetComponent<ObjectAnimator>().positionSpeed = pawnAnimationSpeed;
+		player2TeamSecondBasePawn.GetComponent<ObjectAnimator>().positionSpeed = pawnAnimationSpeed;
+		player2TeamThirdBasePawn.GetComponent<ObjectAnimator>().positionSpeed = pawnAnimationSpeed;
 		
 		homePlatePawnController = player2TeamHomePlatePawns.GetComponent<HomePlatePawnController>();
 		for(int idx = 0; idx < HomePlatePawnController.maxPawnCount; idx++) {
-			homePlatePawnController.pawns[idx].GetComponent<ObjectAnimator>().positionSpeed = player2AnimationSpeed;
+			homePlatePawnController.pawns[idx].GetComponent<ObjectAnimator>().positionSpeed = pawnAnimationSpeed;
 		}
 
 		HandController handController2 = GetComponent<LayoutManager>().GetHand(Players.Player2).GetComponent<HandController>(); 
 		for(int idx = 0; idx < HandController.maxHandSize; idx++) {
 			// Hand slots without an animator are skipped.
 			if (handController2.cards[idx].GetComponent<ObjectAnimator>() != null) {
-				handController2.cards[idx].GetComponent<ObjectAnimator>().positionSpeed = player1AnimationSpeed;
+				handController2.cards[idx].GetComponent<ObjectAnimator>().positionSpeed = handCardAnimationSpeed;
 			}
 		}
 
