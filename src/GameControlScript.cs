@@ -1299,8 +1299,8 @@ public class GameControlScript : MonoBehaviour {
 					animations.Add(newAnimation);
 				}
 					
-				PawnAnimation newAnimation4 = new PawnAnimation(PawnAnimation.AnimationType.Walk, pawn);
-				animations.Add(newAnimation4);
+				PawnAnimation walkAnimation = new PawnAnimation(PawnAnimation.AnimationType.Walk, pawn);
+				animations.Add(walkAnimation);
    				yield return null;
     			break;
     		case CardController.HitTypes.Single:
@@ -1339,8 +1339,8 @@ public class GameControlScript : MonoBehaviour {
 					}
 				}
 					
-				PawnAnimation newAnimation5 = new PawnAnimation(PawnAnimation.AnimationType.Single, pawn);
-				animations.Add(newAnimation5);
+				PawnAnimation singleAnimation = new PawnAnimation(PawnAnimation.AnimationType.Single, pawn);
+				animations.Add(singleAnimation);
    				yield return null;
     			break;
     		case CardController.HitTypes.Double:
@@ -1369,8 +1369,8 @@ public class GameControlScript : MonoBehaviour {
 					thirdBaseOccupiedAfterHit = true;
 				}
 
-				PawnAnimation newAnimation6 = new PawnAnimation(PawnAnimation.AnimationType.Double, pawn);
-				animations.Add(newAnimation6);
+				PawnAnimation doubleAnimation = new PawnAnimation(PawnAnimation.AnimationType.Double, pawn);
+				animations.Add(doubleAnimation);
 				yield return null;
    				break;
      		case CardController.HitTypes.Triple:
@@ -1391,8 +1391,8 @@ public class GameControlScript : MonoBehaviour {
 					animations.Add(newAnimation);
 				}
 
-				PawnAnimation newAnimation7 = new PawnAnimation(PawnAnimation.AnimationType.Triple, pawn);
-				animations.Add(newAnimation7);
+				PawnAnimation tripleAnimation = new PawnAnimation(PawnAnimation.AnimationType.Triple, pawn);
+				animations.Add(tripleAnimation);
    				yield return null;
    				break;
     		case CardController.HitTypes.HomeRun:
@@ -1414,8 +1414,8 @@ public class GameControlScript : MonoBehaviour {
 					animations.Add(newAnimation);
 				}
 
-				PawnAnimation newAnimation8 = new PawnAnimation(PawnAnimation.AnimationType.HomeRun, pawn);
-				animations.Add(newAnimation8);
+				PawnAnimation homeRunAnimation = new PawnAnimation(PawnAnimation.AnimationType.HomeRun, pawn);
+				animations.Add(homeRunAnimation);
    				yield return null;
    				break;
 		}
