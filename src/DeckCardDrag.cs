@@ -144,7 +144,7 @@ public class DeckCardDrag : MonoBehaviour {
                 Ray ray = finger.GetRay();
                 RaycastHit hit = new RaycastHit();
                 // Everything except the "Ignore Raycast" layer
-                int layerMask = (~(1 << 2));
+                int layerMask = Physics.DefaultRaycastLayers;
                 if (Physics.Raycast(ray, out hit, Mathf.Infinity, layerMask))
                 {
                     // Make sure to return to disabled state

@@ -8,7 +8,7 @@ public class SmallScreenHandSwipe : MonoBehaviour {
     /// <summary>
     /// Replaced in Start with the SmallScreenHandLayer mask.
     /// </summary>
-    public LayerMask layerMask = (-5);
+    public LayerMask layerMask = Physics.DefaultRaycastLayers;
 
     protected virtual void OnEnable() {
         print ("SmallScreenHand Swipe enabled.");
