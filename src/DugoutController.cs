@@ -9,7 +9,7 @@ public class DugoutController : MonoBehaviour
 {
 	public GameObject[] cards;
 	public int cardCount;
-	public static int maxHandSize = 15;
+	public static int maxDugoutSize = 15;
 
 	public GameObject deck;
 	public GameObject gameController;
@@ -47,9 +47,9 @@ public class DugoutController : MonoBehaviour
 	public void CopyToZoom() {
 		zoom.GetComponent<ZoomPanel>().DeleteAllCards();
 
-		// Scans maxHandSize slots rather than cards.Length, so the cards array must hold at least
+		// Scans maxDugoutSize slots rather than cards.Length, so the cards array must hold at least
 		// 15 entries.
-		for(int i=0; i < maxHandSize; i++) {
+		for(int i=0; i < maxDugoutSize; i++) {
 			if (cards[i].GetComponent<DugoutCardController>().isActiveAndEnabled) {
 				zoom.GetComponent<ZoomPanel>().AddCard(cards[i].GetComponent<DugoutCardController>().cardId, 
 				                                           cards[i].GetComponent<DugoutCardController>().display == DugoutCardController.DisplayType.Face);

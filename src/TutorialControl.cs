@@ -152,11 +152,11 @@ public partial class TutorialControl : MonoBehaviour {
       player2OnDeck.cards[i].GetComponent<CardTap>().enabled = false;
     }
     DugoutController player1Dugout = this.player1Dugout.GetComponent<DugoutController>();
-    for (int i = 0; i < DugoutController.maxHandSize; i++) {
+    for (int i = 0; i < DugoutController.maxDugoutSize; i++) {
       player1Dugout.cards[i].GetComponent<CardTap>().enabled = false;
     }
     DugoutController player2Dugout = this.player2Dugout.GetComponent<DugoutController>();
-    for (int i = 0; i < DugoutController.maxHandSize; i++) {
+    for (int i = 0; i < DugoutController.maxDugoutSize; i++) {
       player2Dugout.cards[i].GetComponent<CardTap>().enabled = false;
     }
   }
@@ -195,11 +195,11 @@ public partial class TutorialControl : MonoBehaviour {
       player2OnDeck.cards[i].GetComponent<CardTap>().enabled = true;
     }
     DugoutController player1Dugout = this.player1Dugout.GetComponent<DugoutController>();
-    for (int i = 0; i < DugoutController.maxHandSize; i++) {
+    for (int i = 0; i < DugoutController.maxDugoutSize; i++) {
       player1Dugout.cards[i].GetComponent<CardTap>().enabled = true;
     }
     DugoutController player2Dugout = this.player2Dugout.GetComponent<DugoutController>();
-    for (int i = 0; i < DugoutController.maxHandSize; i++) {
+    for (int i = 0; i < DugoutController.maxDugoutSize; i++) {
       player2Dugout.cards[i].GetComponent<CardTap>().enabled = true;
     }
   }
