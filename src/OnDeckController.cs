@@ -12,7 +12,7 @@ public class OnDeckController : MonoBehaviour
     /// Every loop over the slots runs to this bound rather than cards.Length, so slots past it are
     /// never read or shown.
     /// </summary>
-    public static int maxHandSize = 1;
+    public static int maxOnDeckSize = 1;
 
     public GameObject[] cards;
     public int cardCount;
@@ -25,7 +25,7 @@ public class OnDeckController : MonoBehaviour
 
     public void UpdateImmActionIndicators()
     {
-        for (int i = 0; i < maxHandSize; i++)
+        for (int i = 0; i < maxOnDeckSize; i++)
         {
             if (cards[i].GetComponent<OnDeckCardController>().isActiveAndEnabled)
             {
@@ -41,7 +41,7 @@ public class OnDeckController : MonoBehaviour
     {
         int cardId = -1;
 
-        for (int i = 0; i < maxHandSize; i++)
+        for (int i = 0; i < maxOnDeckSize; i++)
         {
             if (cards[i].GetComponent<OnDeckCardController>().isActiveAndEnabled)
             {
@@ -60,7 +60,7 @@ public class OnDeckController : MonoBehaviour
     {
         zoom.GetComponent<ZoomPanel>().DeleteAllCards();
 
-        for (int i = 0; i < maxHandSize; i++)
+        for (int i = 0; i < maxOnDeckSize; i++)
         {
             if (cards[i].GetComponent<OnDeckCardController>().isActiveAndEnabled)
             {
@@ -175,7 +175,7 @@ public class OnDeckController : MonoBehaviour
         // Only slots that are active are sent, so hidden slots never reach the dugout.
         DugoutController d = dugout.GetComponent<DugoutController>();
 
-        for (int i = 0; i < maxHandSize; i++)
+        for (int i = 0; i < maxOnDeckSize; i++)
         {
             if (cards[i].GetComponent<OnDeckCardController>().isActiveAndEnabled)
             {
@@ -201,7 +201,7 @@ public class OnDeckController : MonoBehaviour
 
         DeckController d = deck.GetComponent<DeckController>();
 
-        for (int i = 0; i < maxHandSize; i++)
+        for (int i = 0; i < maxOnDeckSize; i++)
         {
             if (cards[i].GetComponent<OnDeckCardController>().isActiveAndEnabled)
             {

@@ -144,11 +144,11 @@ public partial class TutorialControl : MonoBehaviour {
       player2Discards.cards[i].GetComponent<CardTap>().enabled = false;
     }
     OnDeckController player1OnDeck = this.player1OnDeck.GetComponent<OnDeckController>();
-    for (int i = 0; i < OnDeckController.maxHandSize; i++) {
+    for (int i = 0; i < OnDeckController.maxOnDeckSize; i++) {
       player1OnDeck.cards[i].GetComponent<CardTap>().enabled = false;
     }
     OnDeckController player2OnDeck = this.player2OnDeck.GetComponent<OnDeckController>();
-    for (int i = 0; i < OnDeckController.maxHandSize; i++) {
+    for (int i = 0; i < OnDeckController.maxOnDeckSize; i++) {
       player2OnDeck.cards[i].GetComponent<CardTap>().enabled = false;
     }
     DugoutController player1Dugout = this.player1Dugout.GetComponent<DugoutController>();
@@ -187,11 +187,11 @@ public partial class TutorialControl : MonoBehaviour {
       player2Discards.cards[i].GetComponent<CardTap>().enabled = true;
     }
     OnDeckController player1OnDeck = this.player1OnDeck.GetComponent<OnDeckController>();
-    for (int i = 0; i < OnDeckController.maxHandSize; i++) {
+    for (int i = 0; i < OnDeckController.maxOnDeckSize; i++) {
       player1OnDeck.cards[i].GetComponent<CardTap>().enabled = true;
     }
     OnDeckController player2OnDeck = this.player2OnDeck.GetComponent<OnDeckController>();
-    for (int i = 0; i < OnDeckController.maxHandSize; i++) {
+    for (int i = 0; i < OnDeckController.maxOnDeckSize; i++) {
       player2OnDeck.cards[i].GetComponent<CardTap>().enabled = true;
     }
     DugoutController player1Dugout = this.player1Dugout.GetComponent<DugoutController>();
