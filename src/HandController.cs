@@ -271,17 +271,17 @@ public class HandController : MonoBehaviour {
             if (gameController.GetComponent<GameControlScript>().numPlayers == 1 && gameController.GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloStandard) {
                 StartCoroutine(gameController.GetComponent<GameControlScript>().SetupForStartOfPlay());
             } else {
-                OnDeckController player2OnDeckContr;
+                OnDeckController homeOnDeckContr;
 
                 if (gameController.GetComponent<GameControlScript>().homeTeam == GameControlScript.Players.Player1) {
-                    player2OnDeckContr = player1OnDeckCard.GetComponent<OnDeckController>();
+                    homeOnDeckContr = player1OnDeckCard.GetComponent<OnDeckController>();
                 } else {
-                    player2OnDeckContr = player2OnDeckCard.GetComponent<OnDeckController>();
+                    homeOnDeckContr = player2OnDeckCard.GetComponent<OnDeckController>();
                 }
 
                 //If the visiting is not deciding on a card for home's card, first check if they need to save a card for the home team's pinch hitter
                 if ((cameraController.GetComponent<CameraController>().playerShown == gameController.GetComponent<GameControlScript>().visitingTeam) && 
-                    player2OnDeckContr.cardCount == 0) {
+                    homeOnDeckContr.cardCount == 0) {
                     StartCoroutine(gameController.GetComponent<GameControlScript>().SetupForHomePinchHitterPlacement());
                 } else {
                     StartCoroutine(gameController.GetComponent<GameControlScript>().SetupForStartOfPlay());
