@@ -233,13 +233,13 @@ public class DeckController : MonoBehaviour {
 				cards[cardCount - 1].GetComponent<DeckCardController>().cardId = cards[selectedCard].GetComponent<DeckCardController>().cardId;
 				cards[selectedCard].GetComponent<DeckCardController>().cardId = tempCardId;
 			}
-			int cardIdx = cards[cardCount - 1].GetComponent<DeckCardController>().cardId;
+			int cardId = cards[cardCount - 1].GetComponent<DeckCardController>().cardId;
 			// A refused card stays on top of this deck and adds no buy points.
-			if (freeAgentBuyDeck.AddCard(cardIdx)) {
+			if (freeAgentBuyDeck.AddCard(cardId)) {
 				if (player == GameControlScript.Players.Player1) {
-					gameController.GetComponent<GameControlScript>().player1BuyPoints += cardDictionary.GetComponent<CardDictionaryController>().GetValue(cardIdx);
+					gameController.GetComponent<GameControlScript>().player1BuyPoints += cardDictionary.GetComponent<CardDictionaryController>().GetValue(cardId);
 				} else {
-					gameController.GetComponent<GameControlScript>().player2BuyPoints += cardDictionary.GetComponent<CardDictionaryController>().GetValue(cardIdx);
+					gameController.GetComponent<GameControlScript>().player2BuyPoints += cardDictionary.GetComponent<CardDictionaryController>().GetValue(cardId);
 				}
 				cards[cardCount - 1].GetComponent<DeckCardController>().HideCard();
 				cardCount -= 1;
@@ -333,10 +333,10 @@ public class DeckController : MonoBehaviour {
 			cards[cardCount - 1].GetComponent<DeckCardController>().cardId = cards[selectedCard].GetComponent<DeckCardController>().cardId;
 			cards[selectedCard].GetComponent<DeckCardController>().cardId = tempCardId;
 		}
-		int cardIdxToPlay = cards[cardCount - 1].GetComponent<DeckCardController>().cardId;
+		int cardIdToPlay = cards[cardCount - 1].GetComponent<DeckCardController>().cardId;
 		cards[cardCount - 1].GetComponent<DeckCardController>().HideCard();
 		cardCount -= 1;
-		StartCoroutine(gameController.GetComponent<GameControlScript>().PlayCard(cardIdxToPlay, gameController.GetComponent<GameControlScript>().activeTeam, false, (gameController.GetComponent<LayoutManager>().GetHand(player).GetComponent<HandController>() as SmallScreenHandController != null)));
+		StartCoroutine(gameController.GetComponent<GameControlScript>().PlayCard(cardIdToPlay, gameController.GetComponent<GameControlScript>().activeTeam, false, (gameController.GetComponent<LayoutManager>().GetHand(player).GetComponent<HandController>() as SmallScreenHandController != null)));
 	}
 
 	public IEnumerator PlayTopCardAsVisitorSave () {
@@ -351,10 +351,10 @@ public class DeckController : MonoBehaviour {
 			cards[cardCount - 1].GetComponent<DeckCardController>().cardId = cards[selectedCard].GetComponent<DeckCardController>().cardId;
 			cards[selectedCard].GetComponent<DeckCardController>().cardId = tempCardId;
 		}
-		int cardIdxToPlay = cards[cardCount - 1].GetComponent<DeckCardController>().cardId;
+		int cardIdToPlay = cards[cardCount - 1].GetComponent<DeckCardController>().cardId;
 		cards[cardCount - 1].GetComponent<DeckCardController>().HideCard();
 		cardCount -= 1;
-		yield return StartCoroutine(gameController.GetComponent<GameControlScript>().PlayCardAsVisitorSave(cardIdxToPlay, gameController.GetComponent<GameControlScript>().activeTeam));
+		yield return StartCoroutine(gameController.GetComponent<GameControlScript>().PlayCardAsVisitorSave(cardIdToPlay, gameController.GetComponent<GameControlScript>().activeTeam));
 	}
 
 	/// <summary>
