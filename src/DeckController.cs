@@ -163,8 +163,7 @@ public class DeckController : MonoBehaviour {
 				int[] dealOrder = {0, 1, 2, 3, 4, 5};
 				if (gameController.GetComponent<LayoutManager>().GetHand(player).GetComponent<HandController>() as SmallScreenHandController != null) {
 					if (SceneManager.GetActiveScene().name != "Tutorial") {
-						int[] dealOrder2 = {5, 0, 4, 1, 3, 2};
-						dealOrder = dealOrder2;
+						dealOrder = new int[] {5, 0, 4, 1, 3, 2};
 					}
 				}
 				destCardIdx = -1;
