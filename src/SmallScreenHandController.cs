@@ -242,11 +242,10 @@ public class SmallScreenHandController : HandController {
 
 
 	public void Shift (int offset) {
-		// Snapshot arrays have six entries, so maxHandSize must not exceed six.
-		int[] cardIds = new int[6];
-		bool[] cardTargets = new bool[6];
-		HandCardController.DisplayType[] cardDisplays = new HandCardController.DisplayType[6];
-		bool[] hasActionIndicators = new bool[6];
+		int[] cardIds = new int[maxHandSize];
+		bool[] cardTargets = new bool[maxHandSize];
+		HandCardController.DisplayType[] cardDisplays = new HandCardController.DisplayType[maxHandSize];
+		bool[] hasActionIndicators = new bool[maxHandSize];
 		for (int i = 0; i < maxHandSize; i++) {
 			cardIds [i] = cards [i].GetComponent<HandCardController> ().cardId;
 			cardDisplays [i] = cards [i].GetComponent<HandCardController> ().display;
