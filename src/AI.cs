@@ -134,7 +134,7 @@ public class AI : MonoBehaviour
 	Evaluation SimulateImmediateActionPlay(int cardId)
 	{
 		Evaluation evaluation = new Evaluation(GetPlayerPosition(GameControlScript.Players.Player1), GetPlayerPosition(GameControlScript.Players.Player2), GameControlScript.Players.Player2, cardDictionary.GetComponent<CardDictionaryController>());
-		evaluation.player2Position.board.batter = new Batter(cardId, (CardDictionaryControllerIFace)cardDictionary.GetComponent<CardDictionaryController>());
+		evaluation.player2Position.board.batter = new Batter(cardId, cardDictionary.GetComponent<CardDictionaryController>());
 		evaluation.ResolveImmediateAction(cardId);
 		return evaluation;
 	}
@@ -152,7 +152,7 @@ public class AI : MonoBehaviour
 		// The cast back to int[] needs every element to be a boxed int, which holds because the
 		// list was built from an int[].
 		evaluation.player2Position.handCards = (int[])currentHandCards.ToArray(typeof(int));
-		evaluation.player2Position.board.batter = new Batter(cardId, (CardDictionaryControllerIFace)cardDictionary.GetComponent<CardDictionaryController>());
+		evaluation.player2Position.board.batter = new Batter(cardId, cardDictionary.GetComponent<CardDictionaryController>());
 		evaluation.PlayCard();
 		return evaluation;
 	}
@@ -709,7 +709,7 @@ public class AI : MonoBehaviour
 					// A fresh position is built for each candidate so that one card's batter does
 					// not carry into the next.
 					PlayerPosition player2Position = GetPlayerPosition(GameControlScript.Players.Player2);
-					player2Position.board.batter = new Batter(cardId, (CardDictionaryControllerIFace)cardDictionary.GetComponent<CardDictionaryController>());
+					player2Position.board.batter = new Batter(cardId, cardDictionary.GetComponent<CardDictionaryController>());
 				
 					Evaluation evaluation = new Evaluation(GetPlayerPosition(GameControlScript.Players.Player1), player2Position, GameControlScript.Players.Player1, cardDictionary.GetComponent<CardDictionaryController>());
 					
