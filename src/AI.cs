@@ -419,16 +419,16 @@ public class AI : MonoBehaviour
 		return rallyAllNextSituation;
 	}
 
-	bool IsTeamworkNextNextSituation()
+	bool IsTeamworkNextSituation()
 	{
-		bool teamworkNextNextSituation = false;
+		bool teamworkNextSituation = false;
 		
 		if(player2Hand.GetComponent<HandController>().GetNaturalCount() >= 2)
 		{
-			teamworkNextNextSituation = true;
+			teamworkNextSituation = true;
 		}
 		
-		return teamworkNextNextSituation;
+		return teamworkNextSituation;
 	}
 
 	/// <summary>
@@ -1322,7 +1322,7 @@ public class AI : MonoBehaviour
 					found = true;
 					card = hand.cards[i].GetComponent<HandCardController>();
 				}
-				else if(cardDictionary.GetImmediateActionType(cardId) == CardController.ImmediateActionType.Offensive && cardDictionary.GetOffensiveImmediateActionType(cardId) == CardController.OffensiveImmediateActionType.TeamworkNext && IsTeamworkNextNextSituation())
+				else if(cardDictionary.GetImmediateActionType(cardId) == CardController.ImmediateActionType.Offensive && cardDictionary.GetOffensiveImmediateActionType(cardId) == CardController.OffensiveImmediateActionType.TeamworkNext && IsTeamworkNextSituation())
 				{
 					found = true;
 					card = hand.cards[i].GetComponent<HandCardController>();
