@@ -1466,16 +1466,16 @@ public class AI : MonoBehaviour
 	{
 		FreeAgentBuyDeckCardController chosenCard = null;
 		
-		FreeAgentBuyDeckController hand = freeAgentBuyDeck.GetComponent<FreeAgentBuyDeckController>();
+		FreeAgentBuyDeckController buyDeck = freeAgentBuyDeck.GetComponent<FreeAgentBuyDeckController>();
 		
 		CardDictionaryController cardDictionary = this.cardDictionary.GetComponent<CardDictionaryController>();
 
 		bool haveOriginalMember = false;
-		for(int i = 0; i < hand.maxHandSize && !haveOriginalMember; i++)
+		for(int i = 0; i < buyDeck.maxHandSize && !haveOriginalMember; i++)
 		{
-			if(hand.cards[i].GetComponent<FreeAgentBuyDeckCardController>().isActiveAndEnabled)
+			if(buyDeck.cards[i].GetComponent<FreeAgentBuyDeckCardController>().isActiveAndEnabled)
 			{
-				int cardId = hand.cards[i].GetComponent<FreeAgentBuyDeckCardController>().cardId;
+				int cardId = buyDeck.cards[i].GetComponent<FreeAgentBuyDeckCardController>().cardId;
 
 				if(cardDictionary.GetTeamId(cardId) != CardController.Teams.FreeAgents)
 				{
@@ -1487,11 +1487,11 @@ public class AI : MonoBehaviour
 		int bestValue = 9999;
 		int bestItems = 9999;
 
-		for(int i = 0; i < hand.maxHandSize; i++)
+		for(int i = 0; i < buyDeck.maxHandSize; i++)
 		{
-			if(hand.cards[i].GetComponent<FreeAgentBuyDeckCardController>().isActiveAndEnabled)
+			if(buyDeck.cards[i].GetComponent<FreeAgentBuyDeckCardController>().isActiveAndEnabled)
 			{
-				int cardId = hand.cards[i].GetComponent<FreeAgentBuyDeckCardController>().cardId;
+				int cardId = buyDeck.cards[i].GetComponent<FreeAgentBuyDeckCardController>().cardId;
 
 				print("Evaluating player " + cardDictionary.GetPlayerName(cardId));
 				if(!haveOriginalMember || cardDictionary.GetTeamId(cardId) != CardController.Teams.FreeAgents)
@@ -1504,7 +1504,7 @@ public class AI : MonoBehaviour
 						bestValue = cardDictionary.GetValue(cardId) + cardDictionary.GetCost(cardId);
 						bestItems = GetNumberOfCardItems(cardId);
 						print("Accepted - Best current player to be sent down. ");
-						chosenCard = hand.cards[i].GetComponent<FreeAgentBuyDeckCardController>();
+						chosenCard = buyDeck.cards[i].GetComponent<FreeAgentBuyDeckCardController>();
 					}
 					else
 					{
@@ -1529,16 +1529,16 @@ public class AI : MonoBehaviour
 	{
 		FreeAgentBuyDeckCardController chosenCard = null;
 		
-		FreeAgentBuyDeckController hand = freeAgentBuyDeck.GetComponent<FreeAgentBuyDeckController>();
+		FreeAgentBuyDeckController buyDeck = freeAgentBuyDeck.GetComponent<FreeAgentBuyDeckController>();
 		
 		CardDictionaryController cardDictionary = this.cardDictionary.GetComponent<CardDictionaryController>();
 
 		bool haveOriginalMember = false;
-		for(int i = 0; i < hand.maxHandSize && !haveOriginalMember; i++)
+		for(int i = 0; i < buyDeck.maxHandSize && !haveOriginalMember; i++)
 		{
-			if(hand.cards[i].GetComponent<FreeAgentBuyDeckCardController>().isActiveAndEnabled)
+			if(buyDeck.cards[i].GetComponent<FreeAgentBuyDeckCardController>().isActiveAndEnabled)
 			{
-				int cardId = hand.cards[i].GetComponent<FreeAgentBuyDeckCardController>().cardId;
+				int cardId = buyDeck.cards[i].GetComponent<FreeAgentBuyDeckCardController>().cardId;
 				
 				if(cardDictionary.GetTeamId(cardId) != CardController.Teams.FreeAgents)
 				{
@@ -1554,11 +1554,11 @@ public class AI : MonoBehaviour
 		// still runs the filtered pass, which then matches no card with a value of 0 or more.
 		if(this.GetComponent<GameControlScript>().player1GamesWonIndicator.GetComponent<GamesWonIndicatorScript>().gamesWon != 3 || valueTarget < 0)
 		{
-			for(int i = 0; i < hand.maxHandSize; i++)
+			for(int i = 0; i < buyDeck.maxHandSize; i++)
 			{
-				if(hand.cards[i].GetComponent<FreeAgentBuyDeckCardController>().isActiveAndEnabled)
+				if(buyDeck.cards[i].GetComponent<FreeAgentBuyDeckCardController>().isActiveAndEnabled)
 				{
-					int cardId = hand.cards[i].GetComponent<FreeAgentBuyDeckCardController>().cardId;
+					int cardId = buyDeck.cards[i].GetComponent<FreeAgentBuyDeckCardController>().cardId;
 					
 					print("Evaluating player " + cardDictionary.GetPlayerName(cardId));
 					
@@ -1572,7 +1572,7 @@ public class AI : MonoBehaviour
 								bestValue = cardDictionary.GetAiTotalValue(cardId);
 								bestItems = GetNumberOfCardItems(cardId);
 								print("Accepted - Best current player to be sent down. ");
-								chosenCard = hand.cards[i].GetComponent<FreeAgentBuyDeckCardController>();
+								chosenCard = buyDeck.cards[i].GetComponent<FreeAgentBuyDeckCardController>();
 							}
 							else
 							{
@@ -1600,11 +1600,11 @@ public class AI : MonoBehaviour
 			bestValue = 9999.9f;
 			bestItems = 9999;
 			
-			for(int i = 0; i < hand.maxHandSize; i++)
+			for(int i = 0; i < buyDeck.maxHandSize; i++)
 			{
-				if(hand.cards[i].GetComponent<FreeAgentBuyDeckCardController>().isActiveAndEnabled)
+				if(buyDeck.cards[i].GetComponent<FreeAgentBuyDeckCardController>().isActiveAndEnabled)
 				{
-					int cardId = hand.cards[i].GetComponent<FreeAgentBuyDeckCardController>().cardId;
+					int cardId = buyDeck.cards[i].GetComponent<FreeAgentBuyDeckCardController>().cardId;
 					
 					print("Evaluating player " + cardDictionary.GetPlayerName(cardId));
 					
@@ -1616,7 +1616,7 @@ public class AI : MonoBehaviour
 							bestValue = cardDictionary.GetAiTotalValue(cardId);
 							bestItems = GetNumberOfCardItems(cardId);
 							print("Accepted - Best current player to be sent down. ");
-							chosenCard = hand.cards[i].GetComponent<FreeAgentBuyDeckCardController>();
+							chosenCard = buyDeck.cards[i].GetComponent<FreeAgentBuyDeckCardController>();
 						}
 						else
 						{
