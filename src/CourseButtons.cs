@@ -150,7 +150,7 @@ public class CourseButtons : MonoBehaviour {
                 //New Minimum Sizing
                 Button[] buttons = courseButtons.GetComponentsInChildren<Button>();
                 foreach (Button b in buttons){
-                    ((LayoutElement)b.GetComponentInChildren<LayoutElement>()).minWidth = 400.0f;
+                    b.GetComponentInChildren<LayoutElement>().minWidth = 400.0f;
                 }
                 for (int i = 0; i < panels.Length; i++){
                     panels[i].GetComponent<LayoutElement>().minHeight = 55;
