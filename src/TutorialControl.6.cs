@@ -272,9 +272,9 @@ public partial class TutorialControl : MonoBehaviour {
         // The marker and played flag are cleared so later steps start from an unmarked card.
         card.GetComponent<DeckCardDrag>().tutorialStepTarget = false;
         card.playedDuringTutorial = false;
-        DiscardsController disardsController = player1Discards.GetComponent<DiscardsController>();
+        DiscardsController discardsController = player1Discards.GetComponent<DiscardsController>();
         // The played card goes to the discards only after the wait ends.
-        disardsController.AddCard(cardId, true);
+        discardsController.AddCard(cardId, true);
         gameControl.GetComponent<GameControlScript>().gameState = GameControlScript.GameStates.Tutorial;
         StartCoroutine(Advance());
     }
@@ -402,8 +402,8 @@ public partial class TutorialControl : MonoBehaviour {
         }
         card.GetComponent<DeckCardDrag>().tutorialStepTarget = false;
         card.playedDuringTutorial = false;
-        DiscardsController disardsController = player1Discards.GetComponent<DiscardsController>();
-        disardsController.AddCard(cardId, true);
+        DiscardsController discardsController = player1Discards.GetComponent<DiscardsController>();
+        discardsController.AddCard(cardId, true);
         gameControl.GetComponent<GameControlScript>().gameState = GameControlScript.GameStates.Tutorial;
         StartCoroutine(Advance());
     }
