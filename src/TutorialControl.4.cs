@@ -90,7 +90,7 @@ public partial class TutorialControl : MonoBehaviour
 	IEnumerator DoImmAction8_1 () {
 		if (!MainMenu.isTablet ()) {
 			// Undoes the zoom left by the previous step before the camera is moved to Player1.
-			// Otherwise the wait loop below never sees displayShown return to Normal.
+			// Otherwise the wait loop below never sees displayShown return to Field.
 			yield return StartCoroutine(cameraController.GetComponent<CameraController> ().Unzoom ());
 		}
 
@@ -124,7 +124,7 @@ public partial class TutorialControl : MonoBehaviour
 			card = handController.cards [2].GetComponent<HandCardController> ();
 		}
 
-		// Blocks until three things hold: the camera is back at Normal, it shows Player1, and the
+		// Blocks until three things hold: the camera is back at Field, it shows Player1, and the
 		// tracked card reports a tutorial play. A card dropped while the camera is still moving or
 		// zoomed is not taken until the camera settles.
 		while (cameraController.GetComponent<CameraController> ().displayShown != CameraController.Display.Field || cameraController.GetComponent<CameraController> ().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial) {
@@ -354,7 +354,7 @@ public partial class TutorialControl : MonoBehaviour
 
 	/// <summary>
 	/// The camera is already on Player1 from the setup, so this phase skips AnimateToPlayer. The
-	/// wait loop still requires the Normal display and Player1 view.
+	/// wait loop still requires the Field display and Player1 view.
 	/// </summary>
 	IEnumerator DoImmAction10_1 () {
 
