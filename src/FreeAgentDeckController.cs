@@ -83,15 +83,15 @@ public class FreeAgentDeckController : MonoBehaviour {
 
 	public void DealToPlayerDeck(int numCards, DeckController deckController) {
 		// Cards with these ids are never dealt to the player deck.
-		ArrayList playerCardIds = new ArrayList ();
-		playerCardIds.Add (163);
-		playerCardIds.Add (164);
-		playerCardIds.Add (168);
-		playerCardIds.Add (178);
-		playerCardIds.Add (175);
-		playerCardIds.Add (158);
-		playerCardIds.Add (155);
-		playerCardIds.Add (156);
+		ArrayList excludedCardIds = new ArrayList ();
+		excludedCardIds.Add (163);
+		excludedCardIds.Add (164);
+		excludedCardIds.Add (168);
+		excludedCardIds.Add (178);
+		excludedCardIds.Add (175);
+		excludedCardIds.Add (158);
+		excludedCardIds.Add (155);
+		excludedCardIds.Add (156);
 
 		for (int i = 0; i < numCards; i++) {
 			if (cardCount == 0) {
@@ -100,7 +100,7 @@ public class FreeAgentDeckController : MonoBehaviour {
 			int idx = 0;
 			// Dealing stops when every live card left is in the list; else idx is the first card
 			// not in it, which is the one dealt when only one card is left.
-			while (idx < cardCount && playerCardIds.Contains(cards[idx].GetComponent<FreeAgentDeckCardController>().cardId)) {
+			while (idx < cardCount && excludedCardIds.Contains(cards[idx].GetComponent<FreeAgentDeckCardController>().cardId)) {
 				idx++;
 			}
 			if (idx == cardCount) {
@@ -112,7 +112,7 @@ public class FreeAgentDeckController : MonoBehaviour {
 				// is there.
 				while (notDone) {
 					idx = Random.Range (0, cardCount);
-					if (playerCardIds.Contains(cards[idx].GetComponent<FreeAgentDeckCardController>().cardId) == false) {
+					if (excludedCardIds.Contains(cards[idx].GetComponent<FreeAgentDeckCardController>().cardId) == false) {
 						notDone = false;
 					}
 				}
