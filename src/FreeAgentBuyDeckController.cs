@@ -182,14 +182,14 @@ public class FreeAgentBuyDeckController : MonoBehaviour {
 			if (i != segmentShown) {
 				// Segment i covers slots (i-1)*6 up to i*6, capped at 15; for i = 3 that is slots
 				// 12-14.
-				for (int j = (i-1) * 6; j < Mathf.Min(i * 6, 15); j++){
+				for (int j = (i-1) * 6; j < Mathf.Min(i * 6, maxHandSize); j++){
 					FreeAgentBuyDeckCardController card = cards [j].GetComponent<FreeAgentBuyDeckCardController> ();
 					if (card.cardId != 0 && card.isActiveAndEnabled) {
 						card.HideCard (false);
 					}
 				}
 			} else {
-				for (int j = (i-1) * 6; j < Mathf.Min(i * 6, 15); j++){
+				for (int j = (i-1) * 6; j < Mathf.Min(i * 6, maxHandSize); j++){
 					FreeAgentBuyDeckCardController card = cards [j].GetComponent<FreeAgentBuyDeckCardController> ();
 					if (card.cardId != 0 && card.isActiveAndEnabled == false) {
 						card.ShowFace ();
