@@ -58,7 +58,7 @@ public class NumBuyRoundsButton : MonoBehaviour {
 			else
 			{
 				// For example, Normal (2) becomes Hard (1).
-				difficulty = (Difficulty) difficulty - 1;
+				difficulty = difficulty - 1;
 			}
 		}
 		else
@@ -88,7 +88,7 @@ public class NumBuyRoundsButton : MonoBehaviour {
 			}
 			else
 			{
-				difficulty = (Difficulty) difficulty + 1;
+				difficulty = difficulty + 1;
 			}
 		}
 		else
