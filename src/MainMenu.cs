@@ -63,8 +63,8 @@ public class MainMenu : MonoBehaviour {
 
     public static bool isTablet() {
         try {
-            float width = (float)Screen.width / Screen.dpi;
-            float height = (float)Screen.height / Screen.dpi;
+            float width = Screen.width / Screen.dpi;
+            float height = Screen.height / Screen.dpi;
             double diagonalInches = Math.Sqrt(Math.Pow(width, 2) + Math.Pow(height, 2));
             return diagonalInches >= 6 && !double.IsInfinity(diagonalInches);
         } catch (Exception e) {

@@ -61,7 +61,7 @@ public class MainMenuCameraController : MonoBehaviour {
 	void Start () {
 		displayShown = Display.MainMenu;
 		targetPosition = gameObject.transform.position;
-		float windowAspect = (float)Screen.width / (float)Screen.height;
+		float windowAspect = (float)Screen.width / Screen.height;
 		float adjustment = windowAspect / targetAspect;
 		Camera mainCameraRef = GetComponent<Camera> ();
 		mainCameraRef.orthographicSize = mainCameraRef.orthographicSize / adjustment;

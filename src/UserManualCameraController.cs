@@ -49,7 +49,7 @@ public class UserManualCameraController : MonoBehaviour
     void Awake()
     {
         // determine the game window's current aspect ratio
-        float windowaspect = (float)Screen.width / (float)Screen.height;
+        float windowaspect = (float)Screen.width / Screen.height;
 
         // compare it with the desired aspect ratio
         float scaleheight = windowaspect / targetAspect;
