@@ -68,7 +68,7 @@ public class MainMenu : MonoBehaviour {
             double diagonalInches = Math.Sqrt(Math.Pow(width, 2) + Math.Pow(height, 2));
             return diagonalInches >= 6 && !double.IsInfinity(diagonalInches);
         } catch (Exception e) {
-            print("Failed to compute screen size - " + e.Message.ToString());
+            print("Failed to compute screen size - " + e.Message);
             return false;
         }
     }
